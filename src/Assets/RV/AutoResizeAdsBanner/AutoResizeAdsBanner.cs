@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AutoResizeAdsBanner : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace norvanix {
+  public class AudioList : MonoBehaviour {
+	public AudioMaterial pikonSE01;
+	public AudioMaterial touchSE01;
+	public AudioMaterial ngSE01;
+	public AudioMaterial getGoldCoinSE01;
+	public AudioMaterial diamondSE01;
+  }
+}

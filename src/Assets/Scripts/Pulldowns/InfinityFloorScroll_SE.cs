@@ -1,0 +1,206 @@
+using EventTriggerSupporter;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace buildStore
+{
+    public class InfinityFloorScroll_SE : MonoBehaviour
+    {
+        GetClass getClass;
+
+        // -----
+
+        public int maskWindowWidth = 600;
+
+        public GameObject itemBase;
+
+        List<GameObject> itemBaseList = new List<GameObject>();
+
+        RectTransform selfRectT;
+
+        float firstSelfX;
+
+        private float getNowSelfX
+        {
+            get
+            {
+                var nowSelfX = selfRectT.localPosition.x;
+                return nowSelfX;
+            }
+        }
+
+        // ----
+
+        float itemBaseWidth;
+
+
+
+        int totalItemIndex;
+
+        private void updateSelfWidthForAllItemBase()
+        {
+            var newSelfSize = selfRectT.sizeDelta;
+            newSelfSize.x = itemBaseWidth * totalItemIndex;
+            selfRectT.sizeDelta = newSelfSize;
+        }
+
+        private void setUpItemBaseList()
+        {
+            var nowInsPos = new Vector3(0, 0, 0);
+
+            int baseIndex = 0;
+            foreach (KeyValuePair<FloorKit.FloorType, int> info in stockDict)
+            {
+                int insNum = baseIndex * (int)itemBaseWidth;
+                nowInsPos.x = insNum;
+                var ins = MakeKit.cloneObject(itemBase, nowInsPos, true);
+
+                var bData = ins.GetComponent<ItemBaseData_SE>();
+
+                Texture itemImage = FloorKit.getTexture(info.Key);
+                bData.iconRawImage.texture = itemImage;
+                bData.triggerRawImage.texture = itemImage;
+
+                bData.itemIndex = baseIndex;
+                bData.typeIndex = (int)info.Key;
+
+                bData.activeStockText.text = "x" + info.Value;
+                bData.activeStockNumber = info.Value;
+
+                itemBaseList.Add(ins);
+
+                ins.SetActive(false);
+
+                baseIndex++;
+            }
+
+            itemBase.SetActive(false);
+        }
+
+
+
+        int nowShowingFirstItemIndex;
+
+
+        int totalDisplayItemNumber;
+
+        private void setUpTotalDisplayItemNumber()
+        {
+            int num = (int)(maskWindowWidth / itemBaseWidth);
+            totalDisplayItemNumber = num + 1 + 4;
+        }
+
+        private void upDateItemBaseList(int startListIndex)
+        {
+            int notDisplayBufferMin = itemBaseList.Count - totalDisplayItemNumber;
+            if (startListIndex > notDisplayBufferMin)
+            {
+                if (notDisplayBufferMin >= 0)
+                {
+                    startListIndex = notDisplayBufferMin;
+                }
+            }
+
+            nowShowingFirstItemIndex = startListIndex;
+
+            if (startListIndex > 1)
+            {
+                for (int i = startListIndex - 1; i >= 0; i--)
+                {
+                    var obj = itemBaseList[i];
+                    if (obj.activeSelf)
+                    {
+                        obj.SetActive(false);
+                    }
+                }
+            }
+
+            for (int i = 0; i < totalDisplayItemNumber; i++)
+            {
+                if (startListIndex < itemBaseList.Count)
+                {
+                    var obj = itemBaseList[startListIndex];
+                    obj.SetActive(true);
+                }
+                startListIndex++;
+            }
+
+            if (startListIndex < itemBaseList.Count)
+            {
+                for (int i = startListIndex; i < itemBaseList.Count; i++)
+                {
+                    var obj = itemBaseList[i];
+                    if (obj.activeSelf)
+                    {
+                        obj.SetActive(false);
+                    }
+                }
+            }
+        }
+
+        Dictionary<FloorKit.FloorType, int> stockDict;
+
+        public void changeStock(FloorKit.FloorType type, int plus)
+        {
+            for (var i = 0; i < itemBaseList.Count; i++)
+            {
+                var obj = itemBaseList[i];
+                ItemBaseData_SE bData = obj.GetComponent<ItemBaseData_SE>();
+                if ((int)type == bData.typeIndex)
+                {
+                    bData.activeStockNumber += plus;
+                    bData.activeStockText.text = "x" + bData.activeStockNumber;
+
+                    break;
+                }
+            }
+        }
+
+
+        // Start is called before the first frame update
+        void Start()
+        {
+            getClass = GetClass.self;
+
+            selfRectT = gameObject.GetComponent<RectTransform>();
+            firstSelfX = selfRectT.localPosition.x;
+
+            stockDict = getClass.floorKit.stockDict;
+
+            totalItemIndex = stockDict.Count;
+
+            itemBaseWidth = itemBase.GetComponent<RectTransform>().sizeDelta.x;
+
+            updateSelfWidthForAllItemBase();
+            setUpTotalDisplayItemNumber();
+            setUpItemBaseList();
+
+            upDateItemBaseList(0);
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+            int moveNum = (int)(firstSelfX - getNowSelfX);
+
+            int smallBufferNum = 0;
+            if (moveNum > itemBaseWidth * 2)
+            {
+                //2セット分残して１
+                int tCheck0 = (int)(itemBaseWidth * 2);
+                while (moveNum > tCheck0)
+                {
+                    moveNum -= (int)itemBaseWidth;
+                    smallBufferNum += 1;
+                }
+            }
+
+            if (smallBufferNum != nowShowingFirstItemIndex)
+            {
+                upDateItemBaseList(smallBufferNum);
+            }
+
+        }
+    }
+}

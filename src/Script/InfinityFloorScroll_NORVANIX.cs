@@ -1,0 +1,339 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace norvanix {
+    public class InfinityFloorScroll_NORVANIX : MonoBehaviour {
+
+        // BaseのPreFab
+        public GameObject itemBase_L;
+        public GameObject itemBase_R;
+
+        //マスクウィンドウの大きさ
+        public int maskWindowHeight = 230;
+
+        private RectTransform selfRectT;
+        private float firstSelfY;
+        private float itemBaseHeight;
+
+        public List<RectTransform> leftChooseRectList = new List<RectTransform>();
+        public List<RectTransform> rightChooseRectList = new List<RectTransform>();
+
+        // ItemBaseを格納するリスト
+        private List<GameObject> itemBaseList = new List<GameObject>();
+
+        // 今現在表示しているItemの先頭のindex
+        private int nowShowingFirstItemIndex;
+        // 表示するItemの数
+        private int totalDisplayItemNumber;
+
+        // ロックされているかどうかのDictionary
+        private Dictionary<buildStore.FloorKit.FloorType, bool> unLockDict;
+
+
+        private float getNowSelfY {
+            get {
+                float result = selfRectT.localPosition.y;
+                return result;
+            }
+        }
+
+        //初期処理：全てのBaseの高さを合計して、scrollBoxの大きさを変更する（selfの高さを変える）
+        private void updateSelfHeightForAllItemBase() {
+            //アイテムの数を取得
+            int itemNum = buildStore.FloorKit.maxCountOfFloorType;
+            //アイテムの数の半分
+            float preTotalRowNum = (float)itemNum / 2.0f;
+            //アイテムが奇数だと行も半端に出るので, 四捨五入
+            int totalRowNum = Mathf.RoundToInt(preTotalRowNum + 0.2f);
+            //コンテント全体の大きさを取得
+            Vector2 tempSelfSizeDelta = selfRectT.sizeDelta;
+            //行数 * 一つ分のアイテムベースの高さ + 上下の繋ぎ部の長さ
+            tempSelfSizeDelta.y = (float)totalRowNum * (itemBaseHeight + 4) + 4;
+            //一旦変数に入れておいた値を再設定
+            selfRectT.sizeDelta = tempSelfSizeDelta;
+        }
+
+
+
+        private void setUpItemBaseList() {
+
+            leftChooseRectList.Clear();
+            rightChooseRectList.Clear();
+
+            // リストに追加するItemの数 
+            int totalNumOfItem = buildStore.FloorKit.maxCountOfFloorType;
+
+            // 左右のアイテムの生成位置
+            Vector3 makePosition_L = new Vector3(-103.0f, -4.0f, 0.0f);
+            Vector3 makePosition_R = new Vector3(2.0f, -4.0f, 0.0f);
+
+            // 一番最初は左側を出したいので
+            bool isLeft = true;
+
+            // 配置位置のY（縦の列）を計算するための変数
+            int positionYNum = 0;
+
+            for (int i = 0; i < totalNumOfItem; i++) {
+
+
+                // 配置位置のY（縦の列）を計算
+                int preCalcuY1 = positionYNum * ((int)itemBaseHeight + 4);
+                // 生成位置のY座標を計算
+                int preCalcuY2 = -4 - preCalcuY1;
+
+
+                GameObject tempItemBase;
+
+
+                if (isLeft) {
+                    makePosition_L.y = preCalcuY2;
+                    tempItemBase = MakeKit.cloneObject(itemBase_L, makePosition_L, true);
+                } else {
+                    makePosition_R.y = preCalcuY2;
+                    tempItemBase = MakeKit.cloneObject(itemBase_R, makePosition_R, true);
+                    positionYNum++;
+                }
+
+                // 生成したBaseの情報を更新する
+                upDateItemBase(tempItemBase, i, isLeft);
+                // リストに生成したItemを追加する
+                itemBaseList.Add(tempItemBase);
+
+
+                // SetActive(false)でリストに登録
+                tempItemBase.SetActive(false);
+
+
+                // 左右交互に生成
+                if (isLeft) {
+                    isLeft = false;
+                } else {
+                    isLeft = true;
+                }
+            }
+
+
+            // ひな形のObjectは非表示
+            itemBase_L.SetActive(false);
+            itemBase_R.SetActive(false);
+        }
+
+
+        private void setUpTotalDisplayItemNumber() {
+            int tempNum = (int)(maskWindowHeight / (itemBaseHeight + 4));
+            totalDisplayItemNumber = (tempNum + 1 + 4) * 2;
+        }
+
+
+
+
+        private void upDateItemBase( GameObject itemBase, int typeIndex, bool isLeft ) {
+
+            //ItemBaseからScriptを取得
+            ItemBaseData_NORVANIX itemBaseData =
+                itemBase.GetComponent<ItemBaseData_NORVANIX>();
+
+            // 　Data更新
+            itemBaseData.typeIndex = typeIndex;
+
+            // 　typeIndex が 負の数であれば、非表示
+            if ( typeIndex < 0 ) {
+                itemBase.SetActive( false );
+            } else {
+
+				itemBaseData.iconRawImage.texture = buildStore.FloorKit.getTexture( typeIndex );
+
+
+                // price text を更新
+                buildStore.FloorKit.FloorType floorType =(buildStore.FloorKit.FloorType)typeIndex;
+                int itemPrice = buildStore.FloorKit.getPrice( floorType );
+                itemBaseData.priceText.text = itemPrice.ToString();
+
+                // choose text　日本语対応
+				if ( CheckKit.isJapaneseSystem ) {
+					itemBaseData.chooseText.text = "えらぶ";	
+				}
+
+
+
+
+
+                // lock play
+                // ロックされているかどうかのDictionaryから、
+                if ( unLockDict.ContainsKey( floorType ) ) {
+                    itemBaseData.isUnLock = unLockDict[ floorType ];
+                } else {
+                    itemBaseData.isUnLock = false;
+                }
+
+                // 　ロック画像をon-offを決める
+                if ( itemBaseData.isUnLock ) {
+                    itemBaseData.lockCover.SetActive( false );
+                } else {
+                    itemBaseData.lockCover.SetActive( true );
+                }
+
+
+
+
+                // isLeft bool で、どっちのRectList にAddするか
+
+                if ( isLeft ) {
+                    leftChooseRectList.Add( itemBaseData.touchTriggerRectT );
+                } else {
+                    rightChooseRectList.Add( itemBaseData.touchTriggerRectT );
+                }
+            }
+        }
+
+
+        private void upDateItemBaseList( int startListIndex ) {
+
+            // リストで表示している To 
+            int totalToNum = itemBaseList.Count - totalDisplayItemNumber;
+
+            if ( startListIndex > totalToNum ) {
+                startListIndex = totalToNum;
+            }
+
+
+            nowShowingFirstItemIndex = startListIndex;
+
+
+            // 先頭以外のOFF
+            if ( startListIndex > 1 ) {
+
+                for (int i = startListIndex - 1; i >= 0; i--) {
+                    
+                    GameObject tempItemBase = itemBaseList[i];
+
+                    if (tempItemBase.activeSelf) {
+                        tempItemBase.SetActive(false);
+                    }
+                }
+            }
+
+
+            // 見せる範囲分のアイテムON
+            for (int i = 0; i < totalDisplayItemNumber; i++) {
+
+                if (startListIndex < itemBaseList.Count) {
+                    
+                    GameObject tempItemBase = itemBaseList[startListIndex];
+
+                    tempItemBase.SetActive(true);
+                }
+                startListIndex++;
+            }
+
+
+            // 最後以外のOFF ： 今回のListには必要ないが SetActive 残りを非表示
+            if ( startListIndex < itemBaseList.Count ) {
+                
+                for ( ; startListIndex < itemBaseList.Count; startListIndex++ ) {
+                    
+                    GameObject tempItemBase = itemBaseList[startListIndex];
+
+                    if ( tempItemBase.activeSelf ) {
+                        tempItemBase.SetActive( false );
+                    }
+                }
+            }
+        }
+
+
+
+
+
+		public void resetInPanelPosition(){
+
+            // 位置のリセット設定
+        	selfRectT.localPositionSet_y( firstSelfY );
+
+            upDateItemBaseList(0);
+		}
+
+
+
+
+        public void upDateUnLockOfItem( int unLockIndex ) {
+
+            buildStore.FloorKit.FloorType floorType = 
+                (buildStore.FloorKit.FloorType)unLockIndex;
+
+            unLockDict.Add( floorType, true );
+            UserData.floorUnLockDictForNORVANIX = unLockDict;
+
+
+            //Listに入っているオブジェクトから、該当するIndexのオブジェクトを探して
+            GameObject unLockObject = itemBaseList[ unLockIndex ];
+            //ItemBaseからScriptを取得
+            ItemBaseData_NORVANIX itemBaseData =
+                unLockObject.GetComponent<ItemBaseData_NORVANIX>();
+            
+            //ロックの情報を更新
+            itemBaseData.isUnLock = true;
+
+            // ロック画像をon-offを決める
+            itemBaseData.lockCover.SetActive( false );
+        }
+
+
+
+
+
+        // Use this for initialization
+        void Start() {
+
+            // 初期位置の取得
+            selfRectT = gameObject.GetComponent<RectTransform>();
+            firstSelfY = selfRectT.localPosition.y;
+            itemBaseHeight = itemBase_L.GetComponent<RectTransform>().sizeDelta.y;
+
+
+
+            unLockDict = UserData.floorUnLockDictForNORVANIX;
+
+
+            updateSelfHeightForAllItemBase();
+            setUpTotalDisplayItemNumber();
+            setUpItemBaseList();
+
+
+            upDateItemBaseList( 0 );
+        }
+
+
+
+        // Update is called once per frame
+        void Update() {
+
+            int distanceFromFirst = (int)(getNowSelfY - firstSelfY);
+
+            // BaseはLとRのアイテムを持つから、2つで1セット
+            int nowShowingItemIndex = 0;
+
+            // アイテムの縦幅 + 4（合間）
+            int itemHeight = (int)itemBaseHeight + 4;
+
+            // アイテムの縦幅 * 2より縦が長い(スクロールしている)時だけ処理する
+            if (distanceFromFirst > (itemHeight * 2)) {
+
+                int heightOfTwoTimes = itemHeight * 2;
+
+                while( distanceFromFirst > heightOfTwoTimes ) {
+
+                    // 先頭から、何行分移動しているかを求めて
+                    distanceFromFirst -= itemHeight;
+                    nowShowingItemIndex += 2;
+                }
+            }
+
+            // 　今の先頭Itemと同じでなければ処理する
+            if (nowShowingItemIndex != nowShowingFirstItemIndex) {
+                
+                upDateItemBaseList(nowShowingItemIndex);
+            }
+        }
+    }
+}

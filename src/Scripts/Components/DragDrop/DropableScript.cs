@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace EventTriggerSupporter{
+	public class DropEvent : MonoBehaviour {
+
+
+		void OnDrop (GameObject drag) {
+
+			Debug.Log ("called");
+		}
+	}
+
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace purchase
+{
+    public class GetHierarchy : MonoBehaviour
+    {
+        public GameObject mainCamera;
+        public GameObject mainPanel;
+    }
+}

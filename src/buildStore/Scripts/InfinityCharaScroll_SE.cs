@@ -1,0 +1,165 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace buildStore
+{
+	public class InfinityCharaScroll_SE : MonoBehaviour {
+
+		public int maskWindowWidth = 600;
+		private List<GameObject> itemBaseList = new List<GameObject>();
+		private GetClass getClass;
+		public GameObject itemBase;
+		private RectTransform selfRectT;
+	
+		private float firstSelfX;
+		private float itemBaseWidth;
+		private int totalItemIndex;
+		private int nowShowingFirstItemIndex;
+		private int totalDisplayItemNumber;
+
+		List<CharaKit.CharaType> stockList;
+
+		private float getNowSelfX
+		{
+			get {
+				float answer = selfRectT.localPosition.x;
+				return answer;
+			}
+		}
+
+		//初期化段階で、itemBaseの個数によって親要素であるSelfのwidthを拡張する
+		private void updateSelfWidthForAllItemBase()
+		{
+			Vector2 tmpSize = selfRectT.sizeDelta;
+			tmpSize.x = itemBaseWidth * totalItemIndex;
+			selfRectT.sizeDelta = tmpSize;
+		}
+
+		//ノーマルな状態でItemBaseを表示している時に、ページングして表示する為の情報を事前に設定する必要がある。
+		private void setUpItemBaseList()
+		{
+			Vector3 tmpPosition = new Vector3( 0, 0, 0);
+			for (int i = 0; i < stockList.Count; i++) 
+			{
+				int newX = i * (int)itemBaseWidth;
+				tmpPosition.x = newX;
+				GameObject newItemBase = MakeKit.cloneObject(itemBase,tmpPosition,true);
+				ItemBaseData_SE itemBaseData = newItemBase.GetComponent<ItemBaseData_SE>();
+				Sprite spriteImage = CharaKit.getIconSprite(stockList[i]);
+				itemBaseData.iconImage.sprite = spriteImage;
+				itemBaseData.triggerImage.sprite = spriteImage;
+				itemBaseData.itemIndex = i;
+				itemBaseData.typeIndex = (int)stockList[i];
+				//マスター用の上限ストック数を入れる
+				itemBaseData.activeStockNumber = 1;
+				itemBaseList.Add(newItemBase);
+				newItemBase.SetActive(false);
+			}
+			itemBase.SetActive(false);
+
+		}
+		//インフィニティーの状態にするために表示できる数を表示するうえで、ウィンドウがilと(最大i+1個表示される)
+		//最大表示可数=Mask(窓)横幅 ÷ itemBase横幅を計算
+		private void setUpTotalDisplayItemNumber()
+		{
+			int maxDisplayAmount = (int)(maskWindowWidth/itemBaseWidth);
+			totalDisplayItemNumber = maxDisplayAmount + 1 + 4;
+		}
+
+		private void upDateItemBaseList(int startListIndex)
+		{
+			int toLastItemIndex = itemBaseList.Count - totalDisplayItemNumber;
+			if(startListIndex > toLastItemIndex)
+			{
+				if(toLastItemIndex >= 0)
+				{
+					startListIndex = toLastItemIndex;
+				}
+			}
+			nowShowingFirstItemIndex = startListIndex;
+			//チェック
+			//最初の番号が[2]は存在し、ITEM[1]が存在
+			//最初の番号が[1]は存在し、ITEM[0]が存在
+			//最初の番号が[0]は存在
+			if(startListIndex>1)
+			{
+				for (int i = startListIndex-1; i >= 0; i--) 
+				{
+					GameObject tmpItemBase = itemBaseList[i];
+					if(tmpItemBase.activeSelf)
+					{
+						tmpItemBase.SetActive(false);
+					}
+
+				}
+			}
+
+
+			for (int j = 0; j < totalDisplayItemNumber; j++) 
+			{
+				if(startListIndex < itemBaseList.Count)
+				{
+					GameObject tmpItemBase = itemBaseList[startListIndex];
+					tmpItemBase.SetActive(true);
+				}
+				startListIndex++;
+			}
+
+			//startListIndexをインクリメントを繰り返して最後の番号までチェック
+			//それらをfalse
+			if(startListIndex < itemBaseList.Count)
+			{
+				for (int k = startListIndex; k < itemBaseList.Count; k++) 
+				{
+					GameObject tmpItemBase = itemBaseList[k];
+					if(tmpItemBase.activeSelf)
+					{
+						tmpItemBase.SetActive(false);
+					}
+				}
+			}
+		}
+
+
+
+
+		void Start () 
+		{	
+			getClass = GetClass.self;
+			selfRectT = this.gameObject.GetComponent<RectTransform>();
+			firstSelfX = selfRectT.localPosition.x;
+			stockList = getClass.charaKit.stockList;
+			totalItemIndex = stockList.Count;
+			itemBaseWidth = itemBase.GetComponent<RectTransform>().sizeDelta.x;
+			updateSelfWidthForAllItemBase();
+			setUpTotalDisplayItemNumber();
+			setUpItemBaseList();
+			upDateItemBaseList(0);
+		}
+
+
+		void Update ()
+		{
+			
+			int afterValue = (int) (firstSelfX-getNowSelfX);
+			//現在の連れ座標の保存
+			int nowRoundIndex = 0;
+			if(afterValue>itemBaseWidth*2)
+			{
+				int copyAfterValue = (int)(itemBaseWidth*2);
+				while(afterValue > copyAfterValue)
+				{
+					afterValue = afterValue - (int)itemBaseWidth;
+					nowRoundIndex = nowRoundIndex +1;
+				}
+			}
+
+			if(nowRoundIndex != nowShowingFirstItemIndex)
+			{
+				upDateItemBaseList(nowRoundIndex);
+			}
+		}
+
+	}
+}
