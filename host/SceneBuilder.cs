@@ -1,0 +1,102 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// Builds a scene as Unity's scene file would: the scene's GetHierarchy and its objects, on each
+/// "xxxObject" the component that GetClass fetches as "xxx", GetClass itself, then every serialized
+/// field still empty. Awake runs once the whole scene stands.
+/// </summary>
+public static class SceneBuilder {
+	public static readonly Assembly game = typeof(autoRun.SingletonObject).Assembly;
+	public static readonly Dictionary<string, string> namespaces = new Dictionary<string, string> {
+		{ "Title", null }, { "MainMenu", "mainmenu" }, { "OpenUp", "openUp" }, { "Sales", "sales" },
+		{ "Shopping", "shopping" }, { "SpecialGame", "specialGame" }, { "Fishing", "fishing" },
+		{ "Norvanix", "norvanix" }, { "StoreEditor", "buildStore" }, { "GoingOut", "goingOut" },
+		{ "OtherShop", "otherShop" }, { "Purchase", "purchase" },
+	};
+	/// <summary>Per-scene setup where the generic assembly falls short; runs before the fields are filled.</summary>
+	public static readonly Dictionary<string, Action<GameObject>> setups = new Dictionary<string, Action<GameObject>>();
+
+	public static Type type(string ns, string name) { return game.GetType(ns == null ? name : ns + "." + name); }
+
+	public static void Build(string scene) {
+		Engine.loading = true;
+		namespaces.TryGetValue(scene, out string ns);
+		Type hierarchyType = type(ns, "GetHierarchy"), getClassType = type(ns, "GetClass");
+		GameObject getClassObject = null;
+		if (ns != null && hierarchyType != null) {
+			GameObject root = new GameObject("GetHierarchyObject");
+			Component hierarchy = root.AddComponent(hierarchyType);
+			foreach (FieldInfo f in serializedFields(hierarchyType).Where(f => f.FieldType == typeof(GameObject))) {
+				GameObject go = new GameObject(f.Name);
+				if (f.Name == "mainCamera") { go.AddComponent<Camera>(); go.tag = "MainCamera"; }
+				f.SetValue(hierarchy, go);
+			}
+			if (getClassType != null) {
+				foreach (PropertyInfo p in getClassType.GetProperties(BindingFlags.Instance | BindingFlags.Public)) {
+					if (!typeof(Component).IsAssignableFrom(p.PropertyType) || p.PropertyType == hierarchyType) continue;
+					FieldInfo holder = hierarchyType.GetField(p.Name + "Object");
+					if (holder?.GetValue(hierarchy) is GameObject go && go.GetComponent(p.PropertyType) == null) go.AddComponent(p.PropertyType);
+				}
+				getClassObject = hierarchyType.GetField("getClassObject")?.GetValue(hierarchy) as GameObject ?? root;
+				getClassObject.AddComponent(getClassType);
+			}
+			if (setups.TryGetValue(scene, out Action<GameObject> setup)) setup(root);
+		}
+		fillSerializedFields(Engine.allObjects.Where(g => !isPersistent(g)));
+		Engine.AwakeAll(getClassObject);
+	}
+
+	static bool isPersistent(GameObject g) {
+		return g.transform.root.gameObject == autoRun.SingletonObject.getSingletonObject || g.transform.root.name == Host.persistentName;
+	}
+
+	public static IEnumerable<FieldInfo> serializedFields(Type t) {
+		for (; t != null && t.Assembly == game; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))) yield return f;
+	}
+
+	/// <summary>Fills what a scene file would hold: objects for GameObject fields (packs closed), the scene's
+	/// manager for a manager field, a new UI object for each UI field, blank assets, empty lists and strings.</summary>
+	public static void fillSerializedFields(IEnumerable<GameObject> objects) {
+		Queue<Component> queue = new Queue<Component>(objects.SelectMany(g => g.GetComponents<Component>()).Where(c => c.GetType().Assembly == game));
+		while (queue.Count > 0) {
+			Component c = queue.Dequeue();
+			foreach (FieldInfo f in serializedFields(c.GetType())) {
+				object v = f.GetValue(c);
+				Type ft = f.FieldType;
+				if (v is UnityEngine.Object o ? o != null : v != null) continue;
+				if (ft == typeof(GameObject)) {
+					GameObject go = child(c, f.Name);
+					if (f.Name.EndsWith("Pack") || f.Name.EndsWith("Parts")) go.SetActive(false);
+					f.SetValue(c, go);
+				} else if (typeof(Component).IsAssignableFrom(ft)) {
+					Component found = ft.Assembly == game ? Engine.allObjects.Select(g => g.GetComponent(ft)).FirstOrDefault(x => x != null) : null;
+					if (found == null) {
+						found = ft == typeof(Transform) || ft == typeof(RectTransform) ? child(c, f.Name).transform : child(c, f.Name).AddComponent(ft);
+						if (found.GetType().Assembly == game) queue.Enqueue(found);
+					}
+					f.SetValue(c, found);
+				} else if (typeof(UnityEngine.Object).IsAssignableFrom(ft)) {
+					UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(ft, true);
+					asset.name = f.Name;
+					f.SetValue(c, asset);
+				} else if (ft == typeof(string)) f.SetValue(c, "");
+				else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+				else if (typeof(IList).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+				else if (ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
+			}
+		}
+	}
+
+	static GameObject child(Component owner, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(owner.transform, false);
+		return go;
+	}
+}

@@ -1,0 +1,91 @@
+// Stand-in for Unity's assets and the components that show or play them: AudioClip, Sprite,
+// Texture, Material, Renderer, AudioSource, Animator, ScriptableObject, GUI, WWW.EscapeURL and
+// the Android Java bridge. No drawing, no sound: they keep state only. AudioSource.onPlay tells
+// the host what was played. The Java bridge is reached on Android only and answers defaults.
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine {
+
+	public class AudioClip : Object {
+	}
+
+	public class Sprite : Object {
+	}
+
+	public class Texture : Object {
+	}
+
+	public class Texture2D : Texture {
+		public static Texture2D whiteTexture { get; } = new Texture2D();
+	}
+
+	public class Material : Object {
+		public Color color = Color.white;
+		public Texture mainTexture;
+	}
+
+	public class ScriptableObject : Object {
+	}
+
+	public class Renderer : Component {
+		Material mat;
+
+		public bool enabled = true;
+		// as Unity's: each renderer gets its own material on first use
+		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+	}
+
+	public class SpriteRenderer : Renderer {
+		public Color color = Color.white;
+	}
+
+	public class AudioSource : Behaviour {
+		public static Action<AudioSource, AudioClip> onPlay;
+
+		public AudioClip clip;
+		public bool loop;
+		public float pitch = 1, volume = 1, spatialBlend;
+		// the placeholder clips have no length: only a looping one goes on playing
+		public bool isPlaying { get; private set; }
+
+		public void Play () { isPlaying = loop; if (onPlay != null) onPlay(this, clip); }
+		public void PlayDelayed (float delay) { Play(); }
+		public void PlayOneShot (AudioClip clip, float volumeScale) { if (onPlay != null) onPlay(this, clip); }
+		public void Stop () { isPlaying = false; }
+	}
+
+	public class Animator : Behaviour {
+		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+		public void SetBool (string name, bool value) { bools[name] = value; }
+		public bool GetBool (string name) { return bools.TryGetValue(name, out bool v) && v; }
+	}
+
+	public static class GUI {
+		public static Color color = Color.white;
+
+		public static void DrawTexture (Rect position, Texture image) { }
+	}
+
+	public class WWW {
+		public static string EscapeURL (string s) { return Uri.EscapeDataString(s); }
+		// Uri.EscapeDataString encodes UTF-8, the only encoding the game passes
+		public static string EscapeURL (string s, Encoding e) { return Uri.EscapeDataString(s); }
+	}
+
+	public class AndroidJavaObject : IDisposable {
+		public AndroidJavaObject (string className, params object[] args) { }
+
+		public void Call (string methodName, params object[] args) { }
+		public T Call<T> (string methodName, params object[] args) { return default(T); }
+		public T Get<T> (string fieldName) { return default(T); }
+		public T GetStatic<T> (string fieldName) { return default(T); }
+		public void Dispose () { }
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject {
+		public AndroidJavaClass (string className) : base(className) { }
+	}
+}
