@@ -18,8 +18,6 @@ public static class SceneBuilder {
 		{ "Norvanix", "norvanix" }, { "StoreEditor", "buildStore" }, { "GoingOut", "goingOut" },
 		{ "OtherShop", "otherShop" }, { "Purchase", "purchase" },
 	};
-	/// <summary>Per-scene setup where the generic assembly falls short; runs before the fields are filled.</summary>
-	public static readonly Dictionary<string, Action<GameObject>> setups = new Dictionary<string, Action<GameObject>>();
 
 	public static Type type(string ns, string name) { return game.GetType(ns == null ? name : ns + "." + name); }
 
@@ -45,7 +43,8 @@ public static class SceneBuilder {
 				getClassObject = hierarchyType.GetField("getClassObject")?.GetValue(hierarchy) as GameObject ?? root;
 				getClassObject.AddComponent(getClassType);
 			}
-			if (setups.TryGetValue(scene, out Action<GameObject> setup)) setup(root);
+			// per-scene setup where the generic assembly falls short (host/Setup*.cs), before the fields are filled
+			typeof(SceneSetups).GetMethod(scene)?.Invoke(null, new object[] { root });
 		}
 		fillSerializedFields(Engine.allObjects.Where(g => !isPersistent(g)));
 		Engine.AwakeAll(getClassObject);

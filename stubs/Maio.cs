@@ -12,9 +12,12 @@ public static class Maio {
 	public static event Action<string, bool> OnChangedCanShow;
 	public static event Action<string> OnStartAd;
 	public static event Action<string, int, bool, string> OnFinishedAd;
-	public static event Action<string> OnClickedAd;
 	public static event Action<string> OnClosedAd;
+	//never raised here: no one clicks, nothing fails
+#pragma warning disable 0067
+	public static event Action<string> OnClickedAd;
 	public static event Action<string, FailReason> OnFailed;
+#pragma warning restore 0067
 
 	const string zoneId = "DEFAULT_ZONE";
 	const int playtime = 30;

@@ -1,12 +1,12 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using buildStore.HallKit;
-using buildStore.WallKit;
-using buildStore.FloorKit;
-using buildStore.RailKit;
-using buildStore.DecoKit;
-using buildStore.CharaKit;
+using static buildStore.HallKit;
+using static buildStore.WallKit;
+using static buildStore.FloorKit;
+using static buildStore.RailKit;
+using static buildStore.DecoKit;
+using static buildStore.CharaKit;
 
 public class StoreData : MonoBehaviour {
 

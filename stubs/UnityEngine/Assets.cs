@@ -24,6 +24,7 @@ namespace UnityEngine {
 	public class Material : Object {
 		public Color color = Color.white;
 		public Texture mainTexture;
+		internal Renderer owner;
 	}
 
 	public class ScriptableObject : Object {
@@ -33,8 +34,13 @@ namespace UnityEngine {
 		Material mat;
 
 		public bool enabled = true;
-		// as Unity's: each renderer gets its own material on first use
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		// as Unity's: a renderer makes its own copy of the material on first use (a clone makes another)
+		public Material material {
+			get {
+				if (mat == null || mat.owner != this) mat = new Material { color = mat == null ? Color.white : mat.color, mainTexture = mat?.mainTexture, owner = this };
+				return mat;
+			}
+		}
 	}
 
 	public class SpriteRenderer : Renderer {

@@ -192,6 +192,7 @@ namespace UnityEngine {
 
 		// Math.Round rounds halves to even, as Unity's does
 		public static int RoundToInt (float f) { return (int)Math.Round(f); }
+		public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }

@@ -99,13 +99,13 @@ namespace goingOut {
 	  textFrame_L.GetComponent<RectTransform>().localScale = new Vector3(0.9f, 0.9f, 1f);
 
 	  iTween.ScaleTo(textFrame_L, iTweenSupporter.timeHashXY(1f, 1f, true, 0.3f, 0, iTween.EaseType.easeOutQuad));
-	  FadeKit.AlphaTo(textFrame_L, 1f, 0.3f, 0);
+	  FadeKit.AlphaTo(textFrame_L, 1f, 0.3f, 0, false);
 	}
 
 	///<summary>テキストフレームを非表示</summary>
 	public IEnumerator hide_FrameOnly_IE(){
 	  iTween.ScaleTo(textFrame_L, iTweenSupporter.timeHashXY(0.8f, 0.8f, true, 0.2f, 0, iTween.EaseType.linear));
-	  FadeKit.AlphaTo(textFrame_L, 0f, 0.2f, 0);
+	  FadeKit.AlphaTo(textFrame_L, 0f, 0.2f, 0, false);
 	  yield return new WaitForSeconds(0.25f);
 	  textFrame_L.SetActive(false);
 	}
@@ -114,12 +114,12 @@ namespace goingOut {
 	public void display_BlackBackPanelOnly(){
 	  blackBackPanelForTF.SetActive(true);
 	  ChangeObjectKit.alpha(blackBackPanelForTF, 0f);
-	  FadeKit.AlphaTo(blackBackPanelForTF, 125f/255f, 0.3f, 0);
+	  FadeKit.AlphaTo(blackBackPanelForTF, 125f/255f, 0.3f, 0, false);
 	}
 
 	///<summary>背景を非表示</summary>
 	public IEnumerator hide_BlackBackPanelOnly_IE(){
-	  FadeKit.AlphaTo(blackBackPanelForTF, 0f/255f*0f/255f, 0.2f, 0);
+	  FadeKit.AlphaTo(blackBackPanelForTF, 0f/255f*0f/255f, 0.2f, 0, false);
 	  yield return new WaitForSeconds(0.25f);
 	  blackBackPanelForTF.SetActive(false);
 	}

@@ -189,14 +189,14 @@ namespace fishing {
                 Audio2dPlayerKit.playSE(getClass.audioList.missSE02);
 
                 wasNotPossibleToGetTextObj.SetActive(true);
-                wasNotPossibleToGetTextObj.alpha(0);
-                wasNotPossibleToGetTextObj.AlphaTo(
+                ChangeObjectKit.alpha(wasNotPossibleToGetTextObj, 0);
+                FadeKit.AlphaTo(wasNotPossibleToGetTextObj,
                     1, 0.2f, 0, false
                 );
 
                 yield return new WaitForSeconds(2.0f);
 
-                wasNotPossibleToGetTextObj.AlphaTo(
+                FadeKit.AlphaTo(wasNotPossibleToGetTextObj,
                     0, 0.3f, 0, false
                 );
                 iTween.ScaleTo(blackBackLine,

@@ -4,19 +4,9 @@ using System.Collections.Generic;
 using System.Linq;//this using is need to use Linq.
 using System.Text;//need to use StringBuilder
 using buildStore;
-using buildStore.CharaKit;
-using FurnitureKit;
-using FloorKit;
-using buildStore.HallKit;
-using PipiKit;
-using ShrubKit;
-using StepKit;
-using WallKit;
-using ObstacleChip;// for use destroy obstacle system.
-using afSimpleActions;
+using static buildStore.CharaKit;
+using static buildStore.HallKit;
 using UnityEngine.UI;
-using STP0030Names;
-using ChangeSceneManagerKit;
 namespace sales
 {
 public class TextFrameManager : MonoBehaviour
@@ -66,27 +56,27 @@ public class TextFrameManager : MonoBehaviour
     public void display_FrameOnly()
     {
         textFrame_L.SetActive(true);
-        textFrame_L.alpha(0f);
+        ChangeObjectKit.alpha(textFrame_L, 0f);
         textFrame_L.GetComponent<RectTransform>().localScale = new Vector3(0.9f, 0.9f, 1f);
         iTween.ScaleTo(textFrame_L, iTweenSupporter.timeHashXY(1f, 1f, true, 0.3f, 0f, iTween.EaseType.easeOutQuad));
-        FadeKit.AlphaTo(textFrame_L, 1f, 0.3f, 0f);
+        FadeKit.AlphaTo(textFrame_L, 1f, 0.3f, 0f, false);
     }
     public IEnumerator hide_FrameOnly_IE()
     {
         iTween.ScaleTo(textFrame_L, iTweenSupporter.timeHashXY(0.8f, 0.8f, true, 0.2f, 0f, iTween.EaseType.linear));
-        FadeKit.AlphaTo(textFrame_L, 0f, 0.2f, 0f);
+        FadeKit.AlphaTo(textFrame_L, 0f, 0.2f, 0f, false);
         yield return new WaitForSeconds(0.25f);
         textFrame_L.SetActive(false);
     }
     public void display_BlackBackPanelOnly()
     {
         blackBackPanelForTF.SetActive(true);
-        blackBackPanelForTF.alpha(0f);
-        FadeKit.AlphaTo(blackBackPanelForTF, 125f/255f, 0.3f, 0f);
+        ChangeObjectKit.alpha(blackBackPanelForTF, 0f);
+        FadeKit.AlphaTo(blackBackPanelForTF, 125f/255f, 0.3f, 0f, false);
     }
     public IEnumerator hide_BlackBackPanelOnly_IE()
     {
-        FadeKit.AlphaTo(blackBackPanelForTF, 0f, 0.2f, 0f);
+        FadeKit.AlphaTo(blackBackPanelForTF, 0f, 0.2f, 0f, false);
         yield return new WaitForSeconds(0.25f);
         blackBackPanelForTF.SetActive(false);
     }

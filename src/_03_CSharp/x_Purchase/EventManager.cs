@@ -54,7 +54,7 @@ namespace purchase
             // BGMをフェードアウト
             Audio2dPlayerKit.fadeOutBGM(0.4f, 0f);
             // 画面表示後に再生するBGMを準備
-            SceneFadeChanger.playBGM_AfterDisplay("TitleBGM_Dova_Porisupikaderi", 0.4f, fadeInTime: 1.0f);
+            SceneFadeChanger.playBGM_AfterDisplay("TitleBGM_Dova_Porisupikaderi", 0.4f, 1.0f);
 
             // mainMenuシーンに切り替える
             SceneFadeChanger.start(SceneName.mainMenu, 0.5f, 0.5f);
@@ -64,7 +64,7 @@ namespace purchase
         IEnumerator startUpScene_IE()
         {
             // BGMを再生
-            Audio2dPlayerKit.playBGM(BgmName.purchase_01, 0.5f, fadeInTime: 1.0f);
+            Audio2dPlayerKit.playBGM(BgmName.purchase_01, 0.5f, 1.0f);
 
             // 再生時間待つ
             yield return new WaitForSeconds(0.5f);

@@ -628,7 +628,7 @@ namespace buildStore
 							Vector2 touchPosition = ScreenTouchChecker.getTouchPositionFromID (touchIDOf3dParts);
 							Vector3 hitVec3 = ObjectTouchChecker.getHitPointFromTouchPosition (touchPosition, 9);
 							touched3dParts.transform.position = hitVec3;
-						} else if (getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.None) {
+						} else if (getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.Standby) {
 							isTouching = false;
 						}
 					}

@@ -5,18 +5,9 @@ using System.Linq;//this using is need to use Linq.
 using System;
 using System.Text;//need to use StringBuilder
 using buildStore;
-using buildStore.CharaKit;
-using FurnitureKit;
-using FloorKit;
-using buildStore.HallKit;
-using PipiKit;
-using ShrubKit;
-using StepKit;
-using WallKit;
-using ObstacleChip;// for use destroy obstacle system.
-using afSimpleActions;
+using static buildStore.CharaKit;
+using static buildStore.HallKit;
 using UnityEngine.UI;
-using STP0030Names;
 namespace sales
 {
 public class VisitorManager : MonoBehaviour
@@ -143,7 +134,7 @@ public class VisitorManager : MonoBehaviour
             hallVec3 = ChangeKit.parseToVector3 (kvp.Key);
         }
 
-        balloonOfChair3D = GetResourcesKit.makePrehabContents ("BalloonOfChair", getClass.getHierarchy.storeObjectPack, true);
+        balloonOfChair3D = MakeKit.cloneObject (GetResourcesKit.prehab ("BalloonOfChair"), getClass.getHierarchy.storeObjectPack, true);
         balloonOfChair3D.transform.localPosition = new Vector3 (hallVec3.x, 0f, hallVec3.z);
         balloonOfChair3D.SetActive (false);
 
@@ -211,7 +202,7 @@ public class VisitorManager : MonoBehaviour
                     newVisitor.SetActive (false);
                     CharacterData newVisitor_totalScript = newVisitor.GetComponent<CharacterData> ();
                     newVisitor_totalScript.setUp (CharacterData.PlayMode.Visitor);
-                    newVisitor_totalScript.meshObject.alpha(0f);
+                    ChangeObjectKit.alpha(newVisitor_totalScript.meshObject, 0f);
                     FadeKit.AlphaTo (newVisitor_totalScript.meshObject, 1f, 1f, 0f, false);
                     //this flame set to only same visitor.
                     MemorizeString newVisitorMS = MemorizeString.getSelf (newVisitor);
@@ -244,7 +235,7 @@ public class VisitorManager : MonoBehaviour
                     if (tableSetedData.visitorId == "none" && tableSetedData.isThereBlankDish == false) {
                         isTouchAcitve_VisitorOfWaitingAtHall = true;
                         balloonOfChair3D.SetActive (true);
-                        MemorizeString balloonMS = MemorizeString.getSelf (balloonOfChair3D.getObject ());
+                        MemorizeString balloonMS = MemorizeString.getSelf (MemorizeGameObject.getObject (balloonOfChair3D));
                         balloonMS.text02 = waitingAtHallVisitorID;
                         //auido play.
                         Audio2dPlayerKit.playSE (getClass.audioList.visitorThinkSE02);

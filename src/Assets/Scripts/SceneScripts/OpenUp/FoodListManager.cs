@@ -418,7 +418,7 @@ namespace openUp
                     TextFrameManager textManager = getClass.textFrameManager;
                     StartCoroutine(textManager.display_AnyPackWithFrame_IE(textManager.askRemoveTakeFoodPack));
                 }
-                else if (getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.Passing)
+                else if (getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.Standby)
                 {
                     isReload = false;
                     isTouchActive_MainScreen = true;

@@ -44,7 +44,7 @@ public class DallaLinAdManager : MonoBehaviour {
 
 		imageSP.SetActive(false);
 
-		FadeKit.AlphaTo (backPanel, 200.0f / 255.0f, 0.2f, 0);
+		FadeKit.AlphaTo (backPanel, 200.0f / 255.0f, 0.2f, 0, false);
 		
 		yield return new WaitForSeconds(0.2f);
 
@@ -56,7 +56,7 @@ public class DallaLinAdManager : MonoBehaviour {
 
 		imageSP.SetActive (false);
 		
-		FadeKit.AlphaTo (backPanel, 0.0f, 0.2f, 0);
+		FadeKit.AlphaTo (backPanel, 0.0f, 0.2f, 0, false);
 		
 		yield return new WaitForSeconds(0.25f);
 		

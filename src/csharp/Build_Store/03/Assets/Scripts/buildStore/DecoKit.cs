@@ -205,7 +205,7 @@ public void touchDownItemFromList(GameObject itemBase)
                 subscriptStr.text02 = resourcesName;
                 subscriptStr.text03 = typeName;
 
-                Vector3 hitPoint = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, (int)ObjectTouchChecker.LayerNumber.Field_deco);
+                Vector3 hitPoint = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, 9);
 
                 touched3dParts.transform.position = hitPoint;
 
@@ -453,7 +453,7 @@ public IEnumerator checkingTouchOf3D_IE()
                 if(ScreenTouchChecker.isTouchDown && !isMovingLowerMenu && !getClass.textFrameManager.textFrame_L.activeSelf)
                 {
                     Vector2  touchPos   = ScreenTouchChecker.getFirstTouchPosition;
-                    int     layerTag  = (int)ObjectTouchChecker.LayerNumber.Deco;
+                    int     layerTag  = 10;
                     GameObject obj      = ObjectTouchChecker.getObjectFromTouchPosition(touchPos, layerTag);
                     if(obj != null)
                     {
@@ -500,10 +500,10 @@ public IEnumerator checkingTouchOf3D_IE()
                     isTouching    = false;
                     Audio2dPlayerKit.playSE(getClass.audioList.touchSE01);
                     Vector2 screenPos       = ScreenTouchChecker.getTouchPositionFromID(touchIDOf3dParts);
-                    Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, (int)ObjectTouchChecker.LayerNumber.Field_deco);
+                    Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, 9);
                     touched3dParts.transform.position = hitPoint;
                 }
-                else if(getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.Stop)
+                else if(getClass.touchingTimeCounter.nowStatus == TouchingTimeCounter.Status.Standby)
                 {
                     isTouching  = false;
                 }
@@ -514,7 +514,7 @@ public IEnumerator checkingTouchOf3D_IE()
             if( ScreenTouchChecker.isDragging(touchIDOf3dParts) )
             {
                 Vector2 screenPos       = ScreenTouchChecker.getTouchPositionFromID(touchIDOf3dParts);
-                Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, (int)ObjectTouchChecker.LayerNumber.Field_deco);
+                Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, 9);
                 touched3dParts.transform.position = hitPoint;
             }
             else
@@ -567,7 +567,7 @@ private IEnumerator checkingTouchUpOfDrag_IE()
         else
         {
             Vector2 screenPos       = ScreenTouchChecker.getTouchPositionFromID(touchingID);
-            Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, (int)ObjectTouchChecker.LayerNumber.Field_deco);
+            Vector3 hitPoint          = ObjectTouchChecker.getHitPointFromTouchPosition(screenPos, 9);
             touched3dParts.transform.position = hitPoint;
         }
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+using System.Collections;
+
+namespace sales {
+	public class FoodRailManager : MonoBehaviour {
+	}
+}
