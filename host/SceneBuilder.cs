@@ -32,6 +32,8 @@ public static class SceneBuilder {
 			foreach (FieldInfo f in serializedFields(hierarchyType).Where(f => f.FieldType == typeof(GameObject))) {
 				GameObject go = new GameObject(f.Name);
 				if (f.Name == "mainCamera") { go.AddComponent<Camera>(); go.tag = "MainCamera"; }
+				else if (!f.Name.EndsWith("Object")) placeholder(go);
+				if (f.Name.EndsWith("Pack") || f.Name.EndsWith("Parts")) go.SetActive(false);
 				f.SetValue(hierarchy, go);
 			}
 			if (getClassType != null) {
@@ -71,7 +73,7 @@ public static class SceneBuilder {
 				Type ft = f.FieldType;
 				if (v is UnityEngine.Object o ? o != null : v != null) continue;
 				if (ft == typeof(GameObject)) {
-					GameObject go = child(c, f.Name);
+					GameObject go = placeholder(child(c, f.Name));
 					if (f.Name.EndsWith("Pack") || f.Name.EndsWith("Parts")) go.SetActive(false);
 					f.SetValue(c, go);
 				} else if (typeof(Component).IsAssignableFrom(ft)) {
@@ -91,6 +93,13 @@ public static class SceneBuilder {
 				else if (ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 			}
 		}
+	}
+
+	/// <summary>A UI object as the scene would have it: a Text where the name says so, else a blank Image.</summary>
+	static GameObject placeholder(GameObject go) {
+		if (go.name.EndsWith("Text") || go.name.EndsWith("text")) go.AddComponent<UnityEngine.UI.Text>();
+		else go.AddComponent<UnityEngine.UI.Image>();
+		return go;
 	}
 
 	static GameObject child(Component owner, string name) {
