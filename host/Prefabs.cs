@@ -1,0 +1,63 @@
+using System;
+using buildStore;
+using UnityEngine;
+
+/// <summary>
+/// What the game's prefabs hold, where a job needs more than a blank placeholder: the shop's parts
+/// (tiles pick on layer 8, placed rails, decos and characters on layer 10, each with a BoxCollider,
+/// a Renderer and a MemorizeString), the characters' CharacterData and Animator, and the balloons
+/// over the tables, whose inner object (MemorizeGameObject.obj) is what a tap picks.
+/// </summary>
+public static class Prefabs {
+	public static void Register() {
+		part("Prehab/Store/Hall", 8, new Vector3(1, 0.1f, 1));
+		part("Prehab/Store/Floor", 8, new Vector3(1, 0.1f, 1));
+		part("Prehab/Store/SimpleWall", 8, new Vector3(1, 1, 0.1f));
+		foreach (string t in Enum.GetNames(typeof(RailKit.RailType))) part("Prehab/_Rail/" + t, 10, Vector3.one);
+		foreach (string t in Enum.GetNames(typeof(DecoKit.DecoType))) part("Prehab/_Deco/" + t, 10, Vector3.one);
+		foreach (string t in Enum.GetNames(typeof(CharaKit.CharaType)))
+			Resources.RegisterPrefab("Prehab/_Chara/" + t, go => {
+				collider(go, 10, Vector3.one);
+				go.AddComponent<MemorizeString>();
+				go.AddComponent<CharacterData>();
+				go.AddComponent<Animator>();
+				GameObject mesh = new GameObject("Mesh");
+				mesh.AddComponent<Renderer>();
+				mesh.transform.SetParent(go.transform, false);
+			});
+		foreach (string t in Enum.GetNames(typeof(FoodStuffKit.FoodStuffType)))
+			Resources.RegisterPrefab("Prehab/_Cooking/" + t, go => { go.AddComponent<otherShop.FoodData>(); go.AddComponent<Renderer>(); });
+		balloon("BalloonOfChair", "Chara", "");
+		balloon("BalloonOfGoldMedal", "Deco", "C");
+		balloon("BalloonOfBlankDish", "Deco", "T");
+		Resources.RegisterPrefab("Prehab/BalloonOfArrow", go => go.AddComponent<Renderer>());
+	}
+
+	static BoxCollider collider(GameObject go, int layer, Vector3 size) {
+		go.layer = layer;
+		BoxCollider box = go.AddComponent<BoxCollider>();
+		box.size = size;
+		return box;
+	}
+
+	static void part(string path, int layer, Vector3 size) {
+		Resources.RegisterPrefab(path, go => {
+			collider(go, layer, size);
+			go.AddComponent<Renderer>();
+			go.AddComponent<MemorizeString>();
+		});
+	}
+
+	static void balloon(string name, string text01, string text02) {
+		Resources.RegisterPrefab("Prehab/" + name, go => {
+			GameObject inner = new GameObject("Balloon");
+			inner.transform.SetParent(go.transform, false);
+			inner.transform.localPosition = new Vector3(0, 1.5f, 0);
+			collider(inner, 10, Vector3.one);
+			inner.AddComponent<Renderer>();
+			MemorizeString ms = inner.AddComponent<MemorizeString>();
+			ms.text01 = text01; ms.text02 = text02; ms.text03 = "Balloon";
+			go.AddComponent<MemorizeGameObject>().obj = inner;
+		});
+	}
+}
