@@ -30,7 +30,6 @@ namespace UnityEngine {
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!isNull(o)) Engine.destroyLater(o, t); }
-		public static void DestroyImmediate(Object o) { if (!isNull(o)) Engine.destroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
 			if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
@@ -42,11 +41,6 @@ namespace UnityEngine {
 			return (Object)original.MemberwiseClone();
 		}
 		public static GameObject Instantiate(GameObject original, Transform parent) { return Engine.cloneTree(original, parent); }
-		public static T FindObjectOfType<T>() where T : Object {
-			foreach (GameObject go in Engine.liveObjects())
-				if (go.activeInHierarchy) { T c = go.GetComponent(typeof(T)) as T; if (c != null) return c; }
-			return null;
-		}
 	}
 
 	public sealed class GameObject : Object {
@@ -95,7 +89,6 @@ namespace UnityEngine {
 				if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.components.OfType<T>());
 			return found.ToArray();
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value) {
@@ -134,7 +127,6 @@ namespace UnityEngine {
 		public T[] GetComponents<T>() { return gameObject_.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject_.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return gameObject_.GetComponentsInChildren<T>(); }
-		public bool CompareTag(string t) { return gameObject_.tag == t; }
 		public void SendMessage(string methodName) { gameObject_.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject_.SendMessage(methodName, value); }
 	}
@@ -150,7 +142,6 @@ namespace UnityEngine {
 				if (awoken && gameObject_.activeInHierarchy) Engine.setEnabledState(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return enabled_ && gameObject_ != null && gameObject_.activeInHierarchy; } }
 	}
 
 	public class YieldInstruction { }
@@ -158,7 +149,6 @@ namespace UnityEngine {
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction {
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -187,13 +177,10 @@ namespace UnityEngine {
 		public void Invoke(string methodName, float time) { Engine.invokeLater(this, methodName, time); }
 		public void CancelInvoke() { Engine.cancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Engine.cancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Engine.isInvoking(this, methodName); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
 	/// <summary>The host's side of the engine: the frame loop and the object registry.</summary>
 	public static class Engine {
@@ -341,7 +328,6 @@ namespace UnityEngine {
 		// --- Invoke ---
 		internal static void invokeLater(MonoBehaviour mb, string method, float t) { invokes.Add((mb, method, Time.time + t)); }
 		internal static void cancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method)); }
-		internal static bool isInvoking(MonoBehaviour mb, string method) { return invokes.Any(i => i.owner == mb && i.method == method); }
 
 		// --- destroy ---
 		internal static void destroyLater(Object o, float t) { pendingDestroys.Add((o, Time.time + t)); }

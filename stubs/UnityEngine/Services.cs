@@ -13,9 +13,8 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static int frameCount { get; private set; }
-		internal static void advance(float dt) { deltaTime = dt; time += dt; frameCount++; }
-		internal static void reset() { deltaTime = 0; time = 0; frameCount = 0; }
+		internal static void advance(float dt) { deltaTime = dt; time += dt; }
+		internal static void reset() { deltaTime = 0; time = 0; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -255,8 +254,6 @@ namespace UnityEngine {
 		/// <summary>Where logs go (the host's console by default).</summary>
 		public static Action<string> output = s => Console.WriteLine(s);
 		public static void Log(object message) { output?.Invoke(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 }
 

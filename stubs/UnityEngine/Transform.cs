@@ -30,8 +30,6 @@ namespace UnityEngine {
 			parent_.children.Remove(this);
 			parent_.children.Insert(Mathf.Clamp(i, 0, parent_.children.Count), this);
 		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
@@ -105,8 +103,6 @@ namespace UnityEngine {
 			return new Vector3(div(d.x, s.x), div(d.y, s.y), div(d.z, s.z));
 		}
 		public Vector3 forward { get { return rotation * new Vector3(0, 0, 1); } }
-		public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }
-		public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
 
 		public void LookAt(Vector3 target) {
 			Vector3 d = target - position;
@@ -116,18 +112,14 @@ namespace UnityEngine {
 			eulerAngles = new Vector3(pitch, yaw, 0);
 		}
 		public void LookAt(Transform target) { LookAt(target.position); }
-		public void Rotate(Vector3 euler) { localEulerAngles = localEuler_ + euler; }
-		public void Translate(Vector3 d) { localPosition_ = localPosition_ + d; }
 	}
 
 	public class RectTransform : Transform {
 		Vector2 sizeDelta_ = new Vector2(100, 100);
-		Vector2 offsetMin_, offsetMax_;
-		internal void copyRect(RectTransform r) { sizeDelta_ = r.sizeDelta_; offsetMin_ = r.offsetMin_; offsetMax_ = r.offsetMax_; }
+		Vector2 offsetMax_;
+		internal void copyRect(RectTransform r) { sizeDelta_ = r.sizeDelta_; offsetMax_ = r.offsetMax_; }
 		public Vector2 sizeDelta { get { return sizeDelta_; } set { sizeDelta_ = value; } }
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Vector2 offsetMin { get { return offsetMin_; } set { offsetMin_ = value; } }
 		public Vector2 offsetMax { get { return offsetMax_; } set { offsetMax_ = value; } }
-		public Rect rect { get { return new Rect(-sizeDelta_.x / 2, -sizeDelta_.y / 2, sizeDelta_.x, sizeDelta_.y); } }
 	}
 }
