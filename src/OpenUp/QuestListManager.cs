@@ -24,6 +24,7 @@ namespace openUp {
 				pos.y = itemBase.transform.localPosition.y - i * (itemBaseHeight + 4);
 
 				GameObject newItem = MakeKit.cloneObject (itemBase, pos, true);
+				newItem.name = "quest_" + (i + 1);
 				upDateItemBase (newItem, i);
 			}
 
@@ -52,7 +53,11 @@ namespace openUp {
 		//クエストを選ぶ(itemBaseのボタンから)
 		public void touchDown_Quest(GameObject ib)
 		{
-			if (isTouchActive_MainScreen) {
+			//ハートが無ければ動画視聴を促す
+			if (isTouchActive_MainScreen && getClass.heartAreaManager.activeHeartNumber == 0) {
+				getClass.movieAdsManager.show_AskPlayWindow ();
+			}
+			else if (isTouchActive_MainScreen) {
 				isTouchActive_MainScreen = false;
 				Audio2dPlayerKit.playSE (getClass.audioList.pikonSE01);
 
