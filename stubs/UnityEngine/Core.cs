@@ -213,7 +213,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject go in liveObjects()) if (go.transform.parent == null) destroyNow(go);
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); errors.Clear();
-			frame = 0; Time.reset(); Input.clear(); SceneManagement.SceneManager.reset();
+			frame = 0; Time.reset(); Input.clear(); SceneManagement.SceneManager.reset(); Maio.reset();
 		}
 
 		internal static int register(GameObject go) { if (!go.isAsset) objects.Add(go); return ++serialCounter; }

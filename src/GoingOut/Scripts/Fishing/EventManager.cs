@@ -26,6 +26,14 @@ namespace fishing {
 			stockTextOfAskUseBaitParts.text = UserData.fishingBaitStock.ToString();
 		}
 
+		//エサを1つ使って、もう一回
+		public void touchDown_YesOfAskUseBaitParts() {
+			if (getClass.textWindowManager.isTouchActive) {
+				UserData.fishingBaitStock -= 1;
+				askUseBaitParts.touchDown_Close();
+			}
+		}
+
 		public void touchDown_BackToMainMenuBtn() {
 			if (isTouchActive_MainScreen) {
 				isTouchActive_MainScreen = false;
