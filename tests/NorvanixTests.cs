@@ -14,10 +14,7 @@ using Xunit;
 
 /// <summary>Norvanix, the parts shop: menus, the catalogues, unlocking with diamonds, buying with gold
 /// medals, the other list (shop size, staff levels) and the help pages.</summary>
-public class NorvanixTests : System.IDisposable {
-	// the sound kit keeps its sources in statics: the next fresh start makes its own
-	public void Dispose() { Audio2dPlayerKit.isInitialized = false; }
-
+public class NorvanixTests {
 	static norvanix.TextFrameManager tf { get { return GetClass.self.textFrameManager; } }
 	static PartsListManager pl { get { return GetClass.self.partsListManager; } }
 
