@@ -690,10 +690,10 @@ namespace goingOut {
 		  StartCoroutine(hide_AnyPackWithFrame_IE(makeShopNamePack));		
 		}
 
-		mnn_FirstText.SetActive(true);
-		mnn_SafeText.SetActive(false);
-		mnn_NgText.SetActive(false);
-		mnn_DecideBtn.SetActive(false);
+		msn_FirstText.SetActive(true);
+		msn_SafeText.SetActive(false);
+		msn_NgText.SetActive(false);
+		msn_DecideBtn.SetActive(false);
 	  }
 	}
 

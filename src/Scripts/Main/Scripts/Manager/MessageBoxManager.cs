@@ -88,10 +88,10 @@ namespace goingOut
             {
                 chooseMd.isAlreadyRead = true;
 
-                messageScrollManager.upDateTheReadColor();
-
                 messageList[showingMailIndex] = chooseMd;
                 UserData.messageBox = messageList;
+
+                messageScrollManager.upDateTheReadColor();
             }
 
             readPack.SetActive(true);
