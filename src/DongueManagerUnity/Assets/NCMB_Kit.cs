@@ -782,11 +782,11 @@ public class NCMB_Kit : MonoBehaviour {
 
 						objList [0].SaveAsync ();
 					}
+                    result = ResultType.Completion;
                 }
                 currentStep++;
                 isRunning_ = false;
                 route = RouteType.None;
-                result = ResultType.Completion;
             }
 		});
 	}
@@ -966,11 +966,11 @@ public class NCMB_Kit : MonoBehaviour {
 						
 						objList[0][DEF_UC_FIELD_Message] = valueOfTarget;
 						objList[0].SaveAsync ();
+                        result = ResultType.Completion;
 					}
                     currentStep++;
 					isRunning_ = false;
 					route = RouteType.None;
-                    result = ResultType.Completion;
                 }
 			});
 
@@ -1022,11 +1022,11 @@ public class NCMB_Kit : MonoBehaviour {
 									tempFriendDict[id] = newValue;
 									UserData.friendDict = tempFriendDict;
 								}
+                                result = ResultType.Completion;
 							}
                             currentStep++;
 							isRunning_ = false;
 							route = RouteType.None;
-                            result = ResultType.Completion;
                         }
 					});
 
