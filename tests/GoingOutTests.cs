@@ -317,6 +317,10 @@ public class GoingOutTests : IDisposable {
 		Assert.True(shown(tf.addedToBlockPack));
 		Assert.Equal("Bob", UserData.blockUserDict[idB]);
 		tap("textFrameManagerObject", "touchDown_AddedToBlock_CLOSE");
+		tap("messageBoxManagerObject", "touchDown_GoToTheStore");
+		Assert.True(shown(tf.askGoToShopPack));
+		Assert.Equal(idB, gc.eventManager.memorizeTargetID);
+		tap("textFrameManagerObject", "touchDown_AskGoToShop_NO");
 
 		tap("messageBoxManagerObject", "touchDown_Delete");
 		tap("textFrameManagerObject", "touchDown_AskDeleteMail_YES");
