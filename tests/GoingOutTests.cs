@@ -201,27 +201,6 @@ public class GoingOutTests : IDisposable {
 	}
 
 	[Fact]
-	public void AVisitByIdCostsABlueHeartAndLoadsOtherShopWithTheTarget() {
-		string a = folder(), b = folder();
-		string idA = register(a, "Alice", "AliceSushi");
-		register(b, "Bob", "BobSushi");
-		tap("firstMenuManagerObject", "touchDown_GoOut");
-		tap("goOutManagerObject", "touchDown_Menu_Looks");
-		Host.Run("set goOutManagerObject/looksForPack/inputField text 12345");
-		tap("goOutManagerObject", "touchDown_LooksFor_ToGoOut");
-		Assert.False(shown(tf.askGoToShopPack));
-		Host.Run("set goOutManagerObject/looksForPack/inputField text " + idA);
-		tap("goOutManagerObject", "touchDown_LooksFor_ToGoOut");
-		tap("textFrameManagerObject", "touchDown_AskGoToShop_YES");
-		Host.wait(1.5f);
-
-		Assert.Equal("OtherShop", SceneManager.GetActiveScene().name);
-		Assert.Equal(idA, NCMB_Kit.memorizeUserClass.id);
-		Assert.Equal("AliceSushi", NCMB_Kit.memorizeUserClass.shopName);
-		Assert.Equal(3, UserData.activeBlueHeartNumber);
-	}
-
-	[Fact]
 	public void AVisitIsRefusedForAnUnknownIdANewerAppNoHeartsAndOffline() {
 		string a = folder(), b = folder();
 		string idA = register(a, "Alice", "AliceSushi");
@@ -514,11 +493,18 @@ public class GoingOutTests : IDisposable {
 		string idB = register(b, "Bob", "BobSushi");
 		tap("firstMenuManagerObject", "touchDown_GoOut");
 		tap("goOutManagerObject", "touchDown_Menu_Looks");
+		Host.Run("set goOutManagerObject/looksForPack/inputField text 12345");
+		tap("goOutManagerObject", "touchDown_LooksFor_ToGoOut");
+		Assert.False(shown(tf.askGoToShopPack));
 		Host.Run("set goOutManagerObject/looksForPack/inputField text " + idA);
 		tap("goOutManagerObject", "touchDown_LooksFor_ToGoOut");
 		tap("textFrameManagerObject", "touchDown_AskGoToShop_YES");
 		Host.wait(1.5f);
+		// the visit costs a blue heart and loads OtherShop with the target
 		Assert.Equal("OtherShop", SceneManager.GetActiveScene().name);
+		Assert.Equal("AliceSushi", NCMB_Kit.memorizeUserClass.shopName);
+		Assert.Equal(3, UserData.activeBlueHeartNumber);
+		// what OtherShop's Send button calls
 		sendMessage(NCMB_Kit.memorizeUserClass.id, "Nice shop");
 
 		anHourLater(a);
