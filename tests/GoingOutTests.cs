@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using goingOut;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,12 +13,10 @@ public class GoingOutTests : IDisposable {
 
 	public GoingOutTests() {
 		NCMB.NCMBSettings.ServerFolder = folder();
-		NCMB_Kit.logout();
 	}
 
 	public void Dispose() {
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		NCMB_Kit.logout();
 		NCMB.NCMBSettings.ServerFolder = null;
 		foreach (string f in folders) if (Directory.Exists(f)) Directory.Delete(f, true);
 	}
@@ -36,11 +33,8 @@ public class GoingOutTests : IDisposable {
 	static bool shown(GameObject go) { return go.activeInHierarchy; }
 	static string text(string name) { return Host.find(name).GetComponent<Text>().text; }
 
-	/// <summary>A player's app started again (a fresh process: no one logged in, no maio listeners) in the GoingOut scene.</summary>
+	/// <summary>A player's app started again in the GoingOut scene.</summary>
 	static void open(string data) {
-		NCMB_Kit.logout();
-		foreach (FieldInfo f in typeof(Maio).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
 		Host.Start(data, "GoingOut");
 		Host.wait(1f);
 	}
