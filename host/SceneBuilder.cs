@@ -84,15 +84,22 @@ public static class SceneBuilder {
 					}
 					f.SetValue(c, found);
 				} else if (typeof(UnityEngine.Object).IsAssignableFrom(ft)) {
-					UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(ft, true);
-					asset.name = f.Name;
-					f.SetValue(c, asset);
+					f.SetValue(c, blank(ft, f.Name));
 				} else if (ft == typeof(string)) f.SetValue(c, "");
 				else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 				else if (typeof(IList).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 				else if (ft.IsClass && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(Type.EmptyTypes) != null) f.SetValue(c, Activator.CreateInstance(ft));
 			}
 		}
+	}
+
+	/// <summary>A blank asset named after its field; the assets it holds (an AudioMaterial's clip) bear the same name.</summary>
+	static UnityEngine.Object blank(Type t, string name) {
+		UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(t, true);
+		asset.name = name;
+		foreach (FieldInfo g in serializedFields(t).Where(g => typeof(UnityEngine.Object).IsAssignableFrom(g.FieldType) && g.FieldType != typeof(GameObject) && !typeof(Component).IsAssignableFrom(g.FieldType)))
+			g.SetValue(asset, blank(g.FieldType, name));
+		return asset;
 	}
 
 	/// <summary>A UI object as the scene would have it: a Text where the name says so, else a blank Image.</summary>

@@ -44,6 +44,13 @@ public static class Maio {
 		}
 	}
 
+	//a fresh start of the engine (Engine.Reset): no listeners, not started
+	internal static void reset () {
+		OnInitialized = null; OnChangedCanShow = null; OnStartAd = null; OnFinishedAd = null;
+		OnClosedAd = null; OnClickedAd = null; OnFailed = null;
+		isStarted = false;
+	}
+
 	public static bool CanShow () {
 		return isStarted;
 	}

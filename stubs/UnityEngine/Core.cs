@@ -213,7 +213,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject go in liveObjects()) if (go.transform.parent == null) destroyNow(go);
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); errors.Clear();
-			frame = 0; Time.reset(); Input.clear(); SceneManagement.SceneManager.reset();
+			frame = 0; Time.reset(); Input.clear(); SceneManagement.SceneManager.reset(); Maio.reset();
 		}
 
 		internal static int register(GameObject go) { if (!go.isAsset) objects.Add(go); return ++serialCounter; }
@@ -298,7 +298,7 @@ namespace UnityEngine {
 		// --- coroutines ---
 		internal static Coroutine startCoroutine(MonoBehaviour mb, IEnumerator routine, string name) {
 			if (routine == null) return null;
-			if (!mb.gameObject.activeInHierarchy) {
+			if (!mb.gameObject.activeInHierarchy && !destroyedThisFrame(mb)) {
 				Debug.Log("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
@@ -345,6 +345,8 @@ namespace UnityEngine {
 
 		// --- destroy ---
 		internal static void destroyLater(Object o, float t) { pendingDestroys.Add((o, Time.time + t)); }
+		/// <summary>Destroy called on it (or its object) to take effect at this frame's end: Unity gives it no Start.</summary>
+		static bool destroyedThisFrame(Component c) { return pendingDestroys.Any(d => d.time <= Time.time + 1e-5f && (ReferenceEquals(d.target, c) || ReferenceEquals(d.target, c.gameObject))); }
 
 		internal static void destroyNow(Object o) {
 			if (o.destroyed) return;
@@ -442,7 +444,7 @@ namespace UnityEngine {
 			var behaviours = liveObjects().Where(g => g.activeInHierarchy)
 				.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour mb in behaviours)
-				if (!mb.destroyed && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy) {
+				if (!mb.destroyed && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !destroyedThisFrame(mb)) {
 					mb.started = true;
 					callMessage(mb, "Start", null, false);
 				}
