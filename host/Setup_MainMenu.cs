@@ -20,13 +20,14 @@ public static partial class SceneSetups {
 		lb.sketchBookFrame = closed(lb.loginBonusPack, "sketchBookFrame");
 		for (int i = 1; i <= 10; i++) typeof(mainmenu.LoginBonusManager).GetField("getStamp" + i.ToString("00")).SetValue(lb, closed(lb.sketchBookFrame, "getStamp" + i.ToString("00")));
 		lb.pleaseTouchDisplayLine = closed(lb.loginBonusPack, "pleaseTouchDisplayLine");
-	}
 
-	/// <summary>A closed UI object (a blank Image) under parent.</summary>
-	static GameObject closed(GameObject parent, string name) {
-		GameObject go = child(parent, name);
-		go.AddComponent<Image>();
-		go.SetActive(false);
-		return go;
+		// a closed UI object (a blank Image) under parent
+		static GameObject closed(GameObject parent, string name) {
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			go.AddComponent<Image>();
+			go.SetActive(false);
+			return go;
+		}
 	}
 }

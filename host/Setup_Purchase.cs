@@ -16,13 +16,14 @@ public static partial class SceneSetups {
 			OffLineWindowManager w = go.AddComponent<OffLineWindowManager>();
 			w.blackBackPanel = child(go, "blackBackPanel");
 			w.blackBackPanel.AddComponent<Image>();
-			w.frame_01 = closed(go, "frame_01");
+			w.frame_01 = child(go, "frame_01");
+			w.frame_01.SetActive(false);
 		});
-	}
 
-	static GameObject child(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
+		static GameObject child(GameObject parent, string name) {
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
 	}
 }
