@@ -1,0 +1,70 @@
+using System.Reflection;
+using buildStore;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// OtherShop as its scene file holds it: StoreData in otherStore mode, the kits building the visited shop
+/// (BuildStore) under the store pack, the touch checker, the camera looking down at the shop from the
+/// camera parent that EventManager places, the rail's food pack and the dish prefab, the opening's banner.
+/// </summary>
+public static partial class SceneSetups {
+	public static void OtherShop(GameObject root) {
+		otherShop.GetHierarchy h = root.GetComponent<otherShop.GetHierarchy>();
+		root.AddComponent<ScreenTouchChecker>();
+		h.storeDataObject.GetComponent<StoreData>().nowMode = StoreData.Mode.otherStore;
+		h.storeObjectPack.SetActive(true);
+		h.profileTitlePack.SetActive(true);
+		h.sa_DishNumber.AddComponent<Text>();
+		// the sound assets the scene's AudioList holds, named after its fields
+		otherShop.AudioList audio = h.audioListObject.GetComponent<otherShop.AudioList>();
+		foreach (FieldInfo f in typeof(otherShop.AudioList).GetFields()) {
+			AudioMaterial sound = new AudioMaterial { name = f.Name, audioClip = new AudioClip { name = f.Name } };
+			f.SetValue(audio, sound);
+		}
+
+		h.hallKitObject.GetComponent<HallKit>().playingMode = HallKit.PlayMode.BuildStore;
+		h.wallKitObject.GetComponent<WallKit>().playingMode = WallKit.PlayMode.BuildStore;
+		h.floorKitObject.GetComponent<FloorKit>().playingMode = FloorKit.PlayMode.BuildStore;
+		h.railKitObject.GetComponent<RailKit>().playingMode = RailKit.PlayMode.BuildStore;
+		h.decoKitObject.GetComponent<DecoKit>().playingMode = DecoKit.PlayMode.BuildStore;
+		h.charaKitObject.GetComponent<CharaKit>().playingMode = CharaKit.PlayMode.BuildStore;
+		h.hallKitObject.GetComponent<HallKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Halls");
+		h.wallKitObject.GetComponent<WallKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Walls");
+		h.floorKitObject.GetComponent<FloorKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Floors");
+		h.railKitObject.GetComponent<RailKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Rails");
+		h.decoKitObject.GetComponent<DecoKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Decos");
+		h.charaKitObject.GetComponent<CharaKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Charas");
+
+		otherShop.FoodRailManager food = h.foodRailManagerObject.GetComponent<otherShop.FoodRailManager>();
+		food.so_FoodPack = otherShopChild(h.storeObjectPack, "so_FoodPack");
+		food.blankDishPrehab = Resources.Load<GameObject>("Prehab/BlankDish");
+
+		// the camera's parent is turned and moved along x by EventManager.resetCameraPosition; the camera looks down at the shop
+		Transform parent = h.mainCameraParentObject.transform;
+		parent.localEulerAngles = new Vector3(0, 45, 0);
+		parent.localPosition = new Vector3(10, 12, 0);
+		h.mainCamera.transform.SetParent(parent, false);
+		h.mainCamera.transform.LookAt(new Vector3(4.2f, 0, 0));
+
+		FieldDragPlayer drag = h.fieldDragPlayerObject.GetComponent<FieldDragPlayer>();
+		drag.moveCameraObject = h.mainCameraParentObject;
+		drag.mainCamera = h.mainCamera;
+		drag.rccObject_Left = otherShopChecker(h.storeObjectPack, "rccObject_Left");
+		drag.rccObject_Right = otherShopChecker(h.storeObjectPack, "rccObject_Right");
+		drag.rccObject_Upper = otherShopChecker(h.storeObjectPack, "rccObject_Upper");
+		drag.rccObject_Lower = otherShopChecker(h.storeObjectPack, "rccObject_Lower");
+	}
+
+	static GameObject otherShopChild(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	static GameObject otherShopChecker(GameObject parent, string name) {
+		GameObject go = otherShopChild(parent, name);
+		go.AddComponent<ReflectedCameraChecker>();
+		return go;
+	}
+}
