@@ -16,6 +16,11 @@ public static partial class SceneSetups {
 		h.storeObjectPack.SetActive(true);
 		h.profileTitlePack.SetActive(true);
 		h.sa_DishNumber.AddComponent<Text>();
+		h.sa_DishNumber.transform.SetParent(h.subAreaFrame.transform, false);
+		// the banner that comes down at the opening: the owner's icon and names
+		h.pt_faceIconImage = otherShopChild(h.profileTitlePack, "pt_faceIconImage").AddComponent<Image>();
+		h.pt_nickNameText = otherShopChild(h.profileTitlePack, "pt_nickNameText").AddComponent<Text>();
+		h.pt_shopNameText = otherShopChild(h.profileTitlePack, "pt_shopNameText").AddComponent<Text>();
 		// the sound assets the scene's AudioList holds, named after its fields
 		otherShop.AudioList audio = h.audioListObject.GetComponent<otherShop.AudioList>();
 		foreach (FieldInfo f in typeof(otherShop.AudioList).GetFields()) {

@@ -63,7 +63,7 @@ public class OtherShopTests {
 		for (int i = 0; i < gc.tableSetManager.activeTableList.Count; i++) { touchBalloon(i); Host.wait(1); }
 	}
 
-	string dishText { get { return Host.find("sa_DishNumber").GetComponent<Text>().text; } }
+	string dishText { get { return Host.find("subAreaFrame/sa_DishNumber").GetComponent<Text>().text; } }
 
 	[Fact]
 	public void TheShopIsBuiltFromTheOwnersLayoutWithItsBannerAndTheHowToPagesTheFirstTime() {
