@@ -63,6 +63,13 @@ public class OtherShopTests {
 		for (int i = 0; i < gc.tableSetManager.activeTableList.Count; i++) { touchBalloon(i); Host.wait(1); }
 	}
 
+	// the one-in-five draw of the success pack's NEXT
+	static void seedAdOffer(bool offer) {
+		int seed = 0;
+		do Random.InitState(++seed); while ((Random.Range(0, 5) == 0) != offer);
+		Random.InitState(seed);
+	}
+
 	string dishText { get { return Host.find("subAreaFrame/sa_DishNumber").GetComponent<Text>().text; } }
 
 	[Fact]
@@ -141,9 +148,7 @@ public class OtherShopTests {
 	public void TheSuccessPackSometimesOffersTheAdBonusWhoseClickGives100Points() {
 		visit();
 		clearAll();
-		int seed = 0;
-		do Random.InitState(++seed); while (Random.Range(0, 5) != 0);
-		Random.InitState(seed);
+		seedAdOffer(true);
 		Host.tap("textFrameManagerObject", "touchDown_CleanUpSuccess_NEXT");
 		Host.wait(0.5f);
 		Assert.True(gc.textFrameManager.askDisplayAdsBonusPack.activeSelf);
@@ -161,7 +166,7 @@ public class OtherShopTests {
 		// offline: never offered
 		clearAll();
 		Host.Run("net off");
-		Random.InitState(seed);
+		seedAdOffer(true);
 		Host.tap("textFrameManagerObject", "touchDown_CleanUpSuccess_NEXT");
 		Host.wait(0.5f);
 		Host.Run("net on");
@@ -253,9 +258,9 @@ public class OtherShopTests {
 		Assert.Equal("GoingOut", SceneManager.GetActiveScene().name);
 
 		clearAll();
-		Host.tap("textFrameManagerObject", "touchDown_CleanUpSuccess_NEXT");	// the seed-free path may offer the ad: close either way
+		seedAdOffer(false);
+		Host.tap("textFrameManagerObject", "touchDown_CleanUpSuccess_NEXT");
 		Host.wait(0.5f);
-		if (gc.textFrameManager.askDisplayAdsBonusPack.activeSelf) { Host.tap("textFrameManagerObject", "touchDown_AskDisplayAdsBonus_NO"); Host.wait(0.5f); }
 		Host.tap("menuManagerObject", "touchDown_Return_OfFirst");
 		Host.wait(1.5f);
 		Assert.Equal("GoingOut", SceneManager.GetActiveScene().name);
