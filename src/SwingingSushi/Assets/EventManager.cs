@@ -30,8 +30,6 @@ namespace sales {
 		float restTime;
 		//お客さんが席に座っている時間(秒)
 		float stayTimeOfVisitor = 5f;
-		//席を選ばれているお客さん
-		string choosedVisitorID = "none";
 
 		GoogleMobileAdsManager gmaMng { get {return GoogleMobileAdsManager.self;} }
 
@@ -89,41 +87,23 @@ namespace sales {
 		}
 
 		// ------------------------------------------------------------
-		//ホールで待つお客さんをタッチしたら、空いている席に矢印を出す
+		//ホールで待つお客さん(その上の椅子の吹き出し)をタッチしたら、空いている席に座らせに行く
 		void touchedVisitorOfWaitingAtHall () {
-			choosedVisitorID = getClass.visitorManager.waitingAtHallVisitorID;
-			Audio2dPlayerKit.playSE (getClass.audioList.selectSE01);
 			List<TableSetManager.TableData> tableList = getClass.tableSetManager.activeTableList;
-			for (int i = 0; i < tableList.Count; i++) {
-				if (tableList [i].visitorId == "none" && !tableList [i].isThereBlankDish) {
-					tableList [i].balloonOfArrow3D.SetActive (true);
-				}
-			}
-		}
-
-		//矢印の出ている椅子をタッチしたら、お客さんを座らせに行く
-		void touchedChair (int indexOfTableDataList) {
-			TableSetManager.TableData td = getClass.tableSetManager.activeTableList [indexOfTableDataList];
-			if (!td.balloonOfArrow3D.activeSelf) {
-				Audio2dPlayerKit.playSE (getClass.audioList.ngSE01);
-				return;
-			}
+			int indexOfTableDataList = tableList.FindIndex (td => td.visitorId == "none" && !td.isThereBlankDish);
 			Audio2dPlayerKit.playSE (getClass.audioList.selectSE02);
-			for (int i = 0; i < getClass.tableSetManager.activeTableList.Count; i++) {
-				getClass.tableSetManager.activeTableList [i].balloonOfArrow3D.SetActive (false);
-			}
 
 			VisitorManager vm = getClass.visitorManager;
-			string id = choosedVisitorID;
+			string id = vm.waitingAtHallVisitorID;
 			CharacterData visitorCD = vm.visitorDict [id].GetComponent<CharacterData> ();
-			td.visitorId = id;
-			td.cdOfVisitor = visitorCD;
-			getClass.tableSetManager.activeTableList [indexOfTableDataList] = td;	// Listなので更新する必要あり
+			TableSetManager.TableData freeTable = tableList [indexOfTableDataList];
+			freeTable.visitorId = id;
+			freeTable.cdOfVisitor = visitorCD;
+			tableList [indexOfTableDataList] = freeTable;	// Listなので更新する必要あり
 
 			vm.balloonOfChair3D.SetActive (false);
 			vm.waitingAtHallVisitorID = "none";
 			vm.isTouchAcitve_VisitorOfWaitingAtHall = false;
-			choosedVisitorID = "none";
 
 			visitorCD.targetIndexOfTableDataList = indexOfTableDataList;
 			visitorCD.nextIndexOfRouteList = 1;
@@ -245,12 +225,9 @@ namespace sales {
 				if (ScreenTouchChecker.isTouchDown && isTouchActive_MainScreen && getClass.visitorManager.isTouchAcitve_VisitorOfWaitingAtHall) {
 					GameObject raycastObject = ObjectTouchChecker.getObjectFromTouchPosition (ScreenTouchChecker.getFirstTouchPosition, 10);
 					if (raycastObject != null) {
-						MemorizeString ms = MemorizeString.getSelf (raycastObject);
-						if (ms.text02 == getClass.visitorManager.waitingAtHallVisitorID) {
-							//お客さんか、その上の椅子の吹き出し
+						//お客さんか、その上の椅子の吹き出し
+						if (MemorizeString.getSelf (raycastObject).text02 == getClass.visitorManager.waitingAtHallVisitorID) {
 							touchedVisitorOfWaitingAtHall ();
-						} else if (ms.text01 == "Deco" && ms.text02 == "C" && choosedVisitorID != "none") {
-							touchedChair (getClass.tableSetManager.getIndexOfTableDataFromChairPosition (raycastObject.transform.localPosition));
 						}
 					}
 				}
