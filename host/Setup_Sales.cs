@@ -46,6 +46,13 @@ public static partial class SceneSetups {
 		sales.TextFrameManager tfm = h.textFrameManagerObject.GetComponent<sales.TextFrameManager>();
 		tfm.textFrame_L = hidden(h.textFrameManagerObject, "textFrame_L");
 		tfm.blackBackPanelForTF = hidden(h.textFrameManagerObject, "blackBackPanelForTF");
+		// the ad bonus window and its thank-you notes start closed
+		sales.AdsBonusManager abm = h.adsBonusManagerObject.GetComponent<sales.AdsBonusManager>();
+		abm.adsBonusPack = hidden(h.adsBonusManagerObject, "adsBonusPack");
+		abm.thankYouSubPack_JP = hidden(abm.adsBonusPack, "thankYouSubPack_JP");
+		abm.thankYouSubPack_EN = hidden(abm.adsBonusPack, "thankYouSubPack_EN");
+		// VisitorManager makes the chair balloon itself at Start
+		h.visitorManagerObject.GetComponent<sales.VisitorManager>().balloonOfChair3D = hidden(h.visitorManagerObject, "balloonOfChair3D");
 		new GameObject("ScreenTouchChecker").AddComponent<ScreenTouchChecker>();
 	}
 

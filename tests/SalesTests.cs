@@ -213,6 +213,7 @@ public class SalesTests {
 		Assert.True(shown("adsBonusPack"));
 		Assert.False(shown("askDisplayAdsBonusPack"));
 		Assert.Contains(AdsLog.lines, l => l.StartsWith("i-mobile show") || l.StartsWith("i-mobile setVisibility") && l.EndsWith("True"));
+		Assert.False(shown("thankYouSubPack_JP"));
 		Host.Run("click YOUR_IMOBILE_IOS_MEDIUM_01_SPOT_ID");
 		Assert.Equal(5, UserData.specialTicketStock);
 		Assert.True(shown("thankYouSubPack_JP"));
