@@ -20,7 +20,7 @@ public class QuestKit {
 
 	//クエストの一覧
 	public static readonly QuestData[] questDataList = {
-		makeQuestData(5, 8f, 90f, 30, 0,
+		makeQuestData(2, 8f, 90f, 30, 0,
 			FoodStuffKit.FoodStuffType.Maguro, FoodStuffKit.FoodStuffType.Sake, FoodStuffKit.FoodStuffType.Katsuo,
 			FoodStuffKit.FoodStuffType.Tamago, FoodStuffKit.FoodStuffType.Toumorokoshi),
 		makeQuestData(10, 6f, 120f, 60, 0,
