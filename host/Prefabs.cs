@@ -6,7 +6,8 @@ using UnityEngine;
 /// What the game's prefabs hold, where a job needs more than a blank placeholder: the shop's parts
 /// (tiles pick on layer 8, placed rails, decos and characters on layer 10, each with a BoxCollider,
 /// a Renderer and a MemorizeString), the characters' CharacterData and Animator, and the balloons
-/// over the tables, whose inner object (MemorizeGameObject.obj) is what a tap picks.
+/// over the tables, whose inner object (MemorizeGameObject.obj) is what a tap picks; the ten pieces of
+/// UIEffectMaker01's burst, and the offline notice (a clear dark back panel and a closed frame).
 /// </summary>
 public static class Prefabs {
 	public static void Register() {
@@ -31,6 +32,23 @@ public static class Prefabs {
 		balloon("BalloonOfGoldMedal", "Deco", "C");
 		balloon("BalloonOfBlankDish", "Deco", "T");
 		Resources.RegisterPrefab("Prehab/BalloonOfArrow", go => go.AddComponent<Renderer>());
+		Resources.RegisterPrefab("Prehab/UIEffect/UIEffectMaker01", go => {
+			for (int i = 1; i <= 10; i++) image(go, "Effect" + i.ToString("00"));
+		});
+		Resources.RegisterPrefab("Prehab/OffLineWindowSet", go => {
+			OffLineWindowManager window = go.AddComponent<OffLineWindowManager>();
+			window.blackBackPanel = image(go, "BlackBackPanel");
+			window.blackBackPanel.GetComponent<UnityEngine.UI.Image>().color = new Color(0, 0, 0, 0);
+			window.frame_01 = image(go, "Frame_01");
+			window.frame_01.SetActive(false);
+		});
+	}
+
+	static GameObject image(GameObject parent, string name) {
+		GameObject go = new GameObject(name);
+		go.AddComponent<UnityEngine.UI.Image>();
+		go.transform.SetParent(parent.transform, false);
+		return go;
 	}
 
 	static BoxCollider collider(GameObject go, int layer, Vector3 size) {
