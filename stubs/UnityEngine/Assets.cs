@@ -34,6 +34,8 @@ namespace UnityEngine {
 		Material mat;
 
 		public bool enabled = true;
+		// in some camera's view (set by the frame loop, which sends OnBecameVisible / OnBecameInvisible)
+		public bool isVisible { get; internal set; }
 		// as Unity's: a renderer makes its own copy of the material on first use (a clone makes another)
 		public Material material {
 			get {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's core (UnityEngine): objects with Unity's null semantics,
 // GameObjects and components, transforms, the component lifecycle and the frame loop
-// (Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy, coroutines, Invoke,
+// (Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy, OnBecameVisible/OnBecameInvisible, coroutines, Invoke,
 // end-of-frame Destroy). The host drives frames through Engine.Step.
 using System;
 using System.Collections;
@@ -445,9 +445,22 @@ namespace UnityEngine {
 			}
 			foreach (MonoBehaviour mb in behaviours)
 				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) callMessage(mb, "LateUpdate", null, false);
+			updateVisibility();
 			foreach (MonoBehaviour mb in behaviours)
 				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) callMessage(mb, "OnGUI", null, false);
 			endOfFrame();
+		}
+
+		// as rendering does: OnBecameVisible / OnBecameInvisible when a renderer's object comes into or leaves every camera's view
+		static void updateVisibility() {
+			List<Camera> cameras = liveObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToList();
+			foreach (GameObject go in liveObjects().Where(g => g.activeInHierarchy))
+				foreach (Renderer r in go.GetComponents<Renderer>()) {
+					bool seen = r.enabled && cameras.Any(c => c.sees(go.transform.position));
+					if (seen == r.isVisible) continue;
+					r.isVisible = seen;
+					foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) if (mb.awoken) callMessage(mb, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+				}
 		}
 
 		/// <summary>What Unity does at the end of a frame: pending Destroy calls, then a requested scene load.</summary>

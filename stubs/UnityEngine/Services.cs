@@ -113,6 +113,7 @@ namespace UnityEngine {
 			if (orthographic) return new Ray(transform.position + transform.rotation * toLocal(p, 0), transform.forward);
 			return new Ray(transform.position, transform.rotation * toLocal(p, 1));
 		}
+		internal bool sees(Vector3 w) { Vector3 p = WorldToScreenPoint(w); return p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height; }
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.position + transform.rotation * toLocal(p, p.z); }
 		public Vector3 WorldToScreenPoint(Vector3 w) {
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (w - transform.position);
