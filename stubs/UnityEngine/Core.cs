@@ -422,6 +422,8 @@ namespace UnityEngine {
 		// --- the frame ---
 		/// <summary>Runs one frame of dt seconds, as Unity's player loop does.</summary>
 		public static void Step(float dt) {
+			// what the host did between frames (a tap) ends as the frame it belongs to would: its Destroy calls first
+			destroyDue();
 			frame++;
 			Time.advance(dt);
 			Input.beginFrame();
@@ -465,12 +467,16 @@ namespace UnityEngine {
 
 		/// <summary>What Unity does at the end of a frame: pending Destroy calls, then a requested scene load.</summary>
 		public static void endOfFrame() {
+			destroyDue();
+			Input.endFrame();
+			SceneManagement.SceneManager.loadPending();
+		}
+
+		static void destroyDue() {
 			foreach (var d in pendingDestroys.Where(d => d.time <= Time.time + 1e-5f).ToList()) {
 				pendingDestroys.Remove(d);
 				destroyNow(d.target);
 			}
-			Input.endFrame();
-			SceneManagement.SceneManager.loadPending();
 		}
 
 		internal static void unloadScene() {
