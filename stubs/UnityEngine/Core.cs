@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's core (UnityEngine): objects with Unity's null semantics,
 // GameObjects and components, transforms, the component lifecycle and the frame loop
-// (Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy, coroutines, Invoke,
+// (Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy, OnBecameVisible/OnBecameInvisible, coroutines, Invoke,
 // end-of-frame Destroy). The host drives frames through Engine.Step.
 using System;
 using System.Collections;
@@ -424,6 +424,8 @@ namespace UnityEngine {
 		// --- the frame ---
 		/// <summary>Runs one frame of dt seconds, as Unity's player loop does.</summary>
 		public static void Step(float dt) {
+			// what the host did between frames (a tap) ends as the frame it belongs to would: its Destroy calls first
+			destroyDue();
 			frame++;
 			Time.advance(dt);
 			Input.beginFrame();
@@ -447,19 +449,36 @@ namespace UnityEngine {
 			}
 			foreach (MonoBehaviour mb in behaviours)
 				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) callMessage(mb, "LateUpdate", null, false);
+			updateVisibility();
 			foreach (MonoBehaviour mb in behaviours)
 				if (mb.started && !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy) callMessage(mb, "OnGUI", null, false);
 			endOfFrame();
 		}
 
+		// as rendering does: OnBecameVisible / OnBecameInvisible when a renderer's object comes into or leaves every camera's view
+		static void updateVisibility() {
+			List<Camera> cameras = liveObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Camera>()).Where(c => c != null && c.enabled).ToList();
+			foreach (GameObject go in liveObjects().Where(g => g.activeInHierarchy))
+				foreach (Renderer r in go.GetComponents<Renderer>()) {
+					bool seen = r.enabled && cameras.Any(c => c.sees(go.transform.position));
+					if (seen == r.isVisible) continue;
+					r.isVisible = seen;
+					foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) if (mb.awoken) callMessage(mb, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false);
+				}
+		}
+
 		/// <summary>What Unity does at the end of a frame: pending Destroy calls, then a requested scene load.</summary>
 		public static void endOfFrame() {
+			destroyDue();
+			Input.endFrame();
+			SceneManagement.SceneManager.loadPending();
+		}
+
+		static void destroyDue() {
 			foreach (var d in pendingDestroys.Where(d => d.time <= Time.time + 1e-5f).ToList()) {
 				pendingDestroys.Remove(d);
 				destroyNow(d.target);
 			}
-			Input.endFrame();
-			SceneManagement.SceneManager.loadPending();
 		}
 
 		internal static void unloadScene() {
