@@ -37,9 +37,9 @@ public static class Prefabs {
 		});
 		Resources.RegisterPrefab("Prehab/OffLineWindowSet", go => {
 			OffLineWindowManager window = go.AddComponent<OffLineWindowManager>();
-			window.blackBackPanel = image(go, "BlackBackPanel");
+			window.blackBackPanel = image(go, "blackBackPanel");
 			window.blackBackPanel.GetComponent<UnityEngine.UI.Image>().color = new Color(0, 0, 0, 0);
-			window.frame_01 = image(go, "Frame_01");
+			window.frame_01 = image(go, "frame_01");
 			window.frame_01.SetActive(false);
 		});
 	}

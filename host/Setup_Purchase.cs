@@ -12,13 +12,6 @@ public static partial class SceneSetups {
 			if (f.FieldType == typeof(TextWindowParts)) f.SetValue(ads, child(ads.gameObject, f.Name).AddComponent<TextWindowParts>());
 		purchase.MainMenuManager menu = child(root, "mainMenuManager_").AddComponent<purchase.MainMenuManager>();
 		typeof(purchase.MainMenuManager).GetField("mainMenuPack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, child(menu.gameObject, "mainMenuPack"));
-		Resources.RegisterPrefab("Prehab/OffLineWindowSet", go => {
-			OffLineWindowManager w = go.AddComponent<OffLineWindowManager>();
-			w.blackBackPanel = child(go, "blackBackPanel");
-			w.blackBackPanel.AddComponent<Image>();
-			w.frame_01 = child(go, "frame_01");
-			w.frame_01.SetActive(false);
-		});
 
 		static GameObject child(GameObject parent, string name) {
 			GameObject go = new GameObject(name);

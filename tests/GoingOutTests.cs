@@ -16,7 +16,6 @@ public class GoingOutTests : IDisposable {
 	}
 
 	public void Dispose() {
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		NCMB.NCMBSettings.ServerFolder = null;
 		foreach (string f in folders) if (Directory.Exists(f)) Directory.Delete(f, true);
 	}
@@ -34,8 +33,8 @@ public class GoingOutTests : IDisposable {
 	static string text(string name) { return Host.find(name).GetComponent<Text>().text; }
 
 	/// <summary>A player's app started again in the GoingOut scene.</summary>
-	static void open(string data) {
-		Host.Start(data, "GoingOut");
+	static void open(string data, params string[] settings) {
+		Host.Start(data, "GoingOut", settings);
 		Host.wait(1f);
 	}
 
@@ -107,14 +106,12 @@ public class GoingOutTests : IDisposable {
 		string a = folder();
 		register(a, "Alice", "AliceSushi");
 
-		Application.internetReachability = NetworkReachability.NotReachable;
-		open(a);
+		open(a, "net off");
 		Assert.True(shown(tf.offLinePack));
 		Assert.Equal("OFFLINE", gc.subAreaManager.rankingText.text);
 		tap("textFrameManagerObject", "touchDown_OffLine_BACK");
 		Host.wait(1.5f);
 		Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		// a fresh ranking is kept
 		open(a);
@@ -217,10 +214,10 @@ public class GoingOutTests : IDisposable {
 		tap("textFrameManagerObject", "touchDown_AppVersionError_CLOSE");
 		Assert.Equal(4, UserData.activeBlueHeartNumber);
 
-		Application.internetReachability = NetworkReachability.NotReachable;
+		Host.Run("net off");
 		visit(idA);
 		Assert.True(shown(tf.offLinePack));
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Host.Run("net on");
 
 		// no hearts: the video offer; watching it fills the four hearts
 		UserData.activeBlueHeartNumber = 0;

@@ -30,13 +30,9 @@ public class OnlineTests {
 	[Fact]
 	public void OfflineGivesOffLine() {
 		Host.Start(null, "Title");
-		Application.internetReachability = NetworkReachability.NotReachable;
-		try {
-			NCMB_Kit.updateRankingData();
-			Assert.Equal(NCMB_Kit.ResultType.OffLine, NCMB_Kit.result);
-			Assert.False(UserData.isHaveID_OfNCMB);
-		} finally {
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		}
+		Host.Run("net off");
+		NCMB_Kit.updateRankingData();
+		Assert.Equal(NCMB_Kit.ResultType.OffLine, NCMB_Kit.result);
+		Assert.False(UserData.isHaveID_OfNCMB);
 	}
 }

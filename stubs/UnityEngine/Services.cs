@@ -206,7 +206,7 @@ namespace UnityEngine {
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
 		/// <summary>The host: what the prefab at this path holds (its components, children).</summary>
-		public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; loaded.Remove(path); }
+		public static void RegisterPrefab(string path, Action<GameObject> build) { prefabs[path] = build; loaded.Remove("GameObject:" + path); }
 		/// <summary>The host: the kind of asset that a folder holds, for the untyped Load.</summary>
 		public static void RegisterFolder(string folder, Type type) { folderTypes[folder] = type; }
 
