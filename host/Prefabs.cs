@@ -4,13 +4,14 @@ using UnityEngine;
 
 /// <summary>
 /// What the game's prefabs hold, where a job needs more than a blank placeholder: the shop's parts
-/// (tiles pick on layer 8, placed rails, decos and characters on layer 10, each with a BoxCollider,
+/// (floor and wall tiles pick on layer 8, placed rails, decos and characters on layer 10, each with a BoxCollider,
 /// a Renderer and a MemorizeString), the characters' CharacterData and Animator, and the balloons
 /// over the tables, whose inner object (MemorizeGameObject.obj) is what a tap picks.
 /// </summary>
 public static class Prefabs {
 	public static void Register() {
-		part("Prehab/Store/Hall", 8, new Vector3(1, 0.1f, 1));
+		// the entrance stands against the wall: the floor tile under it stays pickable (HallKit re-skins it there)
+		Resources.RegisterPrefab("Prehab/Store/Hall", go => { go.AddComponent<Renderer>(); go.AddComponent<MemorizeString>(); });
 		part("Prehab/Store/Floor", 8, new Vector3(1, 0.1f, 1));
 		part("Prehab/Store/SimpleWall", 8, new Vector3(1, 1, 0.1f));
 		foreach (string t in Enum.GetNames(typeof(RailKit.RailType))) part("Prehab/_Rail/" + t, 10, Vector3.one);
