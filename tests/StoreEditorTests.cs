@@ -6,8 +6,11 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StoreEditorTests : IDisposable {
-	// no script threw on the way
-	public void Dispose() { Assert.Empty(Engine.errors.Select(e => e.Message + e.StackTrace)); }
+	// no script threw on the way; the sound kit's sources go with this run's persistent object
+	public void Dispose() {
+		Audio2dPlayerKit.isInitialized = false;
+		Assert.Empty(Engine.errors.Select(e => e.Message + e.StackTrace));
+	}
 
 	// the editor, opened by a player who has read both how-to pages; setUp: what the player owns or has saved
 	static GetClass open(Action setUp = null) {
