@@ -13,6 +13,7 @@ using UnityEngine.UI;
 public static partial class SceneSetups {
 	public static void StoreEditor(GameObject root) {
 		GetHierarchy h = root.GetComponent<GetHierarchy>();
+		// made again, last, so that its Start comes after the others'; it also holds the drag player and the touch checker
 		UnityEngine.Object.DestroyImmediate(h.eventManagerObject);
 		h.eventManagerObject = new GameObject("eventManagerObject");
 		h.eventManagerObject.AddComponent<buildStore.EventManager>();
