@@ -47,7 +47,7 @@ public class Components_InputTests {
 		DragEvent drag = open<DragEvent>(typeof(Image));
 		drag.targetRectT = drag.GetComponent<RectTransform>();
 		drag.transform.position = new Vector3(100, 100, 0);
-		Host.touchFrames(110, 90, 300, 500, 0.3f, "Panel", "touchDown", "event");
+		Host.touchFrames(110, 90, 300, 500, 0.3f, () => Host.call("Panel", "touchDown", "event"));
 		Assert.Equal(new Vector3(300, 500, 0), drag.transform.position);
 		Assert.False(drag.isPlaying);
 		Host.touchFrames(500, 900, 600, 1000, 0.3f);
@@ -68,7 +68,7 @@ public class Components_InputTests {
 		PointerDownEvent button = open<PointerDownEvent>(typeof(Image));
 		var pressed = new List<GameObject>();
 		button.src.AddListener(pressed.Add);
-		Host.touchFrames(320, 568, 320, 568, 0, "Panel", "runCode");
+		Host.touchFrames(320, 568, 320, 568, 0, () => Host.call("Panel", "runCode"));
 		Assert.Equal(new[] { button.gameObject }, pressed);
 	}
 
@@ -194,13 +194,13 @@ public class Components_InputTests {
 	[Fact]
 	public void TouchingTimeCounterCompletesALongPressAndClearsItsGauge() {
 		TouchingTimeCounter c = counter();
-		Host.touchFrames(200, 300, 200, 300, 0.5f, "Panel", "start", "0");
+		Host.touchFrames(200, 300, 200, 300, 0.5f, () => Host.call("Panel", "start", "0"));
 		Assert.Equal(TouchingTimeCounter.Status.Standby, c.nowStatus);
-		Host.touchFrames(200, 300, 200, 300, 1.5f, "Panel", "start", "0");
+		Host.touchFrames(200, 300, 200, 300, 1.5f, () => Host.call("Panel", "start", "0"));
 		Assert.Equal(TouchingTimeCounter.Status.Completion, c.nowStatus);
 		Assert.Equal(0, c.mainPanel.transform.childCount);
 		// a finger that slides away is no long press
-		Host.touchFrames(200, 300, 300, 300, 1.5f, "Panel", "start", "0");
+		Host.touchFrames(200, 300, 300, 300, 1.5f, () => Host.call("Panel", "start", "0"));
 		Assert.Equal(TouchingTimeCounter.Status.Standby, c.nowStatus);
 	}
 

@@ -31,7 +31,7 @@ public class OpenUpTests {
 
 	static void chooseQuest(int n) { Host.Run("tap questListManagerObject touchDown_Quest quest_" + n); Host.wait(0.5f); }
 	static string dragStock(int item, int slot) {
-		return Host.Run("drag " + x(item) + " 400 " + x(slot) + " 800 foodListManagerObject touchDown_StockFood stockFoodTriggerImage_0" + item);
+		return Host.Run("drag " + x(item) + " 400 " + x(slot) + " 800 tap foodListManagerObject touchDown_StockFood stockFoodTriggerImage_0" + item);
 	}
 	static string text(GameObject go) { return go.GetComponent<Text>().text; }
 	static string name(Food f) { return FoodStuffKit.getFoodNameForOpenUp(f); }
@@ -136,12 +136,12 @@ public class OpenUpTests {
 		open(() => UserData.takeFoodList_01 = new List<Food> { Food.Maguro, Food.Sake });
 		chooseQuest(1);
 		// a short press asks nothing
-		Host.Run("hold " + x(1) + " 800 0.5 foodListManagerObject touchDown_TakeFood takeFoodImage_01");
+		Host.Run("hold " + x(1) + " 800 0.5 tap foodListManagerObject touchDown_TakeFood takeFoodImage_01");
 		Host.wait(0.5f);
 		Assert.False(frame.askRemoveTakeFoodPack.activeSelf);
 		Assert.True(getClass.eventManager.isTouchActive_MainScreen);
 
-		Host.Run("hold " + x(1) + " 800 2.5 foodListManagerObject touchDown_TakeFood takeFoodImage_01");
+		Host.Run("hold " + x(1) + " 800 2.5 tap foodListManagerObject touchDown_TakeFood takeFoodImage_01");
 		Host.wait(0.5f);
 		Assert.True(frame.askRemoveTakeFoodPack.activeSelf);
 		Host.Run("tap textFrameManagerObject touchDown_AskRemoveTakeFood_YES");
@@ -158,7 +158,7 @@ public class OpenUpTests {
 		chooseQuest(1);
 		dragStock(1, 1);
 		dragStock(3, 2);
-		Host.Run("hold " + x(1) + " 800 2.5 foodListManagerObject touchDown_TakeFood takeFoodImage_01");
+		Host.Run("hold " + x(1) + " 800 2.5 tap foodListManagerObject touchDown_TakeFood takeFoodImage_01");
 		Host.wait(0.5f);
 		Host.Run("tap textFrameManagerObject touchDown_AskRemoveTakeFood_YES");
 		Host.wait(0.5f);

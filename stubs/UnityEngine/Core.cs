@@ -30,6 +30,7 @@ namespace UnityEngine {
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (!isNull(o)) Engine.destroyLater(o, t); }
+		public static void DestroyImmediate(Object o) { if (!isNull(o)) Engine.destroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
 			if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
