@@ -6,9 +6,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StoreEditorTests : IDisposable {
-	// no script threw on the way; the sound kit's sources go with this run's persistent object
+	// no script threw on the way
 	public void Dispose() {
-		Audio2dPlayerKit.isInitialized = false;
 		Assert.Empty(Engine.errors.Select(e => e.Message + e.StackTrace));
 	}
 
