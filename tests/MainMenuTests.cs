@@ -74,6 +74,8 @@ public class MainMenuTests {
 		Assert.DoesNotContain(Engine.allObjects, g => g.name.StartsWith("UpdatingRankingScreenSet"));
 		Assert.False(UserData.isOldRankingData);
 		Assert.Empty(Engine.errors);
+		System.IO.Directory.Delete(NCMB.NCMBSettings.ServerFolder, true);
+		NCMB.NCMBSettings.ServerFolder = null;
 	}
 
 	[Fact]

@@ -24,6 +24,7 @@ public class OnlineTests {
 		NCMB_Kit.getUserClass(first);
 		Assert.Equal(NCMB_Kit.ResultType.Completion, NCMB_Kit.result);
 		Assert.Equal("Ann", NCMB_Kit.memorizeUserClass.nickName);
+		Directory.Delete(NCMB.NCMBSettings.ServerFolder, true);
 		NCMB.NCMBSettings.ServerFolder = null;
 	}
 

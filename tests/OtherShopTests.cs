@@ -9,13 +9,20 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-public class OtherShopTests {
+public class OtherShopTests : System.IDisposable {
 	string ownerId, ownerData;
 	GetClass gc { get { return GetClass.self; } }
+	readonly List<string> folders = new List<string>();
 
-	static string temp() {
+	public void Dispose() {
+		NCMB.NCMBSettings.ServerFolder = null;
+		foreach (string d in folders) Directory.Delete(d, true);
+	}
+
+	string temp() {
 		string d = Path.Combine(Path.GetTempPath(), "othershop-" + System.Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(d);
+		folders.Add(d);
 		return d;
 	}
 
