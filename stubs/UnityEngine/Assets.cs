@@ -68,7 +68,6 @@ namespace UnityEngine {
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		public void SetBool (string name, bool value) { bools[name] = value; }
-		public bool GetBool (string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
 
 	public static class GUI {

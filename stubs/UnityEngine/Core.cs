@@ -174,10 +174,7 @@ namespace UnityEngine {
 		public void StopCoroutine(IEnumerator routine) { Engine.stopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(Coroutine routine) { Engine.stopCoroutines(this, c => c == routine); }
 		public void StopCoroutine(string methodName) { Engine.stopCoroutines(this, c => c.methodName == methodName); }
-		public void StopAllCoroutines() { Engine.stopCoroutines(this, c => true); }
 		public void Invoke(string methodName, float time) { Engine.invokeLater(this, methodName, time); }
-		public void CancelInvoke() { Engine.cancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.cancelInvoke(this, methodName); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -469,7 +466,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>What Unity does at the end of a frame: pending Destroy calls, then a requested scene load.</summary>
-		public static void endOfFrame() {
+		static void endOfFrame() {
 			destroyDue();
 			Input.endFrame();
 			SceneManagement.SceneManager.loadPending();

@@ -53,7 +53,6 @@ namespace UnityEngine {
 		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp01(t); }
 
 		// as Unity: a negative maxDistanceDelta moves away from target
 		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta) {
@@ -102,7 +101,6 @@ namespace UnityEngine {
 
 		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		// Unity's order: rotate about Z, then X, then Y
 		public static Quaternion Euler (float x, float y, float z) {
@@ -143,12 +141,6 @@ namespace UnityEngine {
 		public static Quaternion Inverse (Quaternion q) {
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-		}
-
-		// with the world up, as Transform.LookAt uses it: no roll
-		public static Quaternion LookRotation (Vector3 forward) {
-			Vector3 f = forward.normalized;
-			return Euler(-(float)Math.Asin(Mathf.Clamp(f.y, -1, 1)) * Mathf.Rad2Deg, (float)Math.Atan2(f.x, f.z) * Mathf.Rad2Deg, 0);
 		}
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
@@ -195,15 +187,10 @@ namespace UnityEngine {
 		public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
-		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
-		public static bool Approximately (float a, float b) {
-			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
-		}
 	}
 
 	public static class Random {

@@ -31,7 +31,6 @@ namespace UnityEngine {
 		static Vector3 mousePosition_;
 		public static bool simulateMouseWithTouches { get; set; } = true;
 		public static int touchCount { get { return touches_.Length; } }
-		public static Touch[] touches { get { return touches_.ToArray(); } }
 		public static Touch GetTouch(int i) { return touches_[i]; }
 		public static Vector3 mousePosition { get { return mousePosition_; } }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
@@ -125,7 +124,6 @@ namespace UnityEngine {
 	}
 
 	public static class Physics {
-		public const int DefaultRaycastLayers = -5;
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) {
 			hit = default(RaycastHit);
 			float best = maxDistance;
@@ -160,8 +158,6 @@ namespace UnityEngine {
 			}
 			return found;
 		}
-		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
 	}
 
 	/// <summary>Unity's save data: in memory, or in "playerprefs.json" of the host's data folder.</summary>
@@ -191,7 +187,6 @@ namespace UnityEngine {
 		public static string GetString(string key, string d) { return values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : d; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteKey(string key) { values.Remove(key); Save(); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void Save() {
 			if (file == null) return;
 			Directory.CreateDirectory(Path.GetDirectoryName(file));

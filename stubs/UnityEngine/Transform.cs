@@ -119,7 +119,6 @@ namespace UnityEngine {
 		Vector2 offsetMax_;
 		internal void copyRect(RectTransform r) { sizeDelta_ = r.sizeDelta_; offsetMax_ = r.offsetMax_; }
 		public Vector2 sizeDelta { get { return sizeDelta_; } set { sizeDelta_ = value; } }
-		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector2 offsetMax { get { return offsetMax_; } set { offsetMax_ = value; } }
 	}
 }

@@ -25,7 +25,6 @@ namespace UnityEngine.Events {
 		UnityAction<T0> calls;
 
 		public void AddListener (UnityAction<T0> call) { calls += call; }
-		public void RemoveListener (UnityAction<T0> call) { calls -= call; }
 		public void Invoke (T0 arg0) { if (calls != null) calls(arg0); }
 	}
 }
