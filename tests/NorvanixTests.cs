@@ -144,11 +144,11 @@ public class NorvanixTests {
 
 	[Fact]
 	public void ACharacterIsBoughtOnceWithGoldMedals() {
-		startInCategories(0, 6000);
+		startInCategories(0, 2500);
 		tapEvent("touchDown_CTM_Chara");
 		unlockItem(1);
 		tapParts("touchDown_IL_BuyThis");
-		Assert.Equal("5000", tf.obi_PriceText.text);
+		Assert.Equal("1500", tf.obi_PriceText.text);
 		tapTF("touchDown_OneBuyItem_BUY");
 
 		Assert.True(tf.completionBuyPack.activeSelf);

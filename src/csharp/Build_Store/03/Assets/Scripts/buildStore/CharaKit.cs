@@ -46,14 +46,14 @@ public struct CharaData
     public int    z;
     public int    angle;
 }
-private static int DEF_PRICE_5000{ get{return 5000;}}
+private static int DEF_PRICE_1500{ get{return 1500;}}
 private static int DEF_PRICE_10000{ get{return 10000;}}
 private static int DEF_PRICE_20000{ get{return 20000;}}
 
 //enumの並び順が値段の順
 public static int getPrice(CharaType type)
 {
-    int to_return = DEF_PRICE_5000;
+    int to_return = DEF_PRICE_1500;
          if( type >= CharaType._01_Jackie_12_Skirt ){  to_return = DEF_PRICE_20000;}
     else if( type >= CharaType._01_Jackie_07_Pants ){  to_return = DEF_PRICE_10000;}
     return to_return;
