@@ -134,7 +134,7 @@ public class VisitorManager : MonoBehaviour
             hallVec3 = ChangeKit.parseToVector3 (kvp.Key);
         }
 
-        balloonOfChair3D = MakeKit.cloneObject (GetResourcesKit.prehab ("BalloonOfChair"), getClass.getHierarchy.storeObjectPack, true);
+        balloonOfChair3D = GetResourcesKit.makePrehabContents ("BalloonOfChair", getClass.getHierarchy.storeObjectPack, true);
         balloonOfChair3D.transform.localPosition = new Vector3 (hallVec3.x, 0f, hallVec3.z);
         balloonOfChair3D.SetActive (false);
 

@@ -10,10 +10,17 @@ public static class GetResourcesKit {
 
     }
 
+    /** Resources/Prehab 内のプレハブを親の子として生成 */
+    public static GameObject makePrehabContents (string fileName, GameObject parentObject, bool isWorldPosition){
+
+        return MakeKit.cloneObject (prehab (fileName), parentObject, isWorldPosition);
+
+    }
+
     /** Resources/Prehab/フォルダ 内のプレハブを親の子として生成 */
     public static GameObject makePrehabContents (string folderName, string fileName, GameObject parentObject, bool isWorldPosition){
 
-        return MakeKit.cloneObject (prehab (folderName + "/" + fileName), parentObject, isWorldPosition);
+        return makePrehabContents (folderName + "/" + fileName, parentObject, isWorldPosition);
 
     }
 
