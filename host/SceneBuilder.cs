@@ -103,7 +103,7 @@ public static class SceneBuilder {
 	}
 
 	/// <summary>A UI object as the scene would have it: a Text where the name says so, else a blank Image.</summary>
-	static GameObject placeholder(GameObject go) {
+	public static GameObject placeholder(GameObject go) {
 		if (go.name.EndsWith("Text") || go.name.EndsWith("text")) go.AddComponent<UnityEngine.UI.Text>();
 		else go.AddComponent<UnityEngine.UI.Image>();
 		return go;

@@ -9,13 +9,13 @@ public static partial class SceneSetups {
 	/// the fish models in the turning pack and the miss text, hidden, inside the closed getItemPack.</summary>
 	public static void Fishing(GameObject root) {
 		fishing.GetHierarchy h = root.GetComponent<fishing.GetHierarchy>();
-		fishingChild(root, "textWindowManager").AddComponent<TextWindowManager>();
-		fishing.ResultManager result = fishingChild(root, "resultManager").AddComponent<fishing.ResultManager>();
-		fishing.MovieAdsManager movie = fishingChild(root, "movieAdsManager").AddComponent<fishing.MovieAdsManager>();
+		child(root, "textWindowManager").AddComponent<TextWindowManager>();
+		fishing.ResultManager result = child(root, "resultManager").AddComponent<fishing.ResultManager>();
+		fishing.MovieAdsManager movie = child(root, "movieAdsManager").AddComponent<fishing.MovieAdsManager>();
 		fishing.EventManager events = h.eventManagerObject.GetComponent<fishing.EventManager>();
 		foreach (Component c in new Component[] { events, result, movie })
 			foreach (FieldInfo f in SceneBuilder.serializedFields(c.GetType()))
-				if (f.FieldType == typeof(TextWindowParts)) f.SetValue(c, fishingChild(c.gameObject, f.Name).AddComponent<TextWindowParts>());
+				if (f.FieldType == typeof(TextWindowParts)) f.SetValue(c, child(c.gameObject, f.Name).AddComponent<TextWindowParts>());
 		fishingParts(result, "getTheItemParts").nextToWindowParts = fishingParts(result, "askOneMoreParts");
 		movie.thanksForWatchingParts.nextToWindowParts = events.askUseBaitParts;
 		fishingField(h.openingManagerObject.GetComponent<fishing.OpeningManager>(), "jackieObj_1nd", h.openingManagerObject, true).AddComponent<Animator>();
@@ -31,16 +31,10 @@ public static partial class SceneSetups {
 		return (TextWindowParts)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
-	static GameObject fishingChild(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
 
 	static GameObject fishingField(Component owner, string field, GameObject parent, bool active) {
-		GameObject go = fishingChild(parent, field);
-		go.SetActive(active);
-		owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(owner, go);
+		GameObject go = child(parent, field, active);
+		setField(owner, field, go);
 		return go;
 	}
 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using goingOut;
@@ -23,12 +22,12 @@ public static partial class SceneSetups {
 		// the name makers: an input, the first hint shown, OK / NG and the Decide button hidden until typed
 		foreach (string p in new[] { "mnn", "msn" }) {
 			GameObject pack = goingOutUI(tf.gameObject, p == "mnn" ? "makeNickNamePack" : "makeShopNamePack", false);
-			goingOutSet(tf, pack.name, pack);
-			goingOutSet(tf, p + "_InputField", goingOutUI(pack, p + "_InputField", true).AddComponent<InputField>());
-			goingOutSet(tf, p + "_FirstText", goingOutUI(pack, p + "_FirstText", true));
-			goingOutSet(tf, p + "_SafeText", goingOutUI(pack, p + "_SafeText", false));
-			goingOutSet(tf, p + "_NgText", goingOutUI(pack, p + "_NgText", false));
-			goingOutSet(tf, p + "_DecideBtn", goingOutUI(pack, p + "_DecideBtn", false));
+			setField(tf, pack.name, pack);
+			setField(tf, p + "_InputField", goingOutUI(pack, p + "_InputField", true).AddComponent<InputField>());
+			setField(tf, p + "_FirstText", goingOutUI(pack, p + "_FirstText", true));
+			setField(tf, p + "_SafeText", goingOutUI(pack, p + "_SafeText", false));
+			setField(tf, p + "_NgText", goingOutUI(pack, p + "_NgText", false));
+			setField(tf, p + "_DecideBtn", goingOutUI(pack, p + "_DecideBtn", false));
 		}
 
 		FirstMenuManager fm = h.firstMenuManagerObject.GetComponent<FirstMenuManager>();
@@ -86,7 +85,7 @@ public static partial class SceneSetups {
 		MyProfileManager mp = h.myProfileManagerObject.GetComponent<MyProfileManager>();
 		mp.firstMenuPack = goingOutUI(mp.gameObject, "firstMenuPack", false);
 		foreach (string name in new[] { "rankText", "nickNameText", "idText", "shopNameText", "totalSalesText" })
-			goingOutSet(mp, name, goingOutUI(mp.firstMenuPack, name, true).GetComponent<Text>());
+			setField(mp, name, goingOutUI(mp.firstMenuPack, name, true).GetComponent<Text>());
 		mp.iconImage = goingOutUI(mp.firstMenuPack, "iconImage", true).GetComponent<Image>();
 		mp.IconListPack = goingOutUI(mp.gameObject, "IconListPack", false);
 		mp.stockIconSubPack = goingOutUI(mp.IconListPack, "stockIconSubPack", false);
@@ -104,29 +103,21 @@ public static partial class SceneSetups {
 		TextWindowManager tw = goingOutUI(gc.gameObject, "textWindowManager", true).AddComponent<TextWindowManager>();
 		tw.blackBackPanel = goingOutUI(tw.gameObject, "blackBackPanel", false);
 		MovieAdsManager ma = goingOutUI(gc.gameObject, "movieAdsManager", true).AddComponent<MovieAdsManager>();
-		goingOutSet(gc, "textWindowManager_", tw);
-		goingOutSet(gc, "movieAdsManager_", ma);
+		setField(gc, "textWindowManager_", tw);
+		setField(gc, "movieAdsManager_", ma);
 		foreach (string name in new[] { "askPlayMaioParts", "notReadyMaioParts", "thanksForWatchingParts" }) {
 			TextWindowParts parts = goingOutUI(ma.gameObject, name, true).AddComponent<TextWindowParts>();
 			parts.textWindowManager = tw;
 			parts.windowPack = goingOutUI(parts.gameObject, "windowPack", false);
-			goingOutSet(ma, name, parts);
+			setField(ma, name, parts);
 		}
 	}
 
 	/// <summary>A serialized field by name, as the scene file holds it.</summary>
-	static void goingOutSet(object target, string field, object value) {
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-	}
 
 	/// <summary>A UI object under parent: a Text where the name says so, else a blank Image.</summary>
 	static GameObject goingOutUI(GameObject parent, string name, bool active) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		if (name.EndsWith("Text")) go.AddComponent<Text>();
-		else go.AddComponent<Image>();
-		go.SetActive(active);
-		return go;
+		return SceneBuilder.placeholder(child(parent, name, active));
 	}
 
 	/// <summary>A scroll list under its pack, with the row template "itemBase" that it clones for each row.</summary>
@@ -136,7 +127,7 @@ public static partial class SceneSetups {
 		GameObject itemBase = goingOutUI(list, "itemBase", true);
 		itemBase.AddComponent<TItem>();
 		TList manager = list.AddComponent<TList>();
-		goingOutSet(manager, "itemBase", itemBase);
+		setField(manager, "itemBase", itemBase);
 		return manager;
 	}
 

@@ -23,10 +23,8 @@ public static partial class SceneSetups {
 
 		// a closed UI object (a blank Image) under parent
 		static GameObject closed(GameObject parent, string name) {
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
+			GameObject go = child(parent, name, false);
 			go.AddComponent<Image>();
-			go.SetActive(false);
 			return go;
 		}
 	}

@@ -51,10 +51,8 @@ public static partial class SceneSetups {
 	}
 
 	static GameObject norvanixUI<T>(GameObject parent, string name, bool active) where T : Component {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
+		GameObject go = child(parent, name, active);
 		go.AddComponent<T>();
-		go.SetActive(active);
 		return go;
 	}
 

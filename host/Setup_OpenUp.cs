@@ -54,7 +54,4 @@ public static partial class SceneSetups {
 		return go;
 	}
 
-	static void setField(object target, string name, object value) {
-		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-	}
 }

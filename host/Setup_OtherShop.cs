@@ -18,9 +18,9 @@ public static partial class SceneSetups {
 		h.sa_DishNumber.AddComponent<Text>();
 		h.sa_DishNumber.transform.SetParent(h.subAreaFrame.transform, false);
 		// the banner that comes down at the opening: the owner's icon and names
-		h.pt_faceIconImage = otherShopChild(h.profileTitlePack, "pt_faceIconImage").AddComponent<Image>();
-		h.pt_nickNameText = otherShopChild(h.profileTitlePack, "pt_nickNameText").AddComponent<Text>();
-		h.pt_shopNameText = otherShopChild(h.profileTitlePack, "pt_shopNameText").AddComponent<Text>();
+		h.pt_faceIconImage = child(h.profileTitlePack, "pt_faceIconImage").AddComponent<Image>();
+		h.pt_nickNameText = child(h.profileTitlePack, "pt_nickNameText").AddComponent<Text>();
+		h.pt_shopNameText = child(h.profileTitlePack, "pt_shopNameText").AddComponent<Text>();
 		// the sound assets the scene's AudioList holds, named after its fields
 		otherShop.AudioList audio = h.audioListObject.GetComponent<otherShop.AudioList>();
 		foreach (FieldInfo f in typeof(otherShop.AudioList).GetFields()) {
@@ -34,15 +34,15 @@ public static partial class SceneSetups {
 		h.railKitObject.GetComponent<RailKit>().playingMode = RailKit.PlayMode.BuildStore;
 		h.decoKitObject.GetComponent<DecoKit>().playingMode = DecoKit.PlayMode.BuildStore;
 		h.charaKitObject.GetComponent<CharaKit>().playingMode = CharaKit.PlayMode.BuildStore;
-		h.hallKitObject.GetComponent<HallKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Halls");
-		h.wallKitObject.GetComponent<WallKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Walls");
-		h.floorKitObject.GetComponent<FloorKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Floors");
-		h.railKitObject.GetComponent<RailKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Rails");
-		h.decoKitObject.GetComponent<DecoKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Decos");
-		h.charaKitObject.GetComponent<CharaKit>().ObjectsForAttachParts = otherShopChild(h.storeObjectPack, "Charas");
+		h.hallKitObject.GetComponent<HallKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Halls");
+		h.wallKitObject.GetComponent<WallKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Walls");
+		h.floorKitObject.GetComponent<FloorKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Floors");
+		h.railKitObject.GetComponent<RailKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Rails");
+		h.decoKitObject.GetComponent<DecoKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Decos");
+		h.charaKitObject.GetComponent<CharaKit>().ObjectsForAttachParts = child(h.storeObjectPack, "Charas");
 
 		otherShop.FoodRailManager food = h.foodRailManagerObject.GetComponent<otherShop.FoodRailManager>();
-		food.so_FoodPack = otherShopChild(h.storeObjectPack, "so_FoodPack");
+		food.so_FoodPack = child(h.storeObjectPack, "so_FoodPack");
 		food.blankDishPrehab = Resources.Load<GameObject>("Prehab/BlankDish");
 
 		// the camera's parent is turned and moved along x by EventManager.resetCameraPosition; the camera looks down at the shop
@@ -55,21 +55,11 @@ public static partial class SceneSetups {
 		FieldDragPlayer drag = h.fieldDragPlayerObject.GetComponent<FieldDragPlayer>();
 		drag.moveCameraObject = h.mainCameraParentObject;
 		drag.mainCamera = h.mainCamera;
-		drag.rccObject_Left = otherShopChecker(h.storeObjectPack, "rccObject_Left");
-		drag.rccObject_Right = otherShopChecker(h.storeObjectPack, "rccObject_Right");
-		drag.rccObject_Upper = otherShopChecker(h.storeObjectPack, "rccObject_Upper");
-		drag.rccObject_Lower = otherShopChecker(h.storeObjectPack, "rccObject_Lower");
+		drag.rccObject_Left = checker(h.storeObjectPack, "rccObject_Left");
+		drag.rccObject_Right = checker(h.storeObjectPack, "rccObject_Right");
+		drag.rccObject_Upper = checker(h.storeObjectPack, "rccObject_Upper");
+		drag.rccObject_Lower = checker(h.storeObjectPack, "rccObject_Lower");
 	}
 
-	static GameObject otherShopChild(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
 
-	static GameObject otherShopChecker(GameObject parent, string name) {
-		GameObject go = otherShopChild(parent, name);
-		go.AddComponent<ReflectedCameraChecker>();
-		return go;
-	}
 }

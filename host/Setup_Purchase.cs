@@ -12,11 +12,5 @@ public static partial class SceneSetups {
 			if (f.FieldType == typeof(TextWindowParts)) f.SetValue(ads, child(ads.gameObject, f.Name).AddComponent<TextWindowParts>());
 		purchase.MainMenuManager menu = child(root, "mainMenuManager_").AddComponent<purchase.MainMenuManager>();
 		typeof(purchase.MainMenuManager).GetField("mainMenuPack", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(menu, child(menu.gameObject, "mainMenuPack"));
-
-		static GameObject child(GameObject parent, string name) {
-			GameObject go = new GameObject(name);
-			go.transform.SetParent(parent.transform, false);
-			return go;
-		}
 	}
 }

@@ -56,23 +56,13 @@ public static partial class SceneSetups {
 		new GameObject("ScreenTouchChecker").AddComponent<ScreenTouchChecker>();
 	}
 
-	static GameObject fieldPack(sales.GetHierarchy h, string name) {
-		GameObject go = new GameObject(name);
-		go.transform.SetParent(h.storeObjectPack.transform, false);
-		return go;
-	}
+	static GameObject fieldPack(sales.GetHierarchy h, string name) { return child(h.storeObjectPack, name); }
 
-	static GameObject rcc(sales.GetHierarchy h, string name) {
-		GameObject go = fieldPack(h, name);
-		go.AddComponent<ReflectedCameraChecker>();
-		return go;
-	}
+	static GameObject rcc(sales.GetHierarchy h, string name) { return checker(h.storeObjectPack, name); }
 
 	static GameObject hidden(GameObject parent, string name) {
-		GameObject go = new GameObject(name);
+		GameObject go = child(parent, name, false);
 		go.AddComponent<Image>();
-		go.transform.SetParent(parent.transform, false);
-		go.SetActive(false);
 		return go;
 	}
 }

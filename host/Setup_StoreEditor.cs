@@ -21,7 +21,7 @@ public static partial class SceneSetups {
 		h.eventManagerObject.AddComponent<ScreenTouchChecker>();
 
 		// the camera, looking down on the shop
-		under(h.mainCamera, h.mainCameraParentObject);
+		under(h.mainCameraParentObject, h.mainCamera);
 		h.mainCamera.transform.localPosition = new Vector3(0, 11, 0);
 		h.mainCamera.transform.localRotation = Quaternion.Euler(62, 225, 0);
 		drag.moveCameraObject = h.mainCameraParentObject;
@@ -29,22 +29,22 @@ public static partial class SceneSetups {
 
 		// the shop: the field plane, the camera's limit checkers and each kit's parts
 		h.storeObjectPack.SetActive(true);
-		under(h.fieldDragCheckerObject, h.storeObjectPack).layer = 9;
+		under(h.storeObjectPack, h.fieldDragCheckerObject).layer = 9;
 		h.fieldDragCheckerObject.AddComponent<BoxCollider>().size = new Vector3(100, 0, 100);
-		drag.rccObject_Left = checker("rccObject_Left", h.storeObjectPack);
-		drag.rccObject_Right = checker("rccObject_Right", h.storeObjectPack);
-		drag.rccObject_Upper = checker("rccObject_Upper", h.storeObjectPack);
-		drag.rccObject_Lower = checker("rccObject_Lower", h.storeObjectPack);
-		h.hallKitObject.GetComponent<HallKit>().ObjectsForAttachParts = under(new GameObject("hallParts"), h.storeObjectPack);
-		h.wallKitObject.GetComponent<WallKit>().ObjectsForAttachParts = under(new GameObject("wallParts"), h.storeObjectPack);
-		h.floorKitObject.GetComponent<FloorKit>().ObjectsForAttachParts = under(new GameObject("floorParts"), h.storeObjectPack);
-		h.railKitObject.GetComponent<RailKit>().ObjectsForAttachParts = under(new GameObject("railParts"), h.storeObjectPack);
-		h.decoKitObject.GetComponent<DecoKit>().ObjectsForAttachParts = under(new GameObject("decoParts"), h.storeObjectPack);
-		h.charaKitObject.GetComponent<CharaKit>().ObjectsForAttachParts = under(new GameObject("charaParts"), h.storeObjectPack);
+		drag.rccObject_Left = checker(h.storeObjectPack, "rccObject_Left");
+		drag.rccObject_Right = checker(h.storeObjectPack, "rccObject_Right");
+		drag.rccObject_Upper = checker(h.storeObjectPack, "rccObject_Upper");
+		drag.rccObject_Lower = checker(h.storeObjectPack, "rccObject_Lower");
+		h.hallKitObject.GetComponent<HallKit>().ObjectsForAttachParts = child(h.storeObjectPack, "hallParts");
+		h.wallKitObject.GetComponent<WallKit>().ObjectsForAttachParts = child(h.storeObjectPack, "wallParts");
+		h.floorKitObject.GetComponent<FloorKit>().ObjectsForAttachParts = child(h.storeObjectPack, "floorParts");
+		h.railKitObject.GetComponent<RailKit>().ObjectsForAttachParts = child(h.storeObjectPack, "railParts");
+		h.decoKitObject.GetComponent<DecoKit>().ObjectsForAttachParts = child(h.storeObjectPack, "decoParts");
+		h.charaKitObject.GetComponent<CharaKit>().ObjectsForAttachParts = child(h.storeObjectPack, "charaParts");
 
 		// the menus and the parts lists (each list opens from below with its item template)
 		h.mainMenuPack.SetActive(true);
-		under(h.subMenuFrame, h.subMenuPack).GetComponent<RectTransform>().sizeDelta = new Vector2(200, 600);
+		under(h.subMenuPack, h.subMenuFrame).GetComponent<RectTransform>().sizeDelta = new Vector2(200, 600);
 		list(h.hallListPack, h.hallListPanel, h.hallListScrollbar, h.infiniteScrollPanel_Hall, h.infiniteView_Hall, typeof(InfinityHallScroll_SE));
 		list(h.wallListPack, h.wallListPanel, h.wallListScrollbar, h.infiniteScrollPanel_Wall, h.infiniteView_Wall, typeof(InfinityWallScroll_SE));
 		list(h.floorListPack, h.floorListPanel, h.floorListScrollbar, h.infiniteScrollPanel_Floor, h.infiniteView_Floor, typeof(InfinityFloorScroll_SE));
@@ -58,7 +58,7 @@ public static partial class SceneSetups {
 		// the long-press gauge (a prefab: a frame and its gauge image)
 		Resources.RegisterPrefab("Prehab/TouchingTimeGauge", go => {
 			go.AddComponent<Image>();
-			under(new GameObject("gauge"), go).AddComponent<Image>();
+			child(go, "gauge").AddComponent<Image>();
 		});
 		TouchingTimeCounter counter = h.touchingTimeCounterObject.GetComponent<TouchingTimeCounter>();
 		counter.effectPrehab = Resources.Load<GameObject>("Prehab/TouchingTimeGauge");
@@ -66,34 +66,25 @@ public static partial class SceneSetups {
 
 		// the text frame and its black back are hidden until a pack is shown
 		TextFrameManager tf = h.textFrameManagerObject.GetComponent<TextFrameManager>();
-		tf.textFrame_L = under(new GameObject("textFrame_L"), h.textFrameManagerObject);
+		tf.textFrame_L = child(h.textFrameManagerObject, "textFrame_L");
 		tf.textFrame_L.AddComponent<Image>();
 		tf.textFrame_L.SetActive(false);
-		tf.blackBackPanelForTF = under(new GameObject("blackBackPanelForTF"), h.textFrameManagerObject);
+		tf.blackBackPanelForTF = child(h.textFrameManagerObject, "blackBackPanelForTF");
 		tf.blackBackPanelForTF.AddComponent<Image>();
 		tf.blackBackPanelForTF.SetActive(false);
 	}
 
-	static GameObject under(GameObject go, GameObject parent) {
-		go.transform.SetParent(parent.transform, false);
-		return go;
-	}
 
-	static GameObject checker(string name, GameObject parent) {
-		GameObject go = under(new GameObject(name), parent);
-		go.AddComponent<ReflectedCameraChecker>();
-		return go;
-	}
 
 	static void list(GameObject pack, GameObject panel, GameObject scrollbar, GameObject scrollPanel, GameObject view, Type scroll) {
-		under(panel, pack);
-		under(scrollbar, panel).AddComponent<Scrollbar>();
-		under(scrollPanel, panel).AddComponent<ScrollRect>();
-		under(view, scrollPanel);
-		GameObject item = under(new GameObject("itemBase"), view);
+		under(pack, panel);
+		under(panel, scrollbar).AddComponent<Scrollbar>();
+		under(panel, scrollPanel).AddComponent<ScrollRect>();
+		under(scrollPanel, view);
+		GameObject item = child(view, "itemBase");
 		item.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
 		ItemBaseData_SE data = item.AddComponent<ItemBaseData_SE>();
-		data.triggerObject = under(new GameObject("triggerObject"), item);
+		data.triggerObject = child(item, "triggerObject");
 		data.dragEvent = data.triggerObject.AddComponent<DragEvent>();
 		data.dragEvent.targetRectT = data.triggerObject.GetComponent<RectTransform>();
 		scroll.GetField("itemBase").SetValue(view.AddComponent(scroll), item);
