@@ -4,16 +4,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ComponentScene;
 using ads.autoRun;
 
 // Message windows, the banner's back image and the ad windows, on objects of a loaded scene; what was shown
 // is read from the objects, AdsLog.lines and Application.openedURLs.
 public class Components_AdsWindowTests {
-	static GameObject make(string name, params Type[] components) {
-		GameObject go = new GameObject(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
 	// a component as a scene file holds it: its serialized fields filled, then woken
 	static T attach<T>(string name) where T : Component {
 		GameObject go = make(name);

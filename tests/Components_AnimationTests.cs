@@ -3,21 +3,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ComponentScene;
 using autoRun;
 
 // Tweens, flip-books, fades and followers, attached to objects of a loaded scene (Title: only the persistent object)
 // and run on the host's simulated clock.
 public class Components_AnimationTests {
-	static GameObject make(string name, params Type[] components) {
-		GameObject go = new GameObject(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-	static T open<T>(params Type[] before) where T : Component {
-		Host.Start(null, "Title");
-		GameObject go = make("Panel", before);
-		return go.AddComponent<T>();
-	}
 	static void near(Vector3 expected, Vector3 actual, float tolerance = 0.01f) {
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + ", was " + actual);
 	}

@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ComponentScene;
 using autoRun;
 using EventTriggerSupporter;
 
 // Touch, drag, pinch, long press and picking components on objects of a loaded scene; the fingers go through
 // the host's input (Host.touchFrames, or Input.SetTouches then a frame).
 public class Components_InputTests {
-	static GameObject make(string name, params Type[] components) {
-		GameObject go = new GameObject(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
-	static T open<T>(params Type[] before) where T : Component {
-		Host.Start(null, "Title");
-		GameObject go = make("Panel", before);
-		return go.AddComponent<T>();
-	}
 	static Touch finger(int id, float x, float y, TouchPhase phase) {
 		return new Touch { fingerId = id, position = new Vector2(x, y), phase = phase };
 	}

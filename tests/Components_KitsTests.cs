@@ -4,15 +4,11 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ComponentScene;
 using autoRun;
 
 // The small kits and the components that keep a value on an object or localize it, on objects of a loaded scene.
 public class Components_KitsTests {
-	static GameObject make(string name, params Type[] components) {
-		GameObject go = new GameObject(name);
-		foreach (Type t in components) go.AddComponent(t);
-		return go;
-	}
 
 	// ---- MemorizeBool / MemorizeGameObject / MemorizeImage ----
 	[Fact]
