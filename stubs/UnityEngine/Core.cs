@@ -283,7 +283,7 @@ namespace UnityEngine {
 		// --- coroutines ---
 		internal static Coroutine startCoroutine(MonoBehaviour mb, IEnumerator routine, string name) {
 			if (routine == null) return null;
-			if (!mb.gameObject.activeInHierarchy && !destroyedThisFrame(mb)) {
+			if (!mb.gameObject.activeInHierarchy) {
 				Debug.Log("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
