@@ -258,4 +258,13 @@ public class MainMenuTests {
 		Assert.Single(Application.openedURLs);
 		Assert.False(UserData.isNoticeOfReview);
 	}
+
+	[Fact]
+	public void StartedAsAnAndroidPhoneTheDebugScreenSizeComesFromTheDisplayDensity() {
+		Host.Start(null, "MainMenu", "platform android");
+		Assert.True(BodyInformation.isPlaying_Android);
+		Assert.Equal(640 / 2, BodyInformation.debugScreenSize.w);
+		Assert.Equal(1136 / 2, BodyInformation.debugScreenSize.h);
+		Assert.Empty(Engine.errors);
+	}
 }

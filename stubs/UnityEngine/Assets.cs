@@ -1,7 +1,7 @@
 // Stand-in for Unity's assets and the components that show or play them: AudioClip, Sprite,
 // Texture, Material, Renderer, AudioSource, Animator, ScriptableObject, GUI, WWW.EscapeURL and
 // the Android Java bridge. No drawing, no sound: they keep state only. AudioSource.onPlay tells
-// the host what was played. The Java bridge is reached on Android only and answers defaults.
+// the host what was played. The Java bridge is reached on Android only and answers as a phone's display does.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -82,14 +82,25 @@ namespace UnityEngine {
 		public static string EscapeURL (string s, Encoding e) { return Uri.EscapeDataString(s); }
 	}
 
+	// a phone of the Android Java bridge, for the calls the game makes: the activity gives its window manager,
+	// that its display, and the display fills the DisplayMetrics it is passed with the phone's density
 	public class AndroidJavaObject : IDisposable {
+		// an xhdpi phone: two pixels a point
+		const float density = 2f;
+		static readonly string[] objectAnswers = { "currentActivity", "getWindowManager", "getDefaultDisplay" };
+		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
+
 		public AndroidJavaObject (string className, params object[] args) { }
 
-		public void Call (string methodName, params object[] args) { }
-		public T Call<T> (string methodName, params object[] args) { return default(T); }
-		public T Get<T> (string fieldName) { return default(T); }
-		public T GetStatic<T> (string fieldName) { return default(T); }
+		public void Call (string methodName, params object[] args) {
+			if (methodName == "getMetrics") ((AndroidJavaObject)args[0]).fields["density"] = density;
+		}
+		public T Call<T> (string methodName, params object[] args) { return answer<T>(methodName); }
+		public T Get<T> (string fieldName) { return fields.TryGetValue(fieldName, out object v) ? (T)v : default(T); }
+		public T GetStatic<T> (string fieldName) { return answer<T>(fieldName); }
 		public void Dispose () { }
+
+		static T answer<T> (string name) { return Array.IndexOf(objectAnswers, name) >= 0 ? (T)(object)new AndroidJavaObject(name) : default(T); }
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject {
