@@ -12,6 +12,18 @@ public static partial class SceneSetups {
 		return go;
 	}
 
+	/// <summary>A UI object under parent, shown or closed: a Text where the name says so, else a blank Image.</summary>
+	static GameObject ui(GameObject parent, string name, bool active) {
+		return SceneBuilder.placeholder(child(parent, name, active));
+	}
+
+	/// <summary>The message windows' manager; its black back panel closed until a window opens.</summary>
+	static TextWindowManager textWindowManager(GameObject parent, string name) {
+		TextWindowManager tw = child(parent, name).AddComponent<TextWindowManager>();
+		tw.blackBackPanel = ui(tw.gameObject, "blackBackPanel", false);
+		return tw;
+	}
+
 	/// <summary>The objects moved under parent, as the scene file nests them.</summary>
 	static GameObject under(GameObject parent, params GameObject[] children) {
 		foreach (GameObject c in children) c.transform.SetParent(parent.transform, false);

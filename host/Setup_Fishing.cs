@@ -9,10 +9,12 @@ public static partial class SceneSetups {
 	/// the fish models in the turning pack and the miss text, hidden, inside the closed getItemPack.</summary>
 	public static void Fishing(GameObject root) {
 		fishing.GetHierarchy h = root.GetComponent<fishing.GetHierarchy>();
-		child(root, "textWindowManager").AddComponent<TextWindowManager>();
+		textWindowManager(root, "textWindowManager");
 		fishing.ResultManager result = child(root, "resultManager").AddComponent<fishing.ResultManager>();
 		fishing.MovieAdsManager movie = child(root, "movieAdsManager").AddComponent<fishing.MovieAdsManager>();
 		fishing.EventManager events = h.eventManagerObject.GetComponent<fishing.EventManager>();
+		// the way back to the main menu shows once ResultManager asks for it
+		setField(events, "backToMainMenuBtn", ui(events.gameObject, "backToMainMenuBtn", false));
 		foreach (Component c in new Component[] { events, result, movie })
 			foreach (FieldInfo f in SceneBuilder.serializedFields(c.GetType()))
 				if (f.FieldType == typeof(TextWindowParts)) f.SetValue(c, child(c.gameObject, f.Name).AddComponent<TextWindowParts>());

@@ -6,7 +6,7 @@ public static partial class SceneSetups {
 	/// <summary>Purchase: the text window manager and each window of the ads bonus (a TextWindowParts of its own,
 	/// named after its field); the menu open; the offline window prefab.</summary>
 	public static void Purchase(GameObject root) {
-		child(root, "textWindowManager_").AddComponent<TextWindowManager>();
+		textWindowManager(root, "textWindowManager_");
 		purchase.AdsBonusManager ads = child(root, "adsBonusManager_").AddComponent<purchase.AdsBonusManager>();
 		foreach (FieldInfo f in SceneBuilder.serializedFields(typeof(purchase.AdsBonusManager)))
 			if (f.FieldType == typeof(TextWindowParts)) f.SetValue(ads, child(ads.gameObject, f.Name).AddComponent<TextWindowParts>());
