@@ -46,6 +46,9 @@ public static partial class SceneSetups {
 		sales.TextFrameManager tfm = h.textFrameManagerObject.GetComponent<sales.TextFrameManager>();
 		tfm.textFrame_L = hidden(h.textFrameManagerObject, "textFrame_L");
 		tfm.blackBackPanelForTF = hidden(h.textFrameManagerObject, "blackBackPanelForTF");
+		// the bingo's ticket count stands in its closed pack
+		tfm.getBingoPack = hidden(h.textFrameManagerObject, "getBingoPack");
+		tfm.bingo_getTicketsText = child(tfm.getBingoPack, "bingo_getTicketsText").AddComponent<Text>();
 		// the ad bonus window and its thank-you notes start closed
 		sales.AdsBonusManager abm = h.adsBonusManagerObject.GetComponent<sales.AdsBonusManager>();
 		abm.adsBonusPack = hidden(h.adsBonusManagerObject, "adsBonusPack");
