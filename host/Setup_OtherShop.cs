@@ -6,7 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// OtherShop as its scene file holds it: StoreData in otherStore mode, the kits building the visited shop
 /// (BuildStore) under the store pack, the touch checker, the camera looking down at the shop from the
-/// camera parent that EventManager places, the rail's food pack and the dish prefab, the opening's banner.
+/// camera parent that EventManager places, the rail's food pack and the dish prefab, the opening's banner;
+/// the menu's, the ad bonus's and the cleared shop's widgets inside the packs that open them.
 /// </summary>
 public static partial class SceneSetups {
 	public static void OtherShop(GameObject root) {
@@ -21,6 +22,30 @@ public static partial class SceneSetups {
 		h.pt_faceIconImage = child(h.profileTitlePack, "pt_faceIconImage").AddComponent<Image>();
 		h.pt_nickNameText = child(h.profileTitlePack, "pt_nickNameText").AddComponent<Text>();
 		h.pt_shopNameText = child(h.profileTitlePack, "pt_shopNameText").AddComponent<Text>();
+		// the menu: the first sub-menu open inside it, the message page closed with its send button and error hidden until typed
+		otherShop.MenuManager menu = h.menuManagerObject.GetComponent<otherShop.MenuManager>();
+		menu.menuPack = ui(menu.gameObject, "menuPack", false);
+		menu.firstSubPack = ui(menu.menuPack, "firstSubPack", true);
+		menu.f_sendMessageBtn = ui(menu.firstSubPack, "f_sendMessageBtn", true);
+		menu.nickNameText = ui(menu.firstSubPack, "nickNameText", true).GetComponent<Text>();
+		menu.shopNameText = ui(menu.firstSubPack, "shopNameText", true).GetComponent<Text>();
+		menu.messageSubPack = ui(menu.menuPack, "messageSubPack", false);
+		menu.m_inputField = ui(menu.messageSubPack, "m_inputField", true).AddComponent<InputField>();
+		menu.m_LimitText = ui(menu.messageSubPack, "m_LimitText", true);
+		menu.m_sendBtn = ui(menu.messageSubPack, "m_sendBtn", false);
+		menu.m_ErrorText = ui(menu.messageSubPack, "m_ErrorText", false);
+		// the ad bonus: its texts in the closed pack; the present and the thank-you notes show on the click
+		otherShop.AdsBonusManager ads = h.adsBonusManagerObject.GetComponent<otherShop.AdsBonusManager>();
+		ads.adsBonusPack = ui(ads.gameObject, "adsBonusPack", false);
+		ads.upperText = ui(ads.adsBonusPack, "upperText", true);
+		ads.lowerText = ui(ads.adsBonusPack, "lowerText", true);
+		ads.thankYouSubPack_JP = ui(ads.adsBonusPack, "thankYouSubPack_JP", false);
+		ads.thankYouSubPack_EN = ui(ads.adsBonusPack, "thankYouSubPack_EN", false);
+		ads.presentImage = ui(ads.adsBonusPack, "presentImage", false);
+		// the points of a cleared shop in their closed pack
+		otherShop.TextFrameManager tf = h.textFrameManagerObject.GetComponent<otherShop.TextFrameManager>();
+		tf.cleanUpSuccessPack = ui(tf.gameObject, "cleanUpSuccessPack", false);
+		tf.cus_GetPointText = ui(tf.cleanUpSuccessPack, "cus_GetPointText", true).GetComponent<Text>();
 		// the sound assets the scene's AudioList holds, named after its fields
 		otherShop.AudioList audio = h.audioListObject.GetComponent<otherShop.AudioList>();
 		foreach (FieldInfo f in typeof(otherShop.AudioList).GetFields()) {

@@ -163,9 +163,12 @@ public class OtherShopTests : System.IDisposable {
 		Host.wait(1);
 		Assert.True(gc.adsBonusManager.adsBonusPack.activeSelf);
 		string spot = AdsLog.lines.Last(l => l.Contains("i-mobile show")).Split(' ')[2];
+		// the thank-you note: none before the click, after it the player's language only
+		Assert.False(gc.adsBonusManager.presentImage.activeSelf || gc.adsBonusManager.thankYouSubPack_JP.activeSelf || gc.adsBonusManager.thankYouSubPack_EN.activeSelf);
 		Host.Run("click " + spot);
 		Assert.Equal(130, UserData.stockFriendshipPoint);
 		Assert.True(gc.adsBonusManager.presentImage.activeSelf && gc.adsBonusManager.thankYouSubPack_JP.activeSelf);
+		Assert.False(gc.adsBonusManager.thankYouSubPack_EN.activeSelf);
 		Host.tap("adsBonusManagerObject", "touchDown_Back");
 		Assert.True(gc.menuManager.menuPack.activeSelf);
 		Assert.False(gc.adsBonusManager.adsBonusPack.activeSelf);
@@ -185,6 +188,7 @@ public class OtherShopTests : System.IDisposable {
 	public void TheMenuAddsTheOwnerAsAFriendAtMostTwenty() {
 		visit();
 		Host.tap("eventManagerObject", "touchDown_BACK");
+		Assert.True(gc.menuManager.firstSubPack.activeInHierarchy && gc.menuManager.f_sendMessageBtn.activeInHierarchy);
 		Host.tap("menuManagerObject", "touchDown_AddFriendsList_OfFirst");
 		Host.wait(0.5f);
 		Assert.True(gc.textFrameManager.becameFriendPack.activeSelf);
