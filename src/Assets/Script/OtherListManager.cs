@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using buildStore;
 
 namespace norvanix {
@@ -106,6 +107,7 @@ namespace norvanix {
 			if (chooseType == Type.PlusStoreSize) {
 				UserData.storeSize_x += 1;
 				UserData.storeSize_z += 1;
+				growInterior();
 			} else if (chooseType == Type.MinusStoreSize) {
 				UserData.storeSize_x -= 1;
 				UserData.storeSize_z -= 1;
@@ -173,15 +175,53 @@ namespace norvanix {
 				new CharaKit.CharaData { type = CharaKit.CharaType._01_Jackie_01_Apron, x = 3, z = 4, angle = 0 },
 			};
 
-			// 白の壁と床が足りなければ、並べた分まで在庫を足す
+			fillWhiteStock( wallDict, floorDict );
+		}
+
+		// 広くしたら、増えた列と行に白の床、その端に白の壁を足し、古い端にあった入口を新しい端へ移す（ほかの並びはそのまま）
+		private void growInterior(){
+			int size_x = UserData.storeSize_x;
+			int size_z = UserData.storeSize_z;
+
+			Dictionary<string, HallKit.HallType> hallDict = new Dictionary<string, HallKit.HallType>();
+			foreach (KeyValuePair<string, HallKit.HallType> pair in UserData.hallLayoutDict) {
+				Vector3 vec3 = ChangeKit.parseToVector3( pair.Key );
+				if (vec3.x > size_x - 1.5f) { vec3.x = size_x; }
+				if (vec3.z > size_z - 1.5f) { vec3.z = size_z; }
+				hallDict[ ChangeKit.toString( vec3 ) ] = pair.Value;
+			}
+
+			Dictionary<string, WallKit.WallType> wallDict = UserData.wallLayoutDict;
+			wallDict[ ChangeKit.toString( new Vector3( size_x, 0, 0 ) ) ] = WallKit.WallType.A_01_White_01;
+			wallDict[ ChangeKit.toString( new Vector3( 0, 0, size_z ) ) ] = WallKit.WallType.A_01_White_01;
+
+			Dictionary<string, FloorKit.FloorType> floorDict = UserData.floorLayoutDict;
+			for (int x = 1; x <= size_x; x++) {
+				floorDict[ ChangeKit.toString( new Vector3( x, 0, size_z ) ) ] = FloorKit.FloorType.A_01_White_01;
+			}
+			for (int z = 1; z < size_z; z++) {
+				floorDict[ ChangeKit.toString( new Vector3( size_x, 0, z ) ) ] = FloorKit.FloorType.A_01_White_01;
+			}
+
+			UserData.hallLayoutDict = hallDict;
+			UserData.wallLayoutDict = wallDict;
+			UserData.floorLayoutDict = floorDict;
+
+			fillWhiteStock( wallDict, floorDict );
+		}
+
+		// 白の壁と床が足りなければ、並べた分まで在庫を足す
+		private void fillWhiteStock(Dictionary<string, WallKit.WallType> wallDict, Dictionary<string, FloorKit.FloorType> floorDict){
+			int wallCount = wallDict.Values.Count( type => type == WallKit.WallType.A_01_White_01 );
 			Dictionary<WallKit.WallType, int> wallStock = UserData.wallStockDict;
-			if (wallStock[ WallKit.WallType.A_01_White_01 ] < wallDict.Count) {
-				wallStock[ WallKit.WallType.A_01_White_01 ] = wallDict.Count;
+			if (wallStock[ WallKit.WallType.A_01_White_01 ] < wallCount) {
+				wallStock[ WallKit.WallType.A_01_White_01 ] = wallCount;
 				UserData.wallStockDict = wallStock;
 			}
+			int floorCount = floorDict.Values.Count( type => type == FloorKit.FloorType.A_01_White_01 );
 			Dictionary<FloorKit.FloorType, int> floorStock = UserData.floorStockDict;
-			if (floorStock[ FloorKit.FloorType.A_01_White_01 ] < floorDict.Count) {
-				floorStock[ FloorKit.FloorType.A_01_White_01 ] = floorDict.Count;
+			if (floorStock[ FloorKit.FloorType.A_01_White_01 ] < floorCount) {
+				floorStock[ FloorKit.FloorType.A_01_White_01 ] = floorCount;
 				UserData.floorStockDict = floorStock;
 			}
 		}
