@@ -235,6 +235,24 @@ public class NorvanixTests {
 	}
 
 	[Fact]
+	public void GrowingTheShopLaysItsNewRowAndColumnInStoreEditorWithTheEntranceOnTheNewEdge() {
+		startInCategories(10, 0);
+		tapEvent("touchDown_CTM_Other");
+		tapOther("touchDown_OL_PlusStoreSize");
+		tapTF("touchDown_AskLevelUp_YES");
+		Host.Run("load StoreEditor");
+		Host.wait(1f);
+
+		Assert.Equal(new[] { 1, 12, 36 }, new[] { "hallParts", "wallParts", "floorParts" }.Select(p => Host.find(p).transform.childCount));
+		Assert.Equal(new Vector3(6, 0.01f, 2), Host.find("hallParts").transform.GetChild(0).localPosition);
+		Assert.Equal(new Vector3(0, 0, 6), Host.find("wallParts").transform.GetChild(11).localPosition);
+		buildStore.GetClass se = buildStore.GetClass.self;
+		Assert.Equal("Hall", se.eventManager.partsPosiDictInField[ChangeKit.toString(new Vector3(6, 0, 2))]);
+		Assert.Equal((0, 0), (se.wallKit.stockDict[WallKit.WallType.A_01_White_01], se.floorKit.stockDict[FloorKit.FloorType.A_01_White_01]));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void TheOtherListRefusesWithoutDiamondsAndBeyondItsLimits() {
 		startInCategories(9, 0);
 		tapEvent("touchDown_CTM_Other");
