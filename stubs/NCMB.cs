@@ -1,11 +1,13 @@
 // Stand-in for the NIFCLOUD mobile backend Unity SDK (namespace NCMB): users, objects per class and their queries.
 // The store is one JSON file in NCMBSettings.ServerFolder (in memory when null), read before and written after
-// each call, so that two players on one machine meet through it. Callbacks are called before the call returns.
+// each call, so that two players on one machine meet through it. The store is read and written at the call; its answer
+// (the callback, and the current user it sets) comes on the main thread at the next frame's start, as the SDK's does.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using UnityEngine;
 
 namespace NCMB {
 
@@ -164,10 +166,11 @@ namespace NCMB {
 			foreach (KeyValuePair<string, Dictionary<string, object>> entry in matches ().Skip (Skip).Take (Limit)) {
 				objList.Add ((T)new NCMBObject (className, entry.Key, entry.Value));
 			}
-			callback (objList, null);
+			Engine.answerLater (() => callback (objList, null));
 		}
 		public void CountAsync (NCMBCountCallback callback) {
-			callback (matches ().Count (), null);
+			int count = matches ().Count ();
+			Engine.answerLater (() => callback (count, null));
 		}
 
 		IEnumerable<KeyValuePair<string, Dictionary<string, object>>> matches () {
@@ -197,29 +200,35 @@ namespace NCMB {
 		public void SignUpAsync (NCMBCallback callback) {
 			NCMBStore store = NCMBStore.load ();
 			if (store.users.ContainsKey (UserName)) {
-				callback (new NCMBException ("userName is duplication."));
+				Engine.answerLater (() => callback (new NCMBException ("userName is duplication.")));
 				return;
 			}
 			store.users [UserName] = Password;
 			store.save ();
-			CurrentUser = this;
-			callback (null);
+			Engine.answerLater (() => {
+				CurrentUser = this;
+				callback (null);
+			});
 		}
 
 		public static void LogInAsync (string name, string password, NCMBCallback callback) {
 			string savedPassword;
 			if (!NCMBStore.load ().users.TryGetValue (name ?? "", out savedPassword) || savedPassword != password) {
-				callback (new NCMBException ("Authentication error with ID/PASS incorrect."));
+				Engine.answerLater (() => callback (new NCMBException ("Authentication error with ID/PASS incorrect.")));
 				return;
 			}
-			CurrentUser = new NCMBUser ();
-			CurrentUser.UserName = name;
-			callback (null);
+			Engine.answerLater (() => {
+				CurrentUser = new NCMBUser ();
+				CurrentUser.UserName = name;
+				callback (null);
+			});
 		}
 
 		public static void LogOutAsync (NCMBCallback callback) {
-			CurrentUser = null;
-			callback (null);
+			Engine.answerLater (() => {
+				CurrentUser = null;
+				callback (null);
+			});
 		}
 	}
 }

@@ -63,6 +63,7 @@ public class GoingOutTests : IDisposable {
 	/// <summary>The visiting player B sends a message from OtherShop's menu (what its Send button calls).</summary>
 	static void sendMessage(string toID, string message) {
 		NCMB_Kit.sendMessage(toID, message);
+		OnlineTests.answered();
 		Assert.Equal(NCMB_Kit.ResultType.Completion, NCMB_Kit.result);
 	}
 
@@ -366,6 +367,7 @@ public class GoingOutTests : IDisposable {
 		string idA = register(a, "Alice", "AliceSushi");
 		string idB = register(b, "Bob", "BobSushi");
 		NCMB_Kit.getUserClass(idA);
+		OnlineTests.answered();
 		anHourLater(a);
 		open(a);
 		Assert.Equal(1, UserData.stockFriendshipPoint);

@@ -55,10 +55,11 @@ public class MainMenuTests {
 
 	[Fact]
 	public void StartUpRefreshesAnHourOldRankingOnlineWithAnId() {
-		Host.Start(null, "MainMenu");
+		Host.Start(null, "Title");
 		NCMB.NCMBSettings.ServerFolder = Path.Combine(Path.GetTempPath(), "mainmenu-server-" + Guid.NewGuid());
 		returningPlayer();
 		NCMB_Kit.updateMyRank();
+		OnlineTests.answered();
 		Assert.True(UserData.isHaveID_OfNCMB);
 		Assert.True(UserData.isOldRankingData);
 
@@ -69,7 +70,11 @@ public class MainMenuTests {
 
 		Host.Run("net on");
 		UserData.myRankingNumber = 0;
-		startUp();
+		Host.Run("load MainMenu");
+		Host.wait(0.6f);
+		Assert.Contains(Engine.allObjects, g => g.name.StartsWith("UpdatingRankingScreenSet"));
+		Assert.NotEqual("1", text("rankingText"));
+		Host.wait(1f);
 		Assert.Equal("1", text("rankingText"));
 		Assert.DoesNotContain(Engine.allObjects, g => g.name.StartsWith("UpdatingRankingScreenSet"));
 		Assert.False(UserData.isOldRankingData);

@@ -41,6 +41,7 @@ public class OtherShopTests : System.IDisposable {
 		};
 		UserData.charaLayoutList = new List<CharaKit.CharaData> { new CharaKit.CharaData { type = CharaKit.CharaType._01_Jackie_01_Apron, x = 1, z = 5 } };
 		NCMB_Kit.updateRankingData();
+		OnlineTests.answered();
 		ownerId = UserData.loginID;
 		NCMB_Kit.logout();
 
@@ -48,11 +49,13 @@ public class OtherShopTests : System.IDisposable {
 		UserData.myNickNameForOnline = "Visitor";
 		UserData.isFirstPlay_OtherShop = firstTime;
 		NCMB_Kit.updateRankingData();
+		OnlineTests.answered();
 		comeIn();
 	}
 
 	void comeIn() {
 		NCMB_Kit.getUserClass(ownerId);
+		OnlineTests.answered();
 		Host.Run("load OtherShop");
 		Host.wait(4);
 	}
@@ -238,12 +241,14 @@ public class OtherShopTests : System.IDisposable {
 		Host.tap("textFrameManagerObject", "touchDown_AskSendMessage_YES");
 		Host.wait(1);
 		Assert.True(gc.textFrameManager.sendMessagePack.activeSelf);
+		Assert.True(gc.textFrameManager.textFrame_L.activeSelf && gc.textFrameManager.blackBackPanelForTF.activeSelf);	// the note inside its frame
 		Assert.False(menu.f_sendMessageBtn.activeSelf);
 		Assert.True(menu.firstSubPack.activeSelf && !menu.messageSubPack.activeSelf);
 
 		NCMB_Kit.logout();
 		Host.Start(ownerData, "Title");
 		NCMB_Kit.updateRankingData();
+		OnlineTests.answered();
 		var mail = UserData.messageBox.Single();
 		Assert.Equal(("Visitor", "Nice shop!"), (mail.nickName, mail.mainText));
 	}

@@ -186,6 +186,7 @@ namespace UnityEngine {
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<(MonoBehaviour owner, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object target, float time)> pendingDestroys = new List<(Object, float)>();
+		static readonly List<Action> answers = new List<Action>();
 		static int serialCounter;
 		internal static bool buildingAsset;
 		public static int frame { get; private set; }
@@ -197,7 +198,7 @@ namespace UnityEngine {
 		/// <summary>Forgets every object and timer (a fresh start of the program).</summary>
 		public static void Reset() {
 			foreach (GameObject go in liveObjects()) if (go.transform.parent == null) destroyNow(go);
-			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); errors.Clear();
+			objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); answers.Clear(); errors.Clear();
 			frame = 0; Time.reset(); Input.clear(); SceneManagement.SceneManager.reset();
 		}
 
@@ -327,6 +328,9 @@ namespace UnityEngine {
 		internal static void invokeLater(MonoBehaviour mb, string method, float t) { invokes.Add((mb, method, Time.time + t)); }
 		internal static void cancelInvoke(MonoBehaviour mb, string method) { invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method)); }
 
+		// --- an outside service's answer (an SDK's callback): on the main thread at the next frame's start ---
+		internal static void answerLater(Action answer) { answers.Add(answer); }
+
 		// --- destroy ---
 		internal static void destroyLater(Object o, float t) { pendingDestroys.Add((o, Time.time + t)); }
 		/// <summary>Destroy called on it (or its object) to take effect at this frame's end: Unity gives it no Start.</summary>
@@ -427,6 +431,9 @@ namespace UnityEngine {
 			frame++;
 			Time.advance(dt);
 			Input.beginFrame();
+			List<Action> due = answers.ToList();
+			answers.Clear();
+			foreach (Action answer in due) try { answer(); } catch (Exception e) { report(e); }
 			var behaviours = liveObjects().Where(g => g.activeInHierarchy)
 				.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 			foreach (MonoBehaviour mb in behaviours)
