@@ -1,7 +1,7 @@
 // Stand-in for the NIFCLOUD mobile backend Unity SDK (namespace NCMB): users, objects per class and their queries.
-// The store is one JSON file in NCMBSettings.ServerFolder (in memory when null), read before and written after
-// each call, so that two players on one machine meet through it. The store is read and written at the call; its answer
-// (the callback, and the current user it sets) comes on the main thread at the next frame's start, as the SDK's does.
+// The store is one JSON file in NCMBSettings.ServerFolder (in memory when null), read and written at each call,
+// so that two players on one machine meet through it. The answer (the callback, and the current user it sets) comes
+// later, as the SDK's does: on the main thread at the next frame's start (Engine.Step).
 using System;
 using System.Collections.Generic;
 using System.IO;
