@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI components (UnityEngine.UI, Canvas), the event data type and UnityEvent.
-// They hold state only: nothing is drawn and no input is routed to them; Slider clamps its value.
+// They hold state only and nothing is drawn; Slider clamps its value. The one that takes input is ScrollRect:
+// a finger that goes down inside its rect drags its content (below).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine {
@@ -74,8 +75,44 @@ namespace UnityEngine.UI {
 		public float value { get { return val; } set { val = Mathf.Clamp(value, min, max); } }
 	}
 
+	/// <summary>While enabled, the first finger that goes down inside its rect (its position the centre, its
+	/// sizeDelta times lossyScale the size, in screen pixels, as UI objects stand on the screen here) over its
+	/// shown content drags the content along the axes set, by as much as the finger has moved since it went
+	/// down, until it lifts or the ScrollRect is turned off. The content moves in LateUpdate, after the frame's
+	/// coroutines: a list that the game turns off a frame after an item's pointer-down stays put, as in Unity,
+	/// where the item's EventTrigger takes that drag. No inertia, no elastic ends (inertia and decelerationRate
+	/// are state only).</summary>
 	public class ScrollRect : UIBehaviour {
 		public bool inertia = true;
 		public float decelerationRate = 0.135f;
+		public RectTransform content;
+		public bool horizontal = true;
+		public bool vertical = true;
+		bool dragging;
+		Vector2 fingerStart;
+		Vector3 contentStart;
+
+		void LateUpdate () {
+			if (content == null || Input.touchCount == 0) { dragging = false; return; }
+			Touch t = Input.GetTouch(0);
+			if (t.phase == TouchPhase.Began) {
+				dragging = content.gameObject.activeInHierarchy && inside(t.position);
+				fingerStart = t.position;
+				contentStart = content.position;
+			} else if (dragging) {
+				Vector2 d = t.position - fingerStart;
+				content.position = contentStart + new Vector3(horizontal ? d.x : 0, vertical ? d.y : 0, 0);
+			}
+			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) dragging = false;
+		}
+
+		// as Unity's: turned off, it lets the finger go
+		void OnDisable () { dragging = false; }
+
+		bool inside (Vector2 p) {
+			Vector3 c = transform.position, s = transform.lossyScale;
+			Vector2 half = ((RectTransform)transform).sizeDelta / 2;
+			return Mathf.Abs(p.x - c.x) <= half.x * s.x && Mathf.Abs(p.y - c.y) <= half.y * s.y;
+		}
 	}
 }
