@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public static partial class SceneSetups {
 	/// <summary>Norvanix as its scene file holds it: the first menu open; the text frame's packs inside it,
 	/// closed, each with its texts; the item list with one scroll a type (item templates on screen, two a
-	/// row) and its left area; the other list's rows; a ScreenTouchChecker for the item taps.</summary>
+	/// row, dragged by its ScrollRect) and its left area; the other list's rows; a ScreenTouchChecker for the item taps.</summary>
 	public static void Norvanix(GameObject root) {
 		norvanix.GetHierarchy h = root.GetComponent<norvanix.GetHierarchy>();
 		h.firstMenuPack.SetActive(true);
@@ -56,10 +56,17 @@ public static partial class SceneSetups {
 		return go;
 	}
 
-	/// <summary>A type's scroll, closed; its first row on screen at y 896 (left x 217, right x 322).</summary>
+	/// <summary>A type's scroll, closed, in a ScrollRect that drags it up and down over the catalogue's window
+	/// (both columns, seven rows: x 165-375, y 220-948); its first row on screen at y 896 (left x 217, right x 322).</summary>
 	static GameObject norvanixScroll<T>(GameObject parent, string name) where T : Component {
-		GameObject panel = norvanixUI<T>(parent, name, false);
-		panel.transform.localPosition = new Vector3(320, 900, 0);
+		GameObject view = norvanixUI<ScrollRect>(parent, "scrollRectOf" + name.Substring("inPanelOf".Length), true);
+		view.transform.localPosition = new Vector3(270, 584, 0);
+		view.GetComponent<RectTransform>().sizeDelta = new Vector2(210, 728);
+		GameObject panel = norvanixUI<T>(view, name, false);
+		panel.transform.localPosition = new Vector3(50, 316, 0);
+		ScrollRect sr = view.GetComponent<ScrollRect>();
+		sr.content = panel.GetComponent<RectTransform>();
+		sr.horizontal = false;
 		foreach (string side in new[] { "itemBase_L", "itemBase_R" }) {
 			GameObject b = norvanixUI<norvanix.ItemBaseData_NORVANIX>(panel, side, true);
 			typeof(T).GetField(side).SetValue(panel.GetComponent<T>(), b);

@@ -7,7 +7,8 @@ using UnityEngine.UI;
 /// <summary>
 /// StoreEditor as its scene file holds it: the camera over the shop (EventManager turns its parent and the shop
 /// by 45 degrees; a touch lands on a tile), the kits' parts and the field plane (layer 9) under storeObjectPack,
-/// the menus, the six parts lists with their item template, the long-press gauge, and the text frame hidden.
+/// the menus, the six parts lists with their item template (each dragged by its ScrollRect), the long-press
+/// gauge, and the text frame hidden.
 /// EventManager's Start builds the shop, so it runs after the kits' and managers' Start (the scene's script order).
 /// </summary>
 public static partial class SceneSetups {
@@ -76,11 +77,18 @@ public static partial class SceneSetups {
 
 
 
+	/// <summary>A parts list: shown (its panel at y -95 or -102 in the pack), a band across the bottom of the screen
+	/// (y 50-150) that its ScrollRect drags sideways, the items 100 wide from x 50.</summary>
 	static void list(GameObject pack, GameObject panel, GameObject scrollbar, GameObject scrollPanel, GameObject view, Type scroll) {
+		pack.transform.localPosition = new Vector3(0, 195, 0);
 		under(pack, panel);
 		under(panel, scrollbar).AddComponent<Scrollbar>();
-		under(panel, scrollPanel).AddComponent<ScrollRect>();
-		under(scrollPanel, view);
+		ScrollRect sr = under(panel, scrollPanel).AddComponent<ScrollRect>();
+		scrollPanel.transform.localPosition = new Vector3(320, 0, 0);
+		scrollPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(640, 100);
+		sr.content = under(scrollPanel, view).GetComponent<RectTransform>();
+		sr.vertical = false;
+		view.transform.localPosition = new Vector3(-270, 0, 0);
 		GameObject item = child(view, "itemBase");
 		item.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
 		ItemBaseData_SE data = item.AddComponent<ItemBaseData_SE>();
