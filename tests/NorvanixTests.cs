@@ -159,6 +159,15 @@ public class NorvanixTests {
 	}
 
 	[Fact]
+	public void ADragUpTheCatalogueBringsItsLaterRowsUnderTheFinger() {
+		startInCategories(0, 0);
+		tapEvent("touchDown_CTM_Wall");
+		Host.Run("drag 270 240 270 940");	// 700 up: the 11th row (items 20, 21) from y -144 to 556
+		Host.touchFrames(217, 556, 217, 556, 0f);
+		Assert.Equal(20, pl.choosedItemIndex);
+	}
+
+	[Fact]
 	public void SeveralWallsAreBoughtWithTheSliderUpToWhatGoldAndTheStockCapAllow() {
 		startInCategories(0, 1200);
 		tapEvent("touchDown_CTM_Wall");

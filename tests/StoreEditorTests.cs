@@ -38,9 +38,9 @@ public class StoreEditorTests : IDisposable {
 		Host.touchFrames(a.x, a.y, b.x, b.y, 0.3f, null, 2.2f);
 		Host.wait(0.5f);
 	}
-	// an item of a parts list dragged to a point of the screen: its pointer-down calls the kit's handler
-	static void dropFromList(string kit, string list, int index, Vector2 to) {
-		Host.touchFrames(320, 100, to.x, to.y, 0.3f, () => Host.call(kit, "touchDownItemFromList", "infiniteView_" + list + "/itemBase(Clone)#" + index));
+	// an item of a parts list (on the list's band, y 100, at x) dragged to a point of the screen: its pointer-down calls the kit's handler
+	static void dropFromList(string kit, string list, int index, Vector2 to, float x = 320) {
+		Host.touchFrames(x, 100, to.x, to.y, 0.3f, () => Host.call(kit, "touchDownItemFromList", "infiniteView_" + list + "/itemBase(Clone)#" + index));
 		Host.wait(0.5f);
 	}
 	static string stockText(string item) { return Host.find(item).transform.Find("activeStockText").GetComponent<UnityEngine.UI.Text>().text; }
@@ -142,6 +142,19 @@ public class StoreEditorTests : IDisposable {
 		Assert.Equal(WallKit.WallType.A_02_Red_01, gc.storeData.wallDict[key(3, 0, 0)]);
 		Assert.Equal(1, gc.wallKit.stockDict[WallKit.WallType.A_01_White_01]);
 		Assert.True(gc.eventManager.isRenewStoreData);
+	}
+
+	[Fact]
+	public void ADragAlongAPartsListShowsItsLaterItemsAndTheListStaysWhileOneIsDraggedOut() {
+		GetClass gc = open(() => give(() => UserData.wallStockDict, d => UserData.wallStockDict = d, WallKit.WallType.I_Mono_02_01, 1));
+		tap("menuManagerObject", "touchDown_SM_Wall");
+		Host.Run("drag 630 100 10 100");	// the items are 100 wide from x 50: the 12th comes to x 530
+		Transform item = Host.find("infiniteView_Wall/itemBase(Clone)#11").transform;
+		Assert.True(item.gameObject.activeInHierarchy);
+		Assert.Equal(530, item.position.x, 3);
+		dropFromList("wallKitObject", "Wall", 11, at(3, 0, 0.4f), 530);
+		Assert.Equal(WallKit.WallType.I_Mono_02_01, gc.storeData.wallDict[key(3, 0, 0)]);
+		Assert.Equal(530, item.position.x, 3);
 	}
 
 	[Fact]
