@@ -80,8 +80,8 @@ namespace UnityEngine.UI {
 	/// shown content drags the content along the axes set, by as much as the finger has moved since it went
 	/// down, until it lifts or the ScrollRect is turned off. The content moves in LateUpdate, after the frame's
 	/// coroutines: a list that the game turns off a frame after an item's pointer-down stays put, as in Unity,
-	/// where the item's EventTrigger takes that drag. No inertia, no elastic ends (inertia and decelerationRate
-	/// are state only).</summary>
+	/// where the item's EventTrigger takes that drag. The content stays between its ends (Unity's Clamped
+	/// movement); no inertia, no elastic ends (inertia and decelerationRate are state only).</summary>
 	public class ScrollRect : UIBehaviour {
 		public bool inertia = true;
 		public float decelerationRate = 0.135f;
@@ -90,7 +90,9 @@ namespace UnityEngine.UI {
 		public bool vertical = true;
 		bool dragging;
 		Vector2 fingerStart;
-		Vector3 contentStart;
+		Vector3 contentStart, rest;
+
+		void Start () { if (content != null) rest = content.localPosition; }
 
 		void LateUpdate () {
 			if (content == null || Input.touchCount == 0) { dragging = false; return; }
@@ -102,6 +104,13 @@ namespace UnityEngine.UI {
 			} else if (dragging) {
 				Vector2 d = t.position - fingerStart;
 				content.position = contentStart + new Vector3(horizontal ? d.x : 0, vertical ? d.y : 0, 0);
+				// movement clamped, as the lists' paging expects: from where it started (its first items in view),
+				// left or up by as much as the content outgrows the rect, no further
+				Vector3 l = content.localPosition;
+				Vector2 over = content.sizeDelta - ((RectTransform)transform).sizeDelta;
+				if (horizontal) l.x = Mathf.Clamp(l.x, rest.x - Mathf.Max(0, over.x), rest.x);
+				if (vertical) l.y = Mathf.Clamp(l.y, rest.y, rest.y + Mathf.Max(0, over.y));
+				content.localPosition = l;
 			}
 			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) dragging = false;
 		}
