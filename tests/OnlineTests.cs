@@ -5,7 +5,7 @@ using Xunit;
 
 public class OnlineTests {
 	/// <summary>The backend answers frames later: wait for it as the game does, polling NCMB_Kit.isRunning every 0.5 s.</summary>
-	public static void answered() { for (int i = 0; NCMB_Kit.isRunning && i < 20; i++) Host.wait(0.5f); }
+	internal static void answered() { for (int i = 0; NCMB_Kit.isRunning && i < 20; i++) Host.wait(0.5f); }
 
 	[Fact]
 	public void PlayersSignUpAndFindEachOther() {
