@@ -5,8 +5,9 @@ using UnityEngine.UI;
 public static partial class SceneSetups {
 	/// <summary>Fishing as its scene file holds it: the text window manager, ResultManager and MovieAdsManager
 	/// on objects of their own; each window a TextWindowParts of its own (the catch leads to the one-more
-	/// window, the thanks for the video to the use-bait window); both Jackies with their Animator; the catch:
-	/// the fish models in the turning pack and the miss text, hidden, inside the closed getItemPack.</summary>
+	/// window, the thanks for the video to the use-bait window, which holds the bait count); both Jackies
+	/// with their Animator; the catch: the fish models in the turning pack and the miss text, hidden, inside
+	/// the closed getItemPack.</summary>
 	public static void Fishing(GameObject root) {
 		fishing.GetHierarchy h = root.GetComponent<fishing.GetHierarchy>();
 		textWindowManager(root, "textWindowManager");
@@ -20,6 +21,9 @@ public static partial class SceneSetups {
 				if (f.FieldType == typeof(TextWindowParts)) f.SetValue(c, child(c.gameObject, f.Name).AddComponent<TextWindowParts>());
 		fishingParts(result, "getTheItemParts").nextToWindowParts = fishingParts(result, "askOneMoreParts");
 		movie.thanksForWatchingParts.nextToWindowParts = events.askUseBaitParts;
+		// the bait count shows in the use-bait window
+		events.askUseBaitParts.windowPack = ui(events.askUseBaitParts.gameObject, "windowPack", false);
+		setField(events, "stockTextOfAskUseBaitParts", child(events.askUseBaitParts.windowPack, "stockTextOfAskUseBaitParts").AddComponent<Text>());
 		fishingField(h.openingManagerObject.GetComponent<fishing.OpeningManager>(), "jackieObj_1nd", h.openingManagerObject, true).AddComponent<Animator>();
 		fishingField(h.gameManagerObject.GetComponent<fishing.GameManager>(), "jackieObj_2nd", h.gameManagerObject, true).AddComponent<Animator>();
 		GameObject pack = fishingField(result, "getItemPack", result.gameObject, false);

@@ -32,6 +32,10 @@ public static partial class SceneSetups {
 		// the long-press gauge: a prefab whose child is the filling Image
 		Resources.RegisterPrefab("Prehab/OpenUp/touchingGauge", go => new GameObject("gauge").AddComponent<Image>().transform.SetParent(go.transform, false));
 		h.touchingTimeCounterObject.GetComponent<TouchingTimeCounter>().effectPrehab = Resources.Load<GameObject>("Prehab/OpenUp/touchingGauge");
+		// the text frame and its black back panel start closed; TextFrameManager opens them with a pack
+		TextFrameManager tf = h.textFrameManagerObject.GetComponent<TextFrameManager>();
+		tf.textFrame_L = ui(tf.gameObject, "textFrame_L", false);
+		tf.blackBackPanelForTF = ui(tf.gameObject, "blackBackPanelForTF", false);
 		// the message windows' manager, its black back panel closed
 		setField(h.getClassObject.GetComponent<GetClass>(), "textWindowManager_", textWindowManager(h.getClassObject, "textWindowManager_"));
 		// the video prompt and its two answers are windows of their own

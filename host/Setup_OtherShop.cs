@@ -27,6 +27,7 @@ public static partial class SceneSetups {
 		menu.menuPack = ui(menu.gameObject, "menuPack", false);
 		menu.firstSubPack = ui(menu.menuPack, "firstSubPack", true);
 		menu.f_sendMessageBtn = ui(menu.firstSubPack, "f_sendMessageBtn", true);
+		menu.faceIconImage = ui(menu.firstSubPack, "faceIconImage", true).GetComponent<Image>();
 		menu.nickNameText = ui(menu.firstSubPack, "nickNameText", true).GetComponent<Text>();
 		menu.shopNameText = ui(menu.firstSubPack, "shopNameText", true).GetComponent<Text>();
 		menu.messageSubPack = ui(menu.menuPack, "messageSubPack", false);
@@ -42,6 +43,8 @@ public static partial class SceneSetups {
 		ads.thankYouSubPack_JP = ui(ads.adsBonusPack, "thankYouSubPack_JP", false);
 		ads.thankYouSubPack_EN = ui(ads.adsBonusPack, "thankYouSubPack_EN", false);
 		ads.presentImage = ui(ads.adsBonusPack, "presentImage", false);
+		// the gauge fills inside the put-away effect
+		under(h.putAwayEffectPack, h.putAwayGauge);
 		// the points of a cleared shop in their closed pack
 		otherShop.TextFrameManager tf = h.textFrameManagerObject.GetComponent<otherShop.TextFrameManager>();
 		tf.cleanUpSuccessPack = ui(tf.gameObject, "cleanUpSuccessPack", false);

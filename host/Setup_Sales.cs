@@ -46,6 +46,8 @@ public static partial class SceneSetups {
 		sales.TextFrameManager tfm = h.textFrameManagerObject.GetComponent<sales.TextFrameManager>();
 		tfm.textFrame_L = hidden(h.textFrameManagerObject, "textFrame_L");
 		tfm.blackBackPanelForTF = hidden(h.textFrameManagerObject, "blackBackPanelForTF");
+		// the put-away gauge stands in its closed effect
+		under(h.putAwayEffectPack, h.putAwayGauge);
 		// the bingo's ticket count stands in its closed pack
 		tfm.getBingoPack = hidden(h.textFrameManagerObject, "getBingoPack");
 		tfm.bingo_getTicketsText = child(tfm.getBingoPack, "bingo_getTicketsText").AddComponent<Text>();

@@ -63,7 +63,7 @@ public class FishingTests {
 		result(0);
 		Host.tap("resultManager", "touchDown_YesOfAskOneMoreParts");
 		Host.wait(1);
-		Assert.True(shown("noneBaitParts/windowPack") && !shown("askUseBaitParts/windowPack"));
+		Assert.True(shown("noneBaitParts/windowPack") && !shown("askUseBaitParts/windowPack") && !shown("stockTextOfAskUseBaitParts"));
 		Assert.True(shown("backToMainMenuBtn"));
 		Assert.Equal(0f, Host.find("gameManagerObject").GetComponent<fishing.GameManager>().gotGaugePoint);
 
@@ -73,7 +73,7 @@ public class FishingTests {
 		Host.tap("resultManager", "touchDown_YesOfAskOneMoreParts");
 		Host.wait(1);
 		Assert.True(shown("askUseBaitParts/windowPack") && !shown("noneBaitParts/windowPack"));
-		Assert.Equal("3", Host.find("stockTextOfAskUseBaitParts").GetComponent<Text>().text);
+		Assert.Equal("3", Host.find("askUseBaitParts/windowPack/stockTextOfAskUseBaitParts").GetComponent<Text>().text);
 		Host.tap("eventManagerObject", "touchDown_YesOfAskUseBaitParts");
 		Assert.Equal(2, UserData.fishingBaitStock);
 		Assert.False(shown("askUseBaitParts/windowPack"));

@@ -60,6 +60,7 @@ public class OpenUpTests {
 	[Fact]
 	public void TheQuestListShowsEachQuestAndChoosingOneOpensTheFoodList() {
 		open();
+		Assert.False(frame.textFrame_L.activeSelf || frame.blackBackPanelForTF.activeSelf);	// no empty frame on a later visit
 		QuestKit.QuestData third = QuestKit.questDataList[2];
 		GameObject row = Host.find("quest_3");
 		ItemBaseData_Quest data = row.GetComponent<ItemBaseData_Quest>();

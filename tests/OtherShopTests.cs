@@ -124,14 +124,16 @@ public class OtherShopTests : System.IDisposable {
 	[Fact]
 	public void TappingABalloonClearsItsDishAfterThePutAwayTimeAndAllClearedGivesFriendshipPoints() {
 		visit();
+		GameObject gauge = gc.getHierarchy.putAwayGauge;
+		Assert.False(gauge.activeInHierarchy);
 		touchBalloon(0);
 		Assert.True(gc.eventManager.isPlayingPutAway);
 		Host.wait(2);	// level 1: three seconds
-		Assert.True(balloon(0).activeSelf);
+		Assert.True(balloon(0).activeSelf && gauge.activeInHierarchy);
 		Assert.InRange(gc.getHierarchy.putAwayGauge.GetComponent<Image>().fillAmount, 0.6f, 0.75f);
 		touchBalloon(1);	// refused while one is being cleared
 		Host.wait(1.2f);
-		Assert.False(balloon(0).activeSelf);
+		Assert.False(balloon(0).activeSelf || gauge.activeInHierarchy);
 		Assert.True(balloon(1).activeSelf);
 		Assert.Equal("1", dishText);
 		Assert.Equal(0, UserData.stockFriendshipPoint);
@@ -190,8 +192,10 @@ public class OtherShopTests : System.IDisposable {
 	[Fact]
 	public void TheMenuAddsTheOwnerAsAFriendAtMostTwenty() {
 		visit();
+		Assert.False(gc.menuManager.faceIconImage.gameObject.activeInHierarchy);
 		Host.tap("eventManagerObject", "touchDown_BACK");
-		Assert.True(gc.menuManager.firstSubPack.activeInHierarchy && gc.menuManager.f_sendMessageBtn.activeInHierarchy);
+		Assert.True(gc.menuManager.firstSubPack.activeInHierarchy && gc.menuManager.f_sendMessageBtn.activeInHierarchy && gc.menuManager.faceIconImage.gameObject.activeInHierarchy);
+		Assert.Same(FaceIconKit.getSprite(NCMB_Kit.memorizeUserClass.faceIconName), gc.menuManager.faceIconImage.sprite);
 		Host.tap("menuManagerObject", "touchDown_AddFriendsList_OfFirst");
 		Host.wait(0.5f);
 		Assert.True(gc.textFrameManager.becameFriendPack.activeSelf);

@@ -40,7 +40,7 @@ public class SalesTests {
 	[Fact]
 	public void TheQuestStartsAfterTheHowToPages() {
 		open(2, 60f);
-		Assert.True(shown("htp_Page01Pack"));
+		Assert.True(shown("htp_Page01Pack") && !shown("putAwayGauge"));
 		Assert.Equal("60", text("sa_TimeText"));
 		Assert.Equal("0/2", text("sa_VisitorText"));
 		Assert.Equal(2, em.restVisitorNumber);
