@@ -45,8 +45,11 @@ public static partial class SceneSetups {
 		ads.presentImage = ui(ads.adsBonusPack, "presentImage", false);
 		// the gauge fills inside the put-away effect
 		under(h.putAwayEffectPack, h.putAwayGauge);
-		// the points of a cleared shop in their closed pack
+		// the text frame and its black back panel start closed; TextFrameManager opens them with a pack
 		otherShop.TextFrameManager tf = h.textFrameManagerObject.GetComponent<otherShop.TextFrameManager>();
+		tf.textFrame_L = ui(tf.gameObject, "textFrame_L", false);
+		tf.blackBackPanelForTF = ui(tf.gameObject, "blackBackPanelForTF", false);
+		// the points of a cleared shop in their closed pack
 		tf.cleanUpSuccessPack = ui(tf.gameObject, "cleanUpSuccessPack", false);
 		tf.cus_GetPointText = ui(tf.cleanUpSuccessPack, "cus_GetPointText", true).GetComponent<Text>();
 		// the sound assets the scene's AudioList holds, named after its fields

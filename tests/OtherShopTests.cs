@@ -93,12 +93,13 @@ public class OtherShopTests : System.IDisposable {
 		Assert.Equal("2", dishText);
 		Assert.True(balloon(0).activeInHierarchy && balloon(1).activeInHierarchy);
 		Assert.False(gc.getHierarchy.profileTitlePack.activeSelf);
-		Assert.True(gc.textFrameManager.htp_PageA01Pack.activeSelf);
+		Assert.True(gc.textFrameManager.htp_PageA01Pack.activeSelf && gc.textFrameManager.textFrame_L.activeSelf);
 		Assert.False(gc.eventManager.isTouchActive_3dParts);
 		Assert.False(UserData.isFirstPlay_OtherShop);
 
 		comeIn();
 		Assert.False(gc.textFrameManager.htp_PageA01Pack.activeSelf);
+		Assert.False(gc.textFrameManager.textFrame_L.activeSelf || gc.textFrameManager.blackBackPanelForTF.activeSelf);	// no empty frame on a later visit
 		Assert.True(gc.eventManager.isTouchActive_MainScreen && gc.eventManager.isTouchActive_3dParts);
 	}
 
@@ -291,7 +292,7 @@ public class OtherShopTests : System.IDisposable {
 		visit();
 		Host.tap("eventManagerObject", "touchDown_HELP");
 		Host.wait(0.5f);
-		Assert.True(gc.textFrameManager.htp_PageA01Pack.activeSelf);
+		Assert.True(gc.textFrameManager.htp_PageA01Pack.activeSelf && gc.textFrameManager.textFrame_L.activeSelf);
 		Assert.False(gc.eventManager.isTouchActive_3dParts);
 		foreach (string page in new[] { "PageA01_NEXT", "PageA02_BACK", "PageA01_NEXT", "PageA02_NEXT" }) { Host.tap("textFrameManagerObject", "touchDown_HTP_" + page); Host.wait(0.3f); }
 		Assert.True(gc.textFrameManager.htp_PageA03Pack.activeSelf);
