@@ -108,6 +108,21 @@ public class Components_AnimationTests {
 		Assert.True(image.enabled);
 	}
 
+	[Fact]
+	public void UIAnimationLoopRoundTripKeepsToItsEnds() {
+		UIAnimationScript anim = open<UIAnimationScript>(typeof(Image));
+		Image image = anim.GetComponent<Image>();
+		anim.loopRoundTripChangePosition(90, 0, 0.25f);
+		anim.loopRoundTripChangeScale(2, 2, 0.25f);
+		anim.loopRoundTripChangeAlpha(0, 0.25f);
+		for (int i = 0; i < 90; i++) {
+			Engine.Step(Host.step);
+			Assert.InRange(anim.transform.localPosition.x, -0.01f, 90.01f);
+			Assert.InRange(anim.transform.localScale.x, 0.99f, 2.01f);
+			Assert.InRange(image.color.a, -0.01f, 1.01f);
+		}
+	}
+
 	// ---- UIEffectMaker01 ----
 	[Fact]
 	public void UIEffectBurstsAtThePointFadesAndRemovesItself() {
@@ -237,6 +252,15 @@ public class Components_AnimationTests {
 		Assert.True(watch(() => alpha(text), 0.5f).Count >= 3);
 		FlashingKit.stop(text.gameObject);
 		Assert.False(text.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void FlashingKitLeavesAnObjectWithNothingToShow() {
+		Host.Start(null, "Title");
+		GameObject empty = make("Empty");
+		FlashingKit.setFlashing(empty, 1, 0.2f, 0.2f, 0, 2, false);
+		Host.wait(0.1f);
+		Assert.Null(empty.GetComponent<FlashingKit>());
 	}
 
 	[Fact]

@@ -104,6 +104,21 @@ public class Components_InputTests {
 		Assert.Equal(ScreenPinchChecker.PinchState.noPinch, ScreenPinchChecker.nowPinchState);
 	}
 
+	[Fact]
+	public void ScreenPinchCheckerStartsAPinchForOneFrameEvenWithoutMoving() {
+		open<ScreenPinchChecker>();
+		Engine.Step(Host.step);
+		fingers(TouchPhase.Began, 220, 420);
+		fingers(TouchPhase.Stationary, 220, 420);
+		Assert.Equal(ScreenPinchChecker.PinchState.pinching, ScreenPinchChecker.nowPinchState);
+		// lifted at once after the start
+		fingers(TouchPhase.Began, 220, 420);
+		Engine.Step(Host.step);
+		Assert.Equal(ScreenPinchChecker.PinchState.pinchEnd, ScreenPinchChecker.nowPinchState);
+		Engine.Step(Host.step);
+		Assert.Equal(ScreenPinchChecker.PinchState.noPinch, ScreenPinchChecker.nowPinchState);
+	}
+
 	// ---- ScreenTouchChecker ----
 	[Fact]
 	public void ScreenTouchCheckerFlagsEachPhaseOfATouchForOneFrame() {

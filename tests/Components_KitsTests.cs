@@ -94,6 +94,7 @@ public class Components_KitsTests {
 		Assert.Equal("042", ChangeKit.intToString(42, 3));
 		Assert.Equal("123", ChangeKit.intToString(123, 3));
 		Assert.Equal("07", ChangeKit.intToString(7, 2));
+		Assert.Equal("7", ChangeKit.intToString(7, 1));
 		Assert.Equal(new Vector4(1, 0.5f, 0, 0.3f), ChangeKit.alphaOfcolor(new Color(1, 0.5f, 0, 1), 0.3f));
 	}
 
@@ -178,6 +179,11 @@ public class Components_KitsTests {
 		ChangeObjectKit.downSiblingIndex(f, list.Find("B").gameObject);
 		Assert.Equal("CDEBFA", order());
 		Assert.Equal(4, ChangeObjectKit.getSiblingIndex(f));
+		// a sibling from before the other one lands just above or below it
+		ChangeObjectKit.upSiblingIndex(list.Find("C").gameObject, list.Find("B").gameObject);
+		Assert.Equal("DECBFA", order());
+		ChangeObjectKit.downSiblingIndex(list.Find("D").gameObject, list.Find("F").gameObject);
+		Assert.Equal("ECBFDA", order());
 	}
 
 	// ---- MakeKit ----
@@ -212,6 +218,7 @@ public class Components_KitsTests {
 		Assert.All(picked, n => Assert.InRange(n, 3, 12));
 		Assert.Equal(Enumerable.Range(3, 10), MakeKit.multipleRandomNumber(3, 12, 20));
 		Assert.All(Enumerable.Range(0, 50).Select(i => MakeKit.randomString_Once(false)), s => Assert.InRange(s[0], 'a', 'z'));
+		Assert.Equal(52, Enumerable.Range(0, 2000).Select(i => MakeKit.randomString_Once(true)).Distinct().Count());
 	}
 
 	// ---- CheckKit ----
@@ -231,8 +238,8 @@ public class Components_KitsTests {
 		rect.localScale = new Vector3(2, 2, 1);
 		Assert.True(CheckKit.isOverlapToRectT(new Vector2(390, 530), rect));
 		Assert.False(CheckKit.isOverlapToRectT(new Vector2(300, 545), rect));
-		Assert.False(CheckKit.isOverlapToRectT(new Vector2(390, 500), rect, 0, 0, 0, 0));
-		Assert.True(CheckKit.isOverlapToRectT(new Vector2(390, 500), rect, 0, 40, 0, 0));
+		Assert.False(CheckKit.isOverlapToRectT(new Vector2(430, 500), rect, 0, 0, 0, 0));
+		Assert.True(CheckKit.isOverlapToRectT(new Vector2(430, 500), rect, 0, 40, 0, 0));
 	}
 
 	// ---- BgmName ----
@@ -243,5 +250,34 @@ public class Components_KitsTests {
 		AudioSource bgm = GameObject.Find(Host.persistentName).GetComponents<AudioSource>().Single(a => a.isPlaying);
 		Assert.Equal("PurchaseBGM_Dova_Composer03", bgm.clip.name);
 		Assert.Equal(0.5f, bgm.volume);
+	}
+
+	// ---- Audio2dPlayerKit ----
+	[Fact]
+	public void Audio2dPlayerKitPlaysASoundAtItsVolumeAfterAQuietDelayedOne() {
+		Host.Start(null, "Title");
+		AudioSource played = null;
+		AudioSource.onPlay = (source, clip) => played = source;
+		Audio2dPlayerKit.playSEwithDelay(new AudioMaterial { volume = 0.3f }, 0.5f);
+		AudioSource delayed = played;
+		Audio2dPlayerKit.playSE(new AudioMaterial());
+		Assert.Same(delayed, played);
+		Assert.Equal(1f, played.volume);
+	}
+
+	// ---- BodyInformation ----
+	[Fact]
+	public void BodyInformationTellsTheScreenOfTheDevice() {
+		AndroidJavaObject.density = 1;
+		Host.Start(null, "Title", "platform android");
+		AndroidJavaObject.density = 2;
+		Assert.Equal(new Vector2(320, 568), BodyInformation.debugScreenCenter);
+		Assert.True(BodyInformation.isScreenPortrait);
+		// turned on its side
+		Screen.width = 1136; Screen.height = 640;
+		BodyInformation.upDateScreenInformation();
+		Screen.width = 640; Screen.height = 1136;
+		Assert.True(BodyInformation.isScreenLandscape);
+		Assert.False(BodyInformation.isScreenPortrait);
 	}
 }

@@ -85,8 +85,8 @@ namespace UnityEngine {
 	// a phone of the Android Java bridge, for the calls the game makes: the activity gives its window manager,
 	// that its display, and the display fills the DisplayMetrics it is passed with the phone's density
 	public class AndroidJavaObject : IDisposable {
-		// an xhdpi phone: two pixels a point
-		const float density = 2f;
+		// an xhdpi phone: two pixels a point (a test may take another phone)
+		public static float density = 2f;
 		static readonly string[] objectAnswers = { "currentActivity", "getWindowManager", "getDefaultDisplay" };
 		readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 

@@ -85,8 +85,10 @@ public class BodyInformation : MonoBehaviour {
 		realScreenSize_.h = Screen.height;
 		if(realScreenSize_.w > realScreenSize_.h){
 			isScreenLandscape = true;
+			isScreenPortrait = false;
 		}else{
 			isScreenPortrait = true;
+			isScreenLandscape = false;
 		}
 
 		Debug.Log (realScreenSize_.w);
@@ -131,13 +133,13 @@ public class BodyInformation : MonoBehaviour {
                 }
             }
 			
-			if(scale != 1){
+			if(scale != 0){
 				debugScreenSize_.w = (int)(realScreenSize_.w / scale);
 				debugScreenSize_.h = (int)(realScreenSize_.h / scale);
 			}
 		}
 		
-		if(isPlaying_EditorMode){
+		if(isPlaying_EditorMode || isPlaying_PC){
 			debugScreenSize_.w = realScreenSize_.w;
 			debugScreenSize_.h = realScreenSize_.h;
 		}

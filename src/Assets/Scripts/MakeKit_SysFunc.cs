@@ -188,7 +188,7 @@ public class MakeKit : MonoBehaviour{
 
 
 		if(isInLarge){
-			random = UnityEngine.Random.Range(0, 42);
+			random = UnityEngine.Random.Range(0, 52);
 		}else{
 			random = UnityEngine.Random.Range(0, 26);
 		}
@@ -252,49 +252,49 @@ public class MakeKit : MonoBehaviour{
 			randomString = "C";
 		}else if(random == 29){
 			randomString = "D";
-		}else if(random == 20){
-			randomString = "E";
-		}else if(random == 21){
-			randomString = "F";
-		}else if(random == 22){
-			randomString = "G";
-		}else if(random == 23){
-			randomString = "H";
-		}else if(random == 24){
-			randomString = "I";
-		}else if(random == 25){
-			randomString = "J";
-		}else if(random == 26){
-			randomString = "K";
-		}else if(random == 27){
-			randomString = "L";
-		}else if(random == 28){
-			randomString = "M";
-		}else if(random == 29){
-			randomString = "N";
 		}else if(random == 30){
-			randomString = "O";
+			randomString = "E";
 		}else if(random == 31){
-			randomString = "P";
+			randomString = "F";
 		}else if(random == 32){
-			randomString = "Q";
+			randomString = "G";
 		}else if(random == 33){
-			randomString = "R";
+			randomString = "H";
 		}else if(random == 34){
-			randomString = "S";
+			randomString = "I";
 		}else if(random == 35){
-			randomString = "T";
+			randomString = "J";
 		}else if(random == 36){
-			randomString = "U";
+			randomString = "K";
 		}else if(random == 37){
-			randomString = "V";
+			randomString = "L";
 		}else if(random == 38){
-			randomString = "W";
+			randomString = "M";
 		}else if(random == 39){
-			randomString = "X";
+			randomString = "N";
 		}else if(random == 40){
-			randomString = "Y";
+			randomString = "O";
 		}else if(random == 41){
+			randomString = "P";
+		}else if(random == 42){
+			randomString = "Q";
+		}else if(random == 43){
+			randomString = "R";
+		}else if(random == 44){
+			randomString = "S";
+		}else if(random == 45){
+			randomString = "T";
+		}else if(random == 46){
+			randomString = "U";
+		}else if(random == 47){
+			randomString = "V";
+		}else if(random == 48){
+			randomString = "W";
+		}else if(random == 49){
+			randomString = "X";
+		}else if(random == 50){
+			randomString = "Y";
+		}else if(random == 51){
 			randomString = "Z";
 		}
 

@@ -79,8 +79,10 @@ public class ScreenPinchChecker : MonoBehaviour {
 					//保存した距離を更新
 					beforeDistance = newDistance;
 				
+				}else if(nowPinchState == PinchState.pinchStart){//指が止まっていても、開始の瞬間は1フレームだけ
+					nowPinchState = PinchState.pinching;
 				}
-			}else if(nowPinchState == PinchState.pinching){
+			}else if(nowPinchState == PinchState.pinching || nowPinchState == PinchState.pinchStart){
 				nowPinchState = PinchState.pinchEnd;
 			}else if(nowPinchState == PinchState.pinchEnd){
 				nowPinchState = PinchState.noPinch;

@@ -146,6 +146,7 @@ public class UIAnimationScript : MonoBehaviour {
 						else {
 							if (nowPosition != endPosition) {
 								setNowLocalPosition(endPosition);
+								nowPosition = endPosition;
 							}
 						}
 
@@ -207,6 +208,7 @@ public class UIAnimationScript : MonoBehaviour {
 						else {
 							if (nowScale != endScale) {
 								setNowLocalScale(endScale);
+								nowScale = endScale;
 							}
 						}
 
@@ -289,6 +291,7 @@ public class UIAnimationScript : MonoBehaviour {
 							else if (isSelfUIText == true) {
 								this.gameObject.GetComponent<Text> ().color = endColor;
 							}
+							nowColor = endColor;
 						}
 					}
 

@@ -65,8 +65,8 @@ public class UISpriteAnimationScript : MonoBehaviour {
 	}
 
 	public void startCountAnimation (float rateTime, int countNumber) {
-		isCountPlay = true;
-		playCount = countNumber;
+		isCountPlay = countNumber > 1;
+		playCount = countNumber - 1; // the repeats after the first run
 
 		startAnimation (rateTime);
 	}
@@ -126,6 +126,7 @@ public class UISpriteAnimationScript : MonoBehaviour {
 						if (isStopLastSprite == false) {
 							gameObject.GetComponent <Image>().sprite = null;
 						}
+						isStopLastSprite = false;
 					}
 				} else {
 					setSprite (frameSpriteList[nowDisplaySpriteNumber]);

@@ -4,12 +4,14 @@ using System.Linq;
 
 public static class ListExtensions
 {
+    // one generator for every shuffle: generators made together would share a time-based seed
+    static readonly System.Random rnd = new System.Random();
+
     /// <summary>
     /// Fisher-Yates
     /// </summary>
     public static void Shuffle<T>( this List<T> list )
     {
-        var rnd = new System.Random();
         Enumerable.Range(1, list.Count).Reverse().ToList().ForEach( i => list.Swap( rnd.Next(i), i - 1 ));
     }
 

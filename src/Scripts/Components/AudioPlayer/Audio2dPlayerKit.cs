@@ -67,6 +67,7 @@ public class Audio2dPlayerKit : MonoBehaviour {
 				targetAudioSource.pitch = audioMaterial.pitchSpeed;
 			}
 
+			targetAudioSource.volume = 1.0f;
 			targetAudioSource.PlayOneShot (audioMaterial.audioClip, volume);
 
 		} else if (audioSourceList_SE.Count < limitSourceNumber_SE){

@@ -43,7 +43,7 @@ public class ChangeKit : MonoBehaviour {
             for (int i = 0; i < list.Count; i++) {
 
                 T tempJam = list [i];
-                int randomIndex = UnityEngine.Random.Range (0, list.Count);
+                int randomIndex = UnityEngine.Random.Range (i, list.Count);
 
                 if (i != randomIndex) {
 
@@ -108,6 +108,10 @@ public class ChangeKit : MonoBehaviour {
 
             }
 
+        } else {
+
+            sb.Append (changeNum.ToString ());
+
         }
 
         string answer;
@@ -119,7 +123,7 @@ public class ChangeKit : MonoBehaviour {
 
             Debug.Log ("ERROR! ChangeKit : Answer is exceeded the number of digits");
 
-            int start = length - digitsNum - 1;
+            int start = length - digitsNum;
 
             answer = str.Substring (start, digitsNum);
 

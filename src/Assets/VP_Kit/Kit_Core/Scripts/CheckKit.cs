@@ -88,13 +88,13 @@ public class CheckKit : MonoBehaviour {
         bool check = false;
 
         // 左
-        float flag_left = rectT.sizeDelta.x / 2;
+        float flag_left = rectT.sizeDelta.x / 2 * rectT.lossyScale.x;
         // 右
-        float flag_right = rectT.sizeDelta.x / 2;
+        float flag_right = rectT.sizeDelta.x / 2 * rectT.lossyScale.x;
         // 上
-        float flag_upper = rectT.sizeDelta.y / 2;
+        float flag_upper = rectT.sizeDelta.y / 2 * rectT.lossyScale.y;
         // 下
-        float flag_lower = rectT.sizeDelta.y / 2;
+        float flag_lower = rectT.sizeDelta.y / 2 * rectT.lossyScale.y;
 
         if (rectT.position.x - flag_left - marginOfLeft <= point.x) {
             if (rectT.position.x + flag_right + marginOfRight >= point.x) {

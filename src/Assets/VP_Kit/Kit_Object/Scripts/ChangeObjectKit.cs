@@ -331,6 +331,11 @@ public class ChangeObjectKit : MonoBehaviour {
 
             int setInt = rectT_ofTheObject.GetSiblingIndex ();
 
+            // 前から動かす場合は、抜けた分だけ詰める
+            if (rectT_anyObject.GetSiblingIndex () < setInt) {
+                setInt--;
+            }
+
             rectT_anyObject.SetSiblingIndex (setInt);
 
         }else{
@@ -348,6 +353,10 @@ public class ChangeObjectKit : MonoBehaviour {
             }
 
             int setInt = ofTheObject.transform.GetSiblingIndex ();
+
+            if (anyObject.transform.GetSiblingIndex () < setInt) {
+                setInt--;
+            }
 
             anyObject.transform.SetSiblingIndex (setInt);
 
@@ -383,6 +392,11 @@ public class ChangeObjectKit : MonoBehaviour {
 
             int setInt = rectT_ofTheObject.GetSiblingIndex ();
 
+            // 前から動かす場合は、抜けた分だけ詰める
+            if (rectT_anyObject.GetSiblingIndex () < setInt) {
+                setInt--;
+            }
+
             rectT_anyObject.SetSiblingIndex (setInt + 1);
 
         }else{
@@ -400,6 +414,10 @@ public class ChangeObjectKit : MonoBehaviour {
             }
 
             int setInt = ofTheObject.transform.GetSiblingIndex ();
+
+            if (anyObject.transform.GetSiblingIndex () < setInt) {
+                setInt--;
+            }
 
             anyObject.transform.SetSiblingIndex (setInt + 1);
         

@@ -221,7 +221,8 @@ public class FadeKit : MonoBehaviour {
 	}
 
 	public static void stop(GameObject targetObject){
-		FadeKit nowFadeKitComp = targetObject.GetComponent<FadeKit> ();
+		//	削除待ちのFadeKit（selfなし）は飛ばす
+		FadeKit nowFadeKitComp = System.Array.Find (targetObject.GetComponents<FadeKit> (), comp => comp.self != null);
 		if (nowFadeKitComp != null) {
 			if (nowFadeKitComp.isResetAfter) {
 				nowFadeKitComp.nowColor = nowFadeKitComp.startColor;
@@ -268,7 +269,7 @@ public class FadeKit : MonoBehaviour {
 		} else if (this.gameObject.GetComponent<Text> () != null) {
 			isUIText = true;
 			selfText = this.gameObject.GetComponent<Text> ();
-		} else if (this.gameObject.GetComponent<Renderer> ().material != null) {
+		} else if (this.gameObject.GetComponent<Renderer> () != null && this.gameObject.GetComponent<Renderer> ().material != null) {
 			isMaterial = true;
 			selfMaterial = this.gameObject.GetComponent<Renderer> ().material;
 		} else {
@@ -312,7 +313,7 @@ public class FadeKit : MonoBehaviour {
 	}
 
 	private void removeSelf(){
-		if (isActiveSelfColor) {
+		if (self != null && isActiveSelfColor) {
 			checkEnabled (false);
 		}
 		isPause = true;

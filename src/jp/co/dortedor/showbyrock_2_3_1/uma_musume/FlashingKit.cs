@@ -221,7 +221,7 @@ public class FlashingKit : MonoBehaviour {
 		} else if (this.gameObject.GetComponent<Text> () != null) {
 			isUIText = true;
 			selfText = this.gameObject.GetComponent<Text> ();
-		} else if (this.gameObject.GetComponent<Renderer> ().material != null) {
+		} else if (this.gameObject.GetComponent<Renderer> () != null && this.gameObject.GetComponent<Renderer> ().material != null) {
 			isMaterial = true;
 			selfMaterial = this.gameObject.GetComponent<Renderer> ().material;
 		} else {
