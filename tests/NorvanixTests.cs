@@ -168,6 +168,15 @@ public class NorvanixTests {
 	}
 
 	[Fact]
+	public void ACatalogueWhoseWindowHoldsMoreThanItsItemsShowsThemAll() {
+		startInCategories(0, 0);
+		Host.Run("set inPanelOfDeco maskWindowHeight 3200");	// 31 rows: 70 items at once, more than the decorations
+		tapEvent("touchDown_CTM_Deco");
+		Assert.Empty(Engine.errors);
+		Assert.All(itemsOf(pl.inPanelOfDeco), d => Assert.True(d.gameObject.activeSelf));
+	}
+
+	[Fact]
 	public void SeveralWallsAreBoughtWithTheSliderUpToWhatGoldAndTheStockCapAllow() {
 		startInCategories(0, 1200);
 		tapEvent("touchDown_CTM_Wall");

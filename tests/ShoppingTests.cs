@@ -138,7 +138,7 @@ public class ShoppingTests {
 	}
 
 	[Fact]
-	public void TheSliderStopsAt99LotsAndTheStockAt9999() {
+	public void TheSliderStopsAt99LotsAndTheStockAt9999WithoutChargingForDishesOverIt() {
 		startShopping(0, 100000, 0);
 		UserData.stockFoodDict = new Dictionary<FoodStuffType, int> { { FoodStuffType.Katsuo, 9990 } };
 		reload();
@@ -152,8 +152,9 @@ public class ShoppingTests {
 
 		Host.tap(em, "touchDown_TF_BSF_Buy");
 		Host.wait(1);
+		// a lot of 10 for 500: the one dish over the cap is paid back (50)
 		Assert.Equal(9999, UserData.stockFoodDict[FoodStuffType.Katsuo]);
-		Assert.Equal(99500, UserData.goldMedalStock);
+		Assert.Equal(99550, UserData.goldMedalStock);
 		Assert.False(shown("br_FD_BuyBtn"));
 	}
 

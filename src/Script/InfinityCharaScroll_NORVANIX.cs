@@ -209,7 +209,7 @@ namespace norvanix {
 
 
             // 先頭以外のOFF
-            if ( startListIndex > 1 ) {
+            if ( startListIndex > 0 ) {
 
                 for (int i = startListIndex - 1; i >= 0; i--) {
                     

@@ -190,7 +190,7 @@ namespace norvanix {
         private void upDateItemBaseList( int startListIndex ) {
 
             // リストで表示している To 
-            int totalToNum = itemBaseList.Count - totalDisplayItemNumber;
+            int totalToNum = Mathf.Max( itemBaseList.Count - totalDisplayItemNumber, 0 );
 
             if ( startListIndex > totalToNum ) {
                 startListIndex = totalToNum;
@@ -201,7 +201,7 @@ namespace norvanix {
 
 
             // 先頭以外のOFF
-            if ( startListIndex > 1 ) {
+            if ( startListIndex > 0 ) {
 
                 for (int i = startListIndex - 1; i >= 0; i--) {
                     

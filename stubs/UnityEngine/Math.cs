@@ -190,6 +190,7 @@ namespace UnityEngine {
 		public static float Abs (float f) { return Math.Abs(f); }
 		public static float Min (float a, float b) { return a < b ? a : b; }
 		public static float Max (float a, float b) { return a > b ? a : b; }
+		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
 	}
 

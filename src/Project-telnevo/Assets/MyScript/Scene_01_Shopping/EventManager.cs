@@ -1079,9 +1079,10 @@ namespace shopping{public class EventManager : MonoBehaviour{
 				
 				stockFoodDict[chooseFoodType] += toX;	
 				
-				// 9999で在庫をしめ、購入制限の選択枠を消す
+				// 9999で在庫をしめ、あふれた分の代金を返し、購入制限の選択枠を消す
 				if(stockFoodDict[chooseFoodType] > 9999){
 					
+					UserData.goldMedalStock += (stockFoodDict[chooseFoodType] - 9999) * priceEtc / FoodStuffKit.getShiireNoDishNumber(chooseFoodType);
 					stockFoodDict[chooseFoodType] = 9999;
 					
 					getClass.getHierarchy.br_FD_BuyBtn.SetActive(false);	// 購入制限

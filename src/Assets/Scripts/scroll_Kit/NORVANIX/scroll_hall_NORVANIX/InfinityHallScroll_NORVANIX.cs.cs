@@ -161,7 +161,7 @@ namespace norvanix{
 
 
 		private void upDateItemBaseList(int startListIndex){
-			int maxStartIndex = itemBaseList.Count - totalDisplayItemNumber;
+			int maxStartIndex = Mathf.Max (itemBaseList.Count - totalDisplayItemNumber, 0);
 			if (startListIndex > maxStartIndex) {
 				startListIndex = maxStartIndex;
 			}
@@ -170,7 +170,7 @@ namespace norvanix{
 
 
 
-			if (startListIndex > 1) {
+			if (startListIndex > 0) {
 				for (int i = startListIndex - 1; i >= 0; i--) {
 					GameObject itemBase = itemBaseList [i];
 					if (itemBase.activeSelf) {
