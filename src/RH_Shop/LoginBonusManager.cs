@@ -78,7 +78,7 @@ public class LoginBonusManager : MonoBehaviour
 
         yield return new WaitForSeconds ( 0.25f );
 
-        iTween.ScaleTo ( stamp , iTweenSupporter.timeHashXY ( 1.1f , 1.1f , true , 0.3f , 0.0f , iTween.EaseType.easeInQuad ) );
+        iTween.ScaleTo ( stamp , iTweenSupporter.timeHashXY ( 1.0f , 1.0f , true , 0.3f , 0.0f , iTween.EaseType.easeInQuad ) );
 
         yield return new WaitForSeconds ( 0.5f );
 

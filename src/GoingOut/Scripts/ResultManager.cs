@@ -72,7 +72,7 @@ namespace fishing {
 
             bool isSuccessGetItem = false;
             int percentage = (int)(getClass.gameManager.gotGaugePoint * 100);
-            if (percentage > 1) {
+            if (percentage > 0) {
                 int random = Random.Range(1, 101);
                 if (random <= percentage) {
                     isSuccessGetItem = true;

@@ -99,7 +99,7 @@ namespace buildStore
 
             nowShowingFirstItemIndex = startListIndex;
 
-            if (startListIndex > 1)
+            if (startListIndex > 0)
             {
                 for (int i = startListIndex - 1; i >= 0; i--)
                 {

@@ -66,7 +66,7 @@ public class FieldDragPlayer : MonoBehaviour
 		int kko_x = setStoreData.storeSize_x;
 		int kko_z = setStoreData.storeSize_z;
 		
-		float storeAverage = (kko_x + kko_z) / 2;
+		float storeAverage = (kko_x + kko_z) / 2f;
 		float address = storeAverage - 5f;
 		
 		upperLimit = firstLimit + houkou * address;
