@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads Unity plugin (namespace GoogleMobileAds.Api): banners and an interstitial
-// that show nothing; each load, show, hide and destroy is written to AdsLog (shared with the i-mobile and maio stand-ins).
+// that show nothing (the interstitial loads only when online); each load, show, hide and destroy is written to AdsLog
+// (shared with the i-mobile and maio stand-ins).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -77,8 +78,8 @@ namespace GoogleMobileAds.Api {
 			name = "GMA interstitial [" + adUnitId + "]";
 		}
 		public void LoadAd (AdRequest request) {
-			isLoaded = true;
-			AdsLog.add (name + " : load");
+			isLoaded = Application.internetReachability != NetworkReachability.NotReachable;
+			AdsLog.add (name + (isLoaded ? " : load" : " : load failed"));
 		}
 		public bool IsLoaded () {
 			return isLoaded;

@@ -154,6 +154,19 @@ public class Components_AdsWindowTests {
 		Assert.Equal(3, mediumShows());
 	}
 
+	// ---- GoogleMobileAdsManager ----
+	[Fact]
+	public void AnInterstitialThatFailedToLoadOfflineIsLoadedAgainOnline() {
+		Host.Start(null, "Title");
+		GoogleMobileAdsManager gma = GoogleMobileAdsManager.self;
+		Host.Run("net off");
+		gma.display_FullScreen_Inst(true);
+		gma.display_FullScreen_Inst(true);	// the first call's ad is made anew at the second: this one failed too
+		Host.Run("net on");
+		gma.display_FullScreen_Inst(true);
+		Assert.Contains(AdsLog.lines, l => l.Contains("interstitial") && l.EndsWith(": show"));
+	}
+
 	// ---- IMobileGetTouchEvents ----
 	[Fact]
 	public void IMobileTouchEventsReceiveTheClicksOfTheSdkWhileObserving() {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 using NCMB;
 
@@ -384,7 +385,7 @@ public class NCMB_Kit : MonoBehaviour {
 					obj.Add(DEF_UC_FIELD_RailCode_08, railCode08);
 					obj.Add(DEF_UC_FIELD_DecoCode, decoCode);
 					obj.Add(DEF_UC_FIELD_CharaCode, charaCode);
-					obj.Add(DEF_UC_FIELD_AppVer, appVer.ToString());
+					obj.Add(DEF_UC_FIELD_AppVer, appVer.ToString(CultureInfo.InvariantCulture));
 
 					obj.Add (DEF_UC_FIELD_FriendshipPoint, 0);
 					obj.Add (DEF_UC_FIELD_VisitHistory, string.Empty);
@@ -421,7 +422,7 @@ public class NCMB_Kit : MonoBehaviour {
 					objList[0][DEF_UC_FIELD_RailCode_08] = railCode08;
 					objList[0][DEF_UC_FIELD_DecoCode] = decoCode;
 					objList[0][DEF_UC_FIELD_CharaCode] = charaCode;
-					objList[0][DEF_UC_FIELD_AppVer] = appVer.ToString();
+					objList[0][DEF_UC_FIELD_AppVer] = appVer.ToString(CultureInfo.InvariantCulture);
 					if (BodyInformation.isPlaying_iOS) {
 						objList[0][DEF_UC_FIELD_OsType] = "IOS";
 					} else {
@@ -443,6 +444,9 @@ public class NCMB_Kit : MonoBehaviour {
 						string[] getOutVisitStringData = getOutVisitHistory.Split('￥');
 						for (int dataCount = 0; dataCount < getOutVisitStringData.Length; dataCount++) {
 							string[] divideChar = getOutVisitStringData[dataCount].Split('＠');
+							if(divideChar.Length != 3){
+								continue;	//区切りの合わない記録は読まない
+							}
 							goingOut.VisitListManager.VisitData oneData = new goingOut.VisitListManager.VisitData();
 							oneData.id = divideChar[0];
 							oneData.nickName = divideChar[1];
@@ -480,12 +484,15 @@ public class NCMB_Kit : MonoBehaviour {
 						string[] getOutGetMessageStringData = getOutGetMessage.Split('￥');
 						for (int dataCount = 0; dataCount < getOutGetMessageStringData.Length; dataCount++) {
 							string[] divideChar = getOutGetMessageStringData[dataCount].Split('＠');
+							if(divideChar.Length != 5){
+								continue;	//区切りの合わない記録は読まない
+							}
 							goingOut.MessageBoxManager.MessageData oneData = new goingOut.MessageBoxManager.MessageData();
 							oneData.visitorID = divideChar[0];
 							oneData.nickName = divideChar[1];
 							oneData.faceIconName = divideChar[2];
 							oneData.mainText = divideChar[3];
-							oneData.timeOfSend = DateTime.Parse(divideChar[4]);
+							oneData.timeOfSend = DateTime.Parse(divideChar[4], CultureInfo.InvariantCulture);
 							oneData.isAlreadyRead = false;
 							bool isBlockID = false;
 							if(blockDict.Count > 0){
@@ -740,7 +747,7 @@ public class NCMB_Kit : MonoBehaviour {
                     getUserClass.decoCode = Convert.ToString(objList[0][DEF_UC_FIELD_DecoCode]);
                     getUserClass.charaCode = Convert.ToString(objList[0][DEF_UC_FIELD_CharaCode]);
                     string tempAppVer = Convert.ToString(objList[0][DEF_UC_FIELD_AppVer]);
-                    getUserClass.appVer = float.Parse(tempAppVer);
+                    getUserClass.appVer = float.Parse(tempAppVer, CultureInfo.InvariantCulture);
 
 					getUserClass.nickName = FailedWordsChecker.deleteTheMultibyteCharacter(getUserClass.nickName);
 					getUserClass.shopName = FailedWordsChecker.deleteTheMultibyteCharacter(getUserClass.shopName);
@@ -753,7 +760,7 @@ public class NCMB_Kit : MonoBehaviour {
 
 						string historyOfTarget = Convert.ToString (objList [0] [DEF_UC_FIELD_VisitHistory]);
 						string tempMyId = UserData.loginID;
-						string tempMyNickName = UserData.myNickNameForOnline;
+						string tempMyNickName = FailedWordsChecker.deleteTheMultibyteCharacter(UserData.myNickNameForOnline);	//区切り文字(＠￥)を入れない
 						string tempToDayString = DateTime.Now.ToString ("yyyy/MM/dd HH:mm");
 						string addTextLine = tempMyId + "＠" + tempMyNickName + "＠" + tempToDayString;
 
@@ -849,7 +856,7 @@ public class NCMB_Kit : MonoBehaviour {
                                     getUserClass.decoCode = Convert.ToString(objList[0][DEF_UC_FIELD_DecoCode]);
                                     getUserClass.charaCode = Convert.ToString(objList[0][DEF_UC_FIELD_CharaCode]);
                                     string tempAppVer = Convert.ToString(objList[0][DEF_UC_FIELD_AppVer]);
-                                    getUserClass.appVer = float.Parse(tempAppVer);
+                                    getUserClass.appVer = float.Parse(tempAppVer, CultureInfo.InvariantCulture);
 
                                     getUserClass.nickName = FailedWordsChecker.deleteTheMultibyteCharacter(getUserClass.nickName);
                                     getUserClass.shopName = FailedWordsChecker.deleteTheMultibyteCharacter(getUserClass.shopName);
@@ -862,7 +869,7 @@ public class NCMB_Kit : MonoBehaviour {
 
                                         string historyOfTarget = Convert.ToString(objList[0][DEF_UC_FIELD_VisitHistory]);
                                         string tempMyId = UserData.loginID;
-                                        string tempMyNickName = UserData.myNickNameForOnline;
+                                        string tempMyNickName = FailedWordsChecker.deleteTheMultibyteCharacter(UserData.myNickNameForOnline);	//区切り文字(＠￥)を入れない
                                         string tempToDayString = DateTime.Now.ToString("yyyy/MM/dd HH:mm");
                                         string addTextLine = tempMyId + "＠" + tempMyNickName + "＠" + tempToDayString;
 
@@ -905,10 +912,10 @@ public class NCMB_Kit : MonoBehaviour {
 
 		string plusCode = string.Empty;
 		string tempMyId = UserData.loginID;
-		string tempMyNickName = UserData.myNickNameForOnline;
+		string tempMyNickName = FailedWordsChecker.deleteTheMultibyteCharacter(UserData.myNickNameForOnline);	//区切り文字(＠￥)を入れない
 		string tempMyFaceIconName = UserData.myIconNameForOnline;
-		string tempToDayString = DateTime.Now.ToString();
-		plusCode = tempMyId + "＠" + tempMyNickName + "＠" + tempMyFaceIconName + "＠" + memorizeMessage + "＠" + tempToDayString;
+		string tempToDayString = DateTime.Now.ToString(CultureInfo.InvariantCulture);
+		plusCode = tempMyId + "＠" + tempMyNickName + "＠" + tempMyFaceIconName + "＠" + FailedWordsChecker.deleteTheMultibyteCharacter(memorizeMessage) + "＠" + tempToDayString;
 
 		NCMBQuery<NCMBObject> query = new NCMBQuery<NCMBObject>(DEF_UserClass);
 		query.WhereEqualTo(DEF_UC_FIELD_ID, id);

@@ -153,7 +153,7 @@ public class GoogleMobileAdsManager : MonoBehaviour
     private bool isDisplayedInstAd;
     public void startReady_FullScreen_Inst() {
         if (BodyInformation.isPlaying_EditorMode == false) {
-            if (interstitialAd != null && isDisplayedInstAd) {
+            if (interstitialAd != null && (isDisplayedInstAd || interstitialAd.IsLoaded() == false)) {
                 interstitialAd.Destroy();
                 interstitialAd = null;
                 isDisplayedInstAd = false;

@@ -275,7 +275,7 @@ namespace goingOut
             }
 
 
-            if (isOverLimit == true)
+            if (isOverLimit == true && alreadyFriend == false)
             {
                 StartCoroutine(getClass.textFrameManager.display_AnyPackWithFrame_IE( getClass.textFrameManager.friendListLimitPack ));
                 return;
@@ -339,7 +339,7 @@ namespace goingOut
             }
 
 
-            if (isOverLimit == true)
+            if (isOverLimit == true && alreadyBlock == false)
             {
                 StartCoroutine(getClass.textFrameManager.display_AnyPackWithFrame_IE(getClass.textFrameManager.blockListLimitPack));
                 return;
