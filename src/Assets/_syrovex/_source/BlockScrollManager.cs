@@ -107,7 +107,7 @@ namespace goingOut {
 			nowShowingFirstItemIndex = startListIndex;
 
 			//-1-----------前回最も表示上にあったアイテム以前の表示オブジェクトを隠す
-			if (startListIndex > 1) {
+			if (startListIndex > 0) {
 				for (int i = startListIndex-1; i >= 0; i--) {
 					GameObject loopItem = itemBaseList [i];
 

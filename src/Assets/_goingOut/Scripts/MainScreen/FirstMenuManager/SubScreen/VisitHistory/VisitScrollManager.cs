@@ -122,7 +122,7 @@ namespace goingOut{
 
             // ! Firstitemのちょっとできしたにあるやつとちょっとできかにあるやつは表示されてないといけない
 
-            if(startListIndex > 1){
+            if(startListIndex > 0){
                 
                 for(int i = startListIndex-1; i >= 0; i--){
                     GameObject itemBs = itemBaseList[i];
