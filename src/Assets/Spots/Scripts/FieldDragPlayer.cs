@@ -62,14 +62,14 @@ public class FieldDragPlayer : MonoBehaviour
 	{
 		float firstLimit = 19.8f;				// 小さいお店の時のmoveCameraObject.transform.localPositionのｙの上限値(guiCameraは100に設置)
 		float secondLimit = 40.8f;				// 大きいお店の時のmoveCameraObject.transform.localPostionのｙの上限値(guiCameraは100に設置)
-		float houkou = (secondLimit - firstLimit) / 10f;		// 傾きｘ
-		int kko_x = setStoreData.storeSize_x;
-		int kko_z = setStoreData.storeSize_z;
+		float slope = (secondLimit - firstLimit) / 10f;		// 傾きｘ
+		int size_x = setStoreData.storeSize_x;
+		int size_z = setStoreData.storeSize_z;
 		
-		float storeAverage = (kko_x + kko_z) / 2f;
+		float storeAverage = (size_x + size_z) / 2f;
 		float address = storeAverage - 5f;
 		
-		upperLimit = firstLimit + houkou * address;
+		upperLimit = firstLimit + slope * address;
 	}
 	
 	
@@ -78,20 +78,20 @@ public class FieldDragPlayer : MonoBehaviour
 	/// </summary>
 	public void setUpRCC(StoreData storeData)
 	{
-		float houfuku_x = storeData.storeSize_x / 2f + 0.5f;	// 魚市場の大きさ(x)の半分
-		float houfuku_z = storeData.storeSize_z / 2f + 0.5f;	// 魚市場の大きさ(z)の半分
+		float half_x = storeData.storeSize_x / 2f + 0.5f;	// 魚市場の大きさ(x)の半分
+		float half_z = storeData.storeSize_z / 2f + 0.5f;	// 魚市場の大きさ(z)の半分
 		
 		rccObject_Left.transform.localPosition = new Vector3(
-			houfuku_x + 1, -0.5f, houfuku_z - 1);
+			half_x + 1, -0.5f, half_z - 1);
 		
 		rccObject_Right.transform.localPosition = new Vector3(
-			houfuku_x - 1, -0.5f, houfuku_z + 1);
+			half_x - 1, -0.5f, half_z + 1);
 		
 		rccObject_Upper.transform.localPosition = new Vector3(
-			houfuku_x - 2, -0.5f, houfuku_z - 2);
+			half_x - 2, -0.5f, half_z - 2);
 		
 		rccObject_Lower.transform.localPosition = new Vector3(
-			houfuku_x + 1, -0.5f, houfuku_z + 1);
+			half_x + 1, -0.5f, half_z + 1);
 		
 		rcc_Left = rccObject_Left.GetComponent<ReflectedCameraChecker>();
 		rcc_Right = rccObject_Right.GetComponent<ReflectedCameraChecker>();
@@ -108,8 +108,8 @@ public class FieldDragPlayer : MonoBehaviour
 	private void updateCameraPosition()
 	{
 		// 相対的な動く量を決める
-		float kakuho_x = newPosition.x - beforePosition.x;
-		float kakuho_z = newPosition.z - beforePosition.z;
+		float move_x = newPosition.x - beforePosition.x;
+		float move_z = newPosition.z - beforePosition.z;
 		
 		
 		// 変化前を基準にして現在のguiCameraの位置を現す
@@ -117,22 +117,22 @@ public class FieldDragPlayer : MonoBehaviour
 		
 		
 		// 地面がreflectedオブジェクトに当たっていたら移動できないように数値を調整をする
-		if( ! rcc_Left.isReflected && kakuho_z < 0 ) { kakuho_z = 0; }
-		if( ! rcc_Right.isReflected && kakuho_z > 0 ) { kakuho_z= 0; }
-		if( ! rcc_Upper.isReflected && kakuho_x < 0 ) { kakuho_x = 0; }
-		if( ! rcc_Lower.isReflected && kakuho_x > 0 ) { kakuho_x = 0; }
+		if( ! rcc_Left.isReflected && move_z < 0 ) { move_z = 0; }
+		if( ! rcc_Right.isReflected && move_z > 0 ) { move_z= 0; }
+		if( ! rcc_Upper.isReflected && move_x < 0 ) { move_x = 0; }
+		if( ! rcc_Lower.isReflected && move_x > 0 ) { move_x = 0; }
 		
 		
 		// 移動量を変化前位置に足していく
-		vec3.x -= kakuho_x;
-		vec3.z -= kakuho_z;
+		vec3.x -= move_x;
+		vec3.z -= move_z;
 		
 		// 変化前を基準にした移動をしているので移動結果を代入
 		moveCameraObject.transform.position = vec3;
 		
 		// 変化前位置を更新する
-		newPosition.x -= kakuho_x;
-		newPosition.z -= kakuho_z;
+		newPosition.x -= move_x;
+		newPosition.z -= move_z;
 		beforePosition = newPosition;	// 比較するポジションを更新する
 	}
 	
