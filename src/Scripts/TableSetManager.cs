@@ -115,14 +115,14 @@ public class TableSetManager : MonoBehaviour {
                         if(storeRouteMaker.isSamePoint(targetTablePoint, tablePoint))
                         {
 
-                            TableData k = new TableData();
-                            k.tablePoint = targetTablePoint;
-                            k.chairPoint = chairPoint;
-                            k.chairAngle = chairData.angle;
-                            k.isThereBlankDish = false;
-                            k.visitorId = "none";
-                            k.routePointFromHallToChair = new List<StoreRouteMaker.Point>(storeRouteMaker.answerList);
-                            activeTableList.Add(k);
+                            TableData newTableData = new TableData();
+                            newTableData.tablePoint = targetTablePoint;
+                            newTableData.chairPoint = chairPoint;
+                            newTableData.chairAngle = chairData.angle;
+                            newTableData.isThereBlankDish = false;
+                            newTableData.visitorId = "none";
+                            newTableData.routePointFromHallToChair = new List<StoreRouteMaker.Point>(storeRouteMaker.answerList);
+                            activeTableList.Add(newTableData);
 
                             tablesIndexList.RemoveAt(j);
                             break;
@@ -222,18 +222,18 @@ public class TableSetManager : MonoBehaviour {
             TableData td = activeTableList[i];
             td.balloonOfArrow3D = MakeKit.cloneObject(baloOfArrowPre, parentObj, true);
             td.balloonOfArrow3D.transform.localPosition =
-                    new Vector3((float)td.chairPoint.x, 0, (float)td.chairPoint.z);
+                    new Vector3(td.chairPoint.x, 0, td.chairPoint.z);
             td.balloonOfArrow3D.SetActive(false);
           
-            GameObject baloOfGoldMedalPre = MakeKit.cloneObject(baloOfMedalPre, parentObj, true);
-            baloOfGoldMedalPre.transform.localPosition =
-                    new Vector3((float)td.chairPoint.x, 0, (float)td.chairPoint.z);
-            td.balloonOfGoldMedal3D = MemorizeGameObject.getObject(baloOfGoldMedalPre);
+            GameObject baloOfGoldMedal = MakeKit.cloneObject(baloOfMedalPre, parentObj, true);
+            baloOfGoldMedal.transform.localPosition =
+                    new Vector3(td.chairPoint.x, 0, td.chairPoint.z);
+            td.balloonOfGoldMedal3D = MemorizeGameObject.getObject(baloOfGoldMedal);
             td.balloonOfGoldMedal3D.SetActive(false);
             
             GameObject baloOfBlankDish = MakeKit.cloneObject(baloOfBlDishPre, parentObj, true);
             baloOfBlankDish.transform.localPosition =
-                    new Vector3((float)td.tablePoint.x, 0, (float)td.tablePoint.z);
+                    new Vector3(td.tablePoint.x, 0, td.tablePoint.z);
             td.balloonOfBlankDish3D = MemorizeGameObject.getObject(baloOfBlankDish);
             td.balloonOfBlankDish3D.SetActive(false);
             
