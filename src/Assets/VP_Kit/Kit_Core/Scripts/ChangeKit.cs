@@ -42,13 +42,13 @@ public class ChangeKit : MonoBehaviour {
 
             for (int i = 0; i < list.Count; i++) {
 
-                T tempJam = list [i];
+                T temp = list [i];
                 int randomIndex = UnityEngine.Random.Range (i, list.Count);
 
                 if (i != randomIndex) {
 
                     list [i] = list [randomIndex];
-                    list [randomIndex] = tempJam;
+                    list [randomIndex] = temp;
 
                 }
 
