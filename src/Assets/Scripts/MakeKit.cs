@@ -164,16 +164,12 @@ public class MakeKit : MonoBehaviour{
 
 	public static Color colorFromRGBA_max255(float R, float G, float B, float A){
 		Vector4 RGBA = new Vector4(R/255, G/255, B/255, A/255);
-		Color RGBA_ = RGBA;
-
-		return RGBA_;
+		return RGBA;
 	}
 
 	public static Color colorFromRGBA(float R, float G, float B, float A){
 		Vector4 RGBA = new Vector4(R, G, B, A);
-		Color RGBA_ = RGBA;
-
-		return RGBA_;
+		return RGBA;
 	}
 
 	//
