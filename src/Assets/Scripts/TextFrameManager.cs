@@ -119,7 +119,7 @@ namespace goingOut {
 
 	///<summary>背景を非表示</summary>
 	public IEnumerator hide_BlackBackPanelOnly_IE(){
-	  FadeKit.AlphaTo(blackBackPanelForTF, 0f/255f*0f/255f, 0.2f, 0, false);
+	  FadeKit.AlphaTo(blackBackPanelForTF, 0f, 0.2f, 0, false);
 	  yield return new WaitForSeconds(0.25f);
 	  blackBackPanelForTF.SetActive(false);
 	}
@@ -533,15 +533,15 @@ namespace goingOut {
 	  }else{
 		mnn_FirstText.SetActive(false);
 
-		bool isOk = false;
+		bool isNg = false;
 
 		//マルチバイト文字は使っていたらアウト
 		if(FailedWordsChecker.isThereMultibyteCharacter(getStr)){
-		  isOk = true;
+		  isNg = true;
 		}else if(!FailedWordsChecker.isSafeWords(getStr, true, true)){
-		  isOk = true;
+		  isNg = true;
           }
-          if(isOk){
+          if(isNg){
     	    mnn_SafeText.SetActive(false);
     	    mnn_NgText.SetActive(true);
     	    mnn_DecideBtn.SetActive(false);
@@ -627,15 +627,15 @@ namespace goingOut {
 	  }else{
 		msn_FirstText.SetActive(false);
 
-		bool isOk = false;
+		bool isNg = false;
 
 		//マルチバイト文字は使っていたらアウト
 		if(FailedWordsChecker.isThereMultibyteCharacter(getStr)){
-		  isOk = true;
+		  isNg = true;
 		}else if(!FailedWordsChecker.isSafeWords(getStr, true, true)){
-		  isOk = true;
+		  isNg = true;
           }
-          if(isOk){
+          if(isNg){
     	    msn_SafeText.SetActive(false);
     	    msn_NgText.SetActive(true);
     	    msn_DecideBtn.SetActive(false);
