@@ -65,7 +65,6 @@ namespace goingOut {
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int dictCount = blockDict.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
 			int index = 0;

@@ -66,7 +66,6 @@ namespace goingOut {
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int dictCount = friendDict.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
 			int index = 0;

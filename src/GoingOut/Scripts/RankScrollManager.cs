@@ -78,10 +78,10 @@ namespace goingOut {
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int arg_itemTotal = rankDataList.Count;
+			int itemTotal = rankDataList.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
-			for (int i = 0; i < arg_itemTotal; i++) {
+			for (int i = 0; i < itemTotal; i++) {
 				int posDif = i * ((int)itemBaseHeight + 4);
 				int posY = -4 - posDif;
 				pos.y = posY;

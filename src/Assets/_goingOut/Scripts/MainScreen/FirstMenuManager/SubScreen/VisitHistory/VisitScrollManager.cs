@@ -36,8 +36,7 @@ namespace goingOut{
 
         private float getNowSelfY{
             get{
-                float unko = selfRectT.localPosition.y;
-                return unko;
+                return selfRectT.localPosition.y;
             }
         }
 
@@ -68,7 +67,6 @@ namespace goingOut{
 
         private void setUpItemBaseList(){
 
-            int listCount = visitList.Count;
             bool isJP = CheckKit.isJapaneseSystem;
             Vector3 vec = new Vector3(-182,-4,0);
             for(int i = 0; i < visitList.Count; i++){
@@ -133,19 +131,19 @@ namespace goingOut{
             }
 
 
-            int i1 = startListIndex;
+            int itemIndex = startListIndex;
 
             for(int i = 0; i < totalDisplayItemNumber; i++){
-                if(i1 < itemBaseList.Count){
-                    GameObject itemBs = itemBaseList[i1];
+                if(itemIndex < itemBaseList.Count){
+                    GameObject itemBs = itemBaseList[itemIndex];
                     itemBs.SetActive(true);
                 }
-                i1 ++;
+                itemIndex ++;
             }
 
-            if(i1 < itemBaseList.Count){
-                for(; i1 < itemBaseList.Count; i1++){
-                    GameObject itemBs = itemBaseList[i1];
+            if(itemIndex < itemBaseList.Count){
+                for(; itemIndex < itemBaseList.Count; itemIndex++){
+                    GameObject itemBs = itemBaseList[itemIndex];
                     if(itemBs.activeSelf){
                         itemBs.SetActive(false);
                     }
