@@ -128,8 +128,7 @@ namespace goingOut
         {
             readPack.SetActive(false);
 
-            var mo = makedItemBaseOfRead;
-            Destroy(mo);
+            Destroy(makedItemBaseOfRead);
             makedItemBaseOfRead = null;
 
             yield return new WaitForSeconds(0.2f);

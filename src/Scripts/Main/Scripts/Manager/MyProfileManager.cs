@@ -147,17 +147,17 @@ namespace goingOut
 
             for (var i = 0; i < stockIconObjectList.Count; i++)
             {
-                var tmpil = stockIconObjectList[i];
+                var iconObject = stockIconObjectList[i];
 
                 if (i <= count)
                 {
-                    tmpil.SetActive(true);
+                    iconObject.SetActive(true);
 
                     var addIndex = firstIndex + i;
 
                     var iconName = stockIconNameList[addIndex];
                     var sprite = FaceIconKit.getSprite(iconName);
-                    MemorizeImage.getImage(tmpil).sprite = sprite;
+                    MemorizeImage.getImage(iconObject).sprite = sprite;
 
 
                     if (nowUseName == iconName)
@@ -167,7 +167,7 @@ namespace goingOut
                 }
                 else
                 {
-                    tmpil.SetActive(false);
+                    iconObject.SetActive(false);
                 }
 
             }//for stockIconObjectList
@@ -202,22 +202,22 @@ namespace goingOut
 
             for (var i = 0; i < buyIconObjectList.Count; i++)
             {
-                var tmpil = buyIconObjectList[i];
+                var iconObject = buyIconObjectList[i];
 
                 if (i <= count)
                 {
-                    tmpil.SetActive(true);
+                    iconObject.SetActive(true);
 
                     var addIndex = firstIndex + i;
 
                     var iconName = buyIconNameList[addIndex];
                     var sprite = FaceIconKit.getSprite(iconName);
-                    MemorizeImage.getImage(tmpil).sprite = sprite;
+                    MemorizeImage.getImage(iconObject).sprite = sprite;
 
                 }
                 else
                 {
-                    tmpil.SetActive(false);
+                    iconObject.SetActive(false);
                 }
 
             }//for buyIconObjectList
@@ -318,8 +318,7 @@ namespace goingOut
             firstIndexOfIconList = 0;
             upDateStockIconList(0);
 
-            var hideParent = stockIconSubPack;
-            StartCoroutine(changeSubPackOfIconList_IE(hideParent, buyIconSubPack));
+            StartCoroutine(changeSubPackOfIconList_IE(stockIconSubPack, buyIconSubPack));
 
         }//touchDown_BuyTheIcon
 
@@ -334,8 +333,7 @@ namespace goingOut
             firstIndexOfIconList = 0;
             upDateBuyIconList(0);
 
-            var hideParent = buyIconSubPack;
-            StartCoroutine(changeSubPackOfIconList_IE(hideParent, stockIconSubPack));
+            StartCoroutine(changeSubPackOfIconList_IE(buyIconSubPack, stockIconSubPack));
         }//touchDown_StockIconList
 
         public void touchDown_Icon_OfStockList(MemorizeNumbers mn)
