@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 
 namespace goingOut {
-	public class BlockScrollManager : MonoBehaviour {
+	public class MessageScrollManager : MonoBehaviour {
 		private GetClass getClass;
 
 		private RectTransform selfRectT;
@@ -19,6 +19,8 @@ namespace goingOut {
 		public int maskWindowHeight = 200;
 		private int totalDisplayItemNumber;
 
+		private Vector4 newMailColor = MakeKit.colorFromRGBA_max255 (159, 44, 11, 255);
+		private Vector4 oldMailColor = MakeKit.colorFromRGBA_max255 (75, 75, 75, 255);
 		//-----------------------------------------------------------------------
 
 		private bool isTouchActive_MainScreen
@@ -39,16 +41,16 @@ namespace goingOut {
 			get { return selfRectT.localPosition.y; }
 		}
 
-		private Dictionary<string, string> blockDict
+		private List<MessageBoxManager.MessageData> messageList
 		{
-			get{ return getClass.blockListManager.blockDict; }
+			get{ return getClass.messageBoxManager.messageList; }
 		}
 
 		//---------------------------------------
 		private void updateSelfHeightForAllItemBase()
 		{
 			Vector2 sizeV = selfRectT.sizeDelta;
-			sizeV.y = (blockDict.Count * (itemBaseHeight + 4)) + 4;
+			sizeV.y = (messageList.Count * (itemBaseHeight + 4)) + 4;
 			selfRectT.sizeDelta = sizeV;
 		}
 
@@ -57,40 +59,74 @@ namespace goingOut {
 			int div = (int)(maskWindowHeight / (itemBaseHeight + 4));
 			totalDisplayItemNumber = div + 1 + 4;//(余裕を持たせて表示しておかないと、上にスクロールした時、下のアイテムが見えなくなる)
 
-			if (totalDisplayItemNumber > blockDict.Count) {
-				totalDisplayItemNumber = blockDict.Count;
+			if (totalDisplayItemNumber > messageList.Count) {
+				totalDisplayItemNumber = messageList.Count;
 			}
 		}
 
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int dictCount = blockDict.Count;
+			int itemTotal = messageList.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
-			int index = 0;
-			foreach (KeyValuePair<string, string> pair in blockDict) {
-				
-				int posDif = index * ((int)itemBaseHeight + 4);
+			for (int i = 0; i < itemTotal; i++) {
+				int posDif = i * ((int)itemBaseHeight + 4);
 				int posY = -4 - posDif;
 				pos.y = posY;
 
 				GameObject newItem = MakeKit.cloneObject (itemBase, pos, true);
-				ItemBaseData_Friend ibd = newItem.GetComponent<ItemBaseData_Friend> ();
+				upDateItemBase(newItem, i);
 				//-
-
-				ibd.index = index;
-				ibd.nickNameText.text = pair.Value;
-				ibd.idText.text = pair.Key;
 
 				//-------
 				itemBaseList.Add (newItem);
 				newItem.SetActive (false);
-
-				index++;
 			}
 
 			itemBase.SetActive(false);
+		}
+
+		//--------------------
+		private void upDateItemBase(GameObject ib, int index)
+		{
+			ItemBaseData_Message ibm = ib.GetComponent<ItemBaseData_Message> ();
+			ibm.index = index;
+
+			if (index < 0) {
+				ib.SetActive (false);			
+			} else {
+				MessageBoxManager.MessageData message = messageList[index];
+				//-
+
+				ibm.faceIconImage.sprite = GetResourcesKit.sprite ("FaceIcon", message.faceIconName);
+				ibm.timeText.text = message.timeOfSend.ToString("yyyy/MM/dd HH:mm");
+
+				if (message.isAlreadyRead) {
+					ibm.timeText.color = oldMailColor;
+				} else {
+					ibm.timeText.color = newMailColor;
+				}
+				
+				ibm.nickNameText.text = message.nickName;
+				ibm.idText.text = message.visitorID;
+
+				if (CheckKit.isJapaneseSystem) {
+					ibm.readText.text = "よむ";
+				} else {
+					ibm.readText.text = "READ";
+				}
+				
+				//---------------記事用の調整-------------
+				string showText = string.Empty;
+				if (message.mainText.Length > 16) {
+					showText = message.mainText.Substring (0, 16) + "...";
+				} else {
+					showText = message.mainText;
+				}
+
+				ibm.mainText.text = showText;
+			}
 		}
 
 		//---------------------------------------
@@ -153,6 +189,22 @@ namespace goingOut {
 		}
 
 		//---------------------------------------
+		public void upDateTheReadColor()
+		{		
+			for (int i = 0; i < messageList.Count; i++) {
+				MessageBoxManager.MessageData loopData = messageList [i];
+				GameObject loopItem = itemBaseList [i];
+				ItemBaseData_Message ibm = loopItem.GetComponent<ItemBaseData_Message> ();
+
+				if (loopData.isAlreadyRead) {
+					ibm.timeText.color = oldMailColor;
+				} else {
+					ibm.timeText.color = newMailColor;
+				}
+			}
+		} 
+
+		//---------------------------------------
 		public void remakeList()
 		{
 			for (int i = 0; i < itemBaseList.Count; i++) {
@@ -177,7 +229,7 @@ namespace goingOut {
 
 			selfRectT = this.gameObject.GetComponent<RectTransform> ();
 			firstSelfY = selfRectT.localPosition.y;
-			
+
 			//-
 			itemBaseHeight = itemBase.GetComponent<RectTransform> ().sizeDelta.y;
 

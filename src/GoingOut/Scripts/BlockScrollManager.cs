@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 
 namespace goingOut {
-	public class FriendScrollManager : MonoBehaviour {
+	public class BlockScrollManager : MonoBehaviour {
 		private GetClass getClass;
 
 		private RectTransform selfRectT;
@@ -19,7 +19,6 @@ namespace goingOut {
 		public int maskWindowHeight = 200;
 		private int totalDisplayItemNumber;
 
-		public bool isMakedList;
 		//-----------------------------------------------------------------------
 
 		private bool isTouchActive_MainScreen
@@ -40,16 +39,16 @@ namespace goingOut {
 			get { return selfRectT.localPosition.y; }
 		}
 
-		private Dictionary<string, string> friendDict
+		private Dictionary<string, string> blockDict
 		{
-			get{ return getClass.friendListManager.friendDict; }
+			get{ return getClass.blockListManager.blockDict; }
 		}
 
 		//---------------------------------------
 		private void updateSelfHeightForAllItemBase()
 		{
 			Vector2 sizeV = selfRectT.sizeDelta;
-			sizeV.y = (friendDict.Count * (itemBaseHeight + 4)) + 4;
+			sizeV.y = (blockDict.Count * (itemBaseHeight + 4)) + 4;
 			selfRectT.sizeDelta = sizeV;
 		}
 
@@ -58,19 +57,18 @@ namespace goingOut {
 			int div = (int)(maskWindowHeight / (itemBaseHeight + 4));
 			totalDisplayItemNumber = div + 1 + 4;//(余裕を持たせて表示しておかないと、上にスクロールした時、下のアイテムが見えなくなる)
 
-			if (totalDisplayItemNumber > friendDict.Count) {
-				totalDisplayItemNumber = friendDict.Count;
+			if (totalDisplayItemNumber > blockDict.Count) {
+				totalDisplayItemNumber = blockDict.Count;
 			}
 		}
 
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int dictCount = friendDict.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
 			int index = 0;
-			foreach (KeyValuePair<string, string> pair in friendDict) {
+			foreach (KeyValuePair<string, string> pair in blockDict) {
 				
 				int posDif = index * ((int)itemBaseHeight + 4);
 				int posY = -4 - posDif;
@@ -156,20 +154,18 @@ namespace goingOut {
 		//---------------------------------------
 		public void remakeList()
 		{
-			if (isMakedList) {
-				for (int i = 0; i < itemBaseList.Count; i++) {
-					GameObject item = itemBaseList [i];
-					UnityEngine.Object.Destroy (item);
-				}
-
-				itemBaseList.Clear ();
-
-				//--------------
-				updateSelfHeightForAllItemBase ();
-				setUpTotalDisplayItemNumber ();
-				setUpItemBaseList ();
-				upDateItemBaseList (0);
+			for (int i = 0; i < itemBaseList.Count; i++) {
+				GameObject item = itemBaseList [i];
+				UnityEngine.Object.Destroy(item);
 			}
+
+			itemBaseList.Clear();
+
+			//--------------
+			updateSelfHeightForAllItemBase();
+			setUpTotalDisplayItemNumber ();
+			setUpItemBaseList();
+			upDateItemBaseList(0);
 		}
 
 		//---------------------------------------------------
@@ -188,8 +184,6 @@ namespace goingOut {
 			setUpTotalDisplayItemNumber ();
 			setUpItemBaseList();
 			upDateItemBaseList(0);
-
-			isMakedList = true;
 		}
 
 		// Update is called once per frame

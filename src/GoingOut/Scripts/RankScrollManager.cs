@@ -5,8 +5,10 @@ using System;
 using System.Collections.Generic;
 
 namespace goingOut {
-	public class MessageScrollManager : MonoBehaviour {
+	public class RankScrollManager : MonoBehaviour {
 		private GetClass getClass;
+
+		public RankingManager.RankType displayRankType;
 
 		private RectTransform selfRectT;
 		private float firstSelfY;
@@ -19,8 +21,8 @@ namespace goingOut {
 		public int maskWindowHeight = 200;
 		private int totalDisplayItemNumber;
 
-		private Vector4 newMailColor = MakeKit.colorFromRGBA_max255 (159, 44, 11, 255);
-		private Vector4 oldMailColor = MakeKit.colorFromRGBA_max255 (75, 75, 75, 255);
+		private string myLoginID;
+		private Vector4 myColor = MakeKit.colorFromRGBA_max255 (11, 79, 159, 255);
 		//-----------------------------------------------------------------------
 
 		private bool isTouchActive_MainScreen
@@ -41,16 +43,25 @@ namespace goingOut {
 			get { return selfRectT.localPosition.y; }
 		}
 
-		private List<MessageBoxManager.MessageData> messageList
+		//---------------------------------------
+		private List<RankingManager.RankData> rankDataList
 		{
-			get{ return getClass.messageBoxManager.messageList; }
+			get{ 
+				List<RankingManager.RankData> ret;
+				if (displayRankType == RankingManager.RankType.TopRanking) {
+					ret = getClass.rankingManager.topRankDataList;
+				} else {
+					ret = getClass.rankingManager.selfRankDataList;
+				}		
+				return ret;
+			}
 		}
 
 		//---------------------------------------
 		private void updateSelfHeightForAllItemBase()
 		{
 			Vector2 sizeV = selfRectT.sizeDelta;
-			sizeV.y = (messageList.Count * (itemBaseHeight + 4)) + 4;
+			sizeV.y = (rankDataList.Count * (itemBaseHeight + 4)) + 4;
 			selfRectT.sizeDelta = sizeV;
 		}
 
@@ -59,18 +70,18 @@ namespace goingOut {
 			int div = (int)(maskWindowHeight / (itemBaseHeight + 4));
 			totalDisplayItemNumber = div + 1 + 4;//(余裕を持たせて表示しておかないと、上にスクロールした時、下のアイテムが見えなくなる)
 
-			if (totalDisplayItemNumber > messageList.Count) {
-				totalDisplayItemNumber = messageList.Count;
+			if (totalDisplayItemNumber > rankDataList.Count) {
+				totalDisplayItemNumber = rankDataList.Count;
 			}
 		}
 
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int arg_itemTotal = messageList.Count;
+			int itemTotal = rankDataList.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
-			for (int i = 0; i < arg_itemTotal; i++) {
+			for (int i = 0; i < itemTotal; i++) {
 				int posDif = i * ((int)itemBaseHeight + 4);
 				int posY = -4 - posDif;
 				pos.y = posY;
@@ -90,42 +101,34 @@ namespace goingOut {
 		//--------------------
 		private void upDateItemBase(GameObject ib, int index)
 		{
-			ItemBaseData_Message ibm = ib.GetComponent<ItemBaseData_Message> ();
-			ibm.index = index;
+			ItemBaseData_Rank ibr = ib.GetComponent<ItemBaseData_Rank> ();
+			ibr.index = index;
 
 			if (index < 0) {
 				ib.SetActive (false);			
 			} else {
-				MessageBoxManager.MessageData message = messageList[index];
+
+				RankingManager.RankData rank = rankDataList [index];
 				//-
 
-				ibm.faceIconImage.sprite = GetResourcesKit.sprite ("FaceIcon", message.faceIconName);
-				ibm.timeText.text = message.timeOfSend.ToString("yyyy/MM/dd HH:mm");
-
-				if (message.isAlreadyRead) {
-					ibm.timeText.color = oldMailColor;
-				} else {
-					ibm.timeText.color = newMailColor;
-				}
-				
-				ibm.nickNameText.text = message.nickName;
-				ibm.idText.text = message.visitorID;
+				ibr.index = index;
+				ibr.faceIconImage.sprite = GetResourcesKit.sprite ("FaceIcon", rank.faceIconName);
+				ibr.rankText.text = rank.rank.ToString ();
+				ibr.nickNameText.text = rank.nickName;
+				ibr.idText.text = rank.id;
+				ibr.shopNameText.text = rank.shopName;
+				ibr.totalSalesText.text = rank.totalSales.ToString ();
 
 				if (CheckKit.isJapaneseSystem) {
-					ibm.readText.text = "よむ";
-				} else {
-					ibm.readText.text = "READ";
-				}
-				
-				//---------------記事用の調整-------------
-				string showText = string.Empty;
-				if (message.mainText.Length > 16) {
-					showText = message.mainText.Substring (0, 16) + "...";
-				} else {
-					showText = message.mainText;
+					ibr.chooseText.text = "えらぶ";
 				}
 
-				ibm.mainText.text = showText;
+				//-
+				if (rank.id == myLoginID) {
+					ibr.rankText.color = myColor;
+					ibr.nickNameText.color = myColor;
+					ibr.shopNameText.color = myColor;
+				}
 			}
 		}
 
@@ -189,22 +192,6 @@ namespace goingOut {
 		}
 
 		//---------------------------------------
-		public void upDateTheReadColor()
-		{		
-			for (int i = 0; i < messageList.Count; i++) {
-				MessageBoxManager.MessageData loopData = messageList [i];
-				GameObject loopItem = itemBaseList [i];
-				ItemBaseData_Message ibm = loopItem.GetComponent<ItemBaseData_Message> ();
-
-				if (loopData.isAlreadyRead) {
-					ibm.timeText.color = oldMailColor;
-				} else {
-					ibm.timeText.color = newMailColor;
-				}
-			}
-		} 
-
-		//---------------------------------------
 		public void remakeList()
 		{
 			for (int i = 0; i < itemBaseList.Count; i++) {
@@ -227,9 +214,11 @@ namespace goingOut {
 		void Start () {
 			getClass = GetClass.self;
 
+			myLoginID = UserData.loginID;
+
 			selfRectT = this.gameObject.GetComponent<RectTransform> ();
 			firstSelfY = selfRectT.localPosition.y;
-
+			
 			//-
 			itemBaseHeight = itemBase.GetComponent<RectTransform> ().sizeDelta.y;
 

@@ -5,10 +5,8 @@ using System;
 using System.Collections.Generic;
 
 namespace goingOut {
-	public class RankScrollManager : MonoBehaviour {
+	public class FriendScrollManager : MonoBehaviour {
 		private GetClass getClass;
-
-		public RankingManager.RankType displayRankType;
 
 		private RectTransform selfRectT;
 		private float firstSelfY;
@@ -21,8 +19,7 @@ namespace goingOut {
 		public int maskWindowHeight = 200;
 		private int totalDisplayItemNumber;
 
-		private string myLoginID;
-		private Vector4 myColor = MakeKit.colorFromRGBA_max255 (11, 79, 159, 255);
+		public bool isMakedList;
 		//-----------------------------------------------------------------------
 
 		private bool isTouchActive_MainScreen
@@ -43,25 +40,16 @@ namespace goingOut {
 			get { return selfRectT.localPosition.y; }
 		}
 
-		//---------------------------------------
-		private List<RankingManager.RankData> rankDataList
+		private Dictionary<string, string> friendDict
 		{
-			get{ 
-				List<RankingManager.RankData> ret;
-				if (displayRankType == RankingManager.RankType.TopRanking) {
-					ret = getClass.rankingManager.topRankDataList;
-				} else {
-					ret = getClass.rankingManager.selfRankDataList;
-				}		
-				return ret;
-			}
+			get{ return getClass.friendListManager.friendDict; }
 		}
 
 		//---------------------------------------
 		private void updateSelfHeightForAllItemBase()
 		{
 			Vector2 sizeV = selfRectT.sizeDelta;
-			sizeV.y = (rankDataList.Count * (itemBaseHeight + 4)) + 4;
+			sizeV.y = (friendDict.Count * (itemBaseHeight + 4)) + 4;
 			selfRectT.sizeDelta = sizeV;
 		}
 
@@ -70,66 +58,39 @@ namespace goingOut {
 			int div = (int)(maskWindowHeight / (itemBaseHeight + 4));
 			totalDisplayItemNumber = div + 1 + 4;//(余裕を持たせて表示しておかないと、上にスクロールした時、下のアイテムが見えなくなる)
 
-			if (totalDisplayItemNumber > rankDataList.Count) {
-				totalDisplayItemNumber = rankDataList.Count;
+			if (totalDisplayItemNumber > friendDict.Count) {
+				totalDisplayItemNumber = friendDict.Count;
 			}
 		}
 
 		//---------------------------------------
 		private void setUpItemBaseList()
 		{
-			int arg_itemTotal = rankDataList.Count;
 			Vector3 pos = new Vector3 (-182, -4, 0);
 
-			for (int i = 0; i < arg_itemTotal; i++) {
-				int posDif = i * ((int)itemBaseHeight + 4);
+			int index = 0;
+			foreach (KeyValuePair<string, string> pair in friendDict) {
+				
+				int posDif = index * ((int)itemBaseHeight + 4);
 				int posY = -4 - posDif;
 				pos.y = posY;
 
 				GameObject newItem = MakeKit.cloneObject (itemBase, pos, true);
-				upDateItemBase(newItem, i);
+				ItemBaseData_Friend ibd = newItem.GetComponent<ItemBaseData_Friend> ();
 				//-
+
+				ibd.index = index;
+				ibd.nickNameText.text = pair.Value;
+				ibd.idText.text = pair.Key;
 
 				//-------
 				itemBaseList.Add (newItem);
 				newItem.SetActive (false);
+
+				index++;
 			}
 
 			itemBase.SetActive(false);
-		}
-
-		//--------------------
-		private void upDateItemBase(GameObject ib, int index)
-		{
-			ItemBaseData_Rank ibr = ib.GetComponent<ItemBaseData_Rank> ();
-			ibr.index = index;
-
-			if (index < 0) {
-				ib.SetActive (false);			
-			} else {
-
-				RankingManager.RankData rank = rankDataList [index];
-				//-
-
-				ibr.index = index;
-				ibr.faceIconImage.sprite = GetResourcesKit.sprite ("FaceIcon", rank.faceIconName);
-				ibr.rankText.text = rank.rank.ToString ();
-				ibr.nickNameText.text = rank.nickName;
-				ibr.idText.text = rank.id;
-				ibr.shopNameText.text = rank.shopName;
-				ibr.totalSalesText.text = rank.totalSales.ToString ();
-
-				if (CheckKit.isJapaneseSystem) {
-					ibr.chooseText.text = "えらぶ";
-				}
-
-				//-
-				if (rank.id == myLoginID) {
-					ibr.rankText.color = myColor;
-					ibr.nickNameText.color = myColor;
-					ibr.shopNameText.color = myColor;
-				}
-			}
 		}
 
 		//---------------------------------------
@@ -194,18 +155,20 @@ namespace goingOut {
 		//---------------------------------------
 		public void remakeList()
 		{
-			for (int i = 0; i < itemBaseList.Count; i++) {
-				GameObject item = itemBaseList [i];
-				UnityEngine.Object.Destroy(item);
+			if (isMakedList) {
+				for (int i = 0; i < itemBaseList.Count; i++) {
+					GameObject item = itemBaseList [i];
+					UnityEngine.Object.Destroy (item);
+				}
+
+				itemBaseList.Clear ();
+
+				//--------------
+				updateSelfHeightForAllItemBase ();
+				setUpTotalDisplayItemNumber ();
+				setUpItemBaseList ();
+				upDateItemBaseList (0);
 			}
-
-			itemBaseList.Clear();
-
-			//--------------
-			updateSelfHeightForAllItemBase();
-			setUpTotalDisplayItemNumber ();
-			setUpItemBaseList();
-			upDateItemBaseList(0);
 		}
 
 		//---------------------------------------------------
@@ -213,8 +176,6 @@ namespace goingOut {
 		// Use this for initialization
 		void Start () {
 			getClass = GetClass.self;
-
-			myLoginID = UserData.loginID;
 
 			selfRectT = this.gameObject.GetComponent<RectTransform> ();
 			firstSelfY = selfRectT.localPosition.y;
@@ -226,6 +187,8 @@ namespace goingOut {
 			setUpTotalDisplayItemNumber ();
 			setUpItemBaseList();
 			upDateItemBaseList(0);
+
+			isMakedList = true;
 		}
 
 		// Update is called once per frame
