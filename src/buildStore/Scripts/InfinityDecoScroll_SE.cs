@@ -23,8 +23,7 @@ namespace buildStore
 		private float getNowSelfX
 		{
 			get {
-				float answer = selfRectT.localPosition.x;
-				return answer;
+				return selfRectT.localPosition.x;
 			}
 		}
 

@@ -25,8 +25,7 @@ namespace buildStore
         {
             get
             {
-                var nowSelfX = selfRectT.localPosition.x;
-                return nowSelfX;
+                return selfRectT.localPosition.x;
             }
         }
 
