@@ -146,8 +146,8 @@ namespace buildStore
 			int nowRoundIndex = 0;
 			if(afterValue>itemBaseWidth*2)
 			{
-				int copyAfterValue = (int)(itemBaseWidth*2);
-				while(afterValue > copyAfterValue)
+				int twoItemsWidth = (int)(itemBaseWidth*2);
+				while(afterValue > twoItemsWidth)
 				{
 					afterValue = afterValue - (int)itemBaseWidth;
 					nowRoundIndex = nowRoundIndex +1;

@@ -161,21 +161,21 @@ namespace buildStore
         {
             int moveNum = (int)(firstSelfX - getNowSelfX);
 
-            int smallBufferNum = 0;
+            int firstItemIndex = 0;
             if (moveNum > itemBaseWidth * 2)
             {
                 //2セット分残して１
-                int tCheck0 = (int)(itemBaseWidth * 2);
-                while (moveNum > tCheck0)
+                int twoItemsWidth = (int)(itemBaseWidth * 2);
+                while (moveNum > twoItemsWidth)
                 {
                     moveNum -= (int)itemBaseWidth;
-                    smallBufferNum += 1;
+                    firstItemIndex += 1;
                 }
             }
 
-            if (smallBufferNum != nowShowingFirstItemIndex)
+            if (firstItemIndex != nowShowingFirstItemIndex)
             {
-                upDateItemBaseList(smallBufferNum);
+                upDateItemBaseList(firstItemIndex);
             }
 
         }
