@@ -942,26 +942,26 @@ namespace buildStore {
 
       // ----------
 
-      Dictionary<string, WallType> players = storeData.wallDict;
-      foreach (KeyValuePair<string, WallType> player in players) {
-        // ------- Make of Each players -------
-        Vector3 playerPos = ChangeKit.parseToVector3(player.Key);
+      Dictionary<string, WallType> wallDict = storeData.wallDict;
+      foreach (KeyValuePair<string, WallType> pair in wallDict) {
+        // ------- Make of Each wall -------
+        Vector3 wallPos = ChangeKit.parseToVector3(pair.Key);
 
         GameObject newWall = GetResourcesKit.makePrehabContents("Store", "SimpleWall", ObjectsForAttachParts, true);
-        newWall.transform.localPosition = playerPos;
-        Texture wallTex = getTexture(player.Value);
+        newWall.transform.localPosition = wallPos;
+        Texture wallTex = getTexture(pair.Value);
         newWall.GetComponent<Renderer>().material.mainTexture = wallTex;
         newWall.GetComponent<MemorizeString>().text01 = "Wall";
-        newWall.GetComponent<MemorizeString>().text02 = player.Key;
+        newWall.GetComponent<MemorizeString>().text02 = pair.Key;
 
-        if (playerPos.z > 0.5f) {
+        if (wallPos.z > 0.5f) {
           newWall.transform.localEulerAngleSet_y(180f);
         }
 
         itemList.Add(newWall);
 
         if (playingMode == PlayMode.StoreEdit) {
-          stockDict[player.Value] -= 1;
+          stockDict[pair.Value] -= 1;
         }
       }
     }

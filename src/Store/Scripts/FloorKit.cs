@@ -383,7 +383,7 @@ namespace buildStore {
                 touchingType = EventManager.TouchType.None;
                 ItemBaseData_SE ibd = touchedItemBase.GetComponent<ItemBaseData_SE> ();
                 EventTriggerSupporter.DragEvent de = ibd.dragEvent;
-                Vector2 verticalTouchPos = ScreenTouchChecker.getTouchPositionFromID (touchingID);
+                Vector2 touchPosition = ScreenTouchChecker.getTouchPositionFromID (touchingID);
                 de.stopDragging ();
                 RectTransform triggerRt = ibd.triggerObject.GetComponent<RectTransform> ();
                 triggerRt.SetParent (touchedItemBase.GetComponent<RectTransform> ());
@@ -394,7 +394,7 @@ namespace buildStore {
                 }
                 ON_TheScrollRect ();
                 lightOffTargetAreaOf3D ();
-                GameObject obj = ObjectTouchChecker.getObjectFromTouchPosition (verticalTouchPos, 8);
+                GameObject obj = ObjectTouchChecker.getObjectFromTouchPosition (touchPosition, 8);
                 if (obj != null) {
                     MemorizeString sm = MemorizeString.getSelf (obj);
                     if (sm.text01 == "Floor") {

@@ -290,9 +290,9 @@ namespace buildStore
 							int resultZ = (int)Math.Round(vec3.z);
 							Vector3 resultVec3 = new Vector3(resultX, resultY, resultZ);
 							string resultKey = ChangeKit.toString(resultVec3);
-							HallKit.HallType weHave = (HallKit.HallType)itemBaseData.typeIndex;
+							HallKit.HallType placedType = (HallKit.HallType)itemBaseData.typeIndex;
 							GameObject putObject = itemList[0];
-							putObject.GetComponent<Renderer>().material.mainTexture = HallKit.getTexture(weHave);
+							putObject.GetComponent<Renderer>().material.mainTexture = HallKit.getTexture(placedType);
 							putObject.GetComponent<MemorizeString>().text02 = resultKey;
 							putObject.transform.localPosition = resultVec3;
 							if (resultX >= storeData.storeSize_x) {
@@ -302,7 +302,7 @@ namespace buildStore
 							}
 							// お店データに格納する。
 							storeData.hallDict.Clear();
-							storeData.hallDict[resultKey] = weHave;
+							storeData.hallDict[resultKey] = placedType;
 							if (!getClass.eventManager.isRenewStoreData) {
 								getClass.eventManager.isRenewStoreData = true;
 							}
