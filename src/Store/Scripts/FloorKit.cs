@@ -335,8 +335,8 @@ namespace buildStore {
         }
         GetClass getClass;
         int touchingID;
-        Vector4 lightUpColor { get { return (Vector4)MakeKit.colorFromRGBA_max255 (198, 198, 198, 255); } }
-        Vector4 lightOffColor { get { return (Vector4)MakeKit.colorFromRGBA_max255 (248, 248, 248, 255); } }
+        Vector4 lightUpColor { get { return MakeKit.colorFromRGBA_max255 (198, 198, 198, 255); } }
+        Vector4 lightOffColor { get { return MakeKit.colorFromRGBA_max255 (248, 248, 248, 255); } }
         void Start () {
             if (playingMode == PlayMode.StoreEdit) {
                 getClass = GetClass.self;
@@ -436,7 +436,7 @@ namespace buildStore {
                 GameObject item = itemList [i];
                 Vector3 pos = item.transform.localPosition;
                 if (pos.x > areaX || pos.z > areaZ) {
-                    FadeKit.LoopColorTo (item, (Color)lightUpColor, 0.5f, 0f, true); // 範囲内の影響を受けない床のみ点滅する
+                    FadeKit.LoopColorTo (item, lightUpColor, 0.5f, 0f, true); // 範囲内の影響を受けない床のみ点滅する
                 }
             }
         }
@@ -448,7 +448,7 @@ namespace buildStore {
                 Vector3 pos = item.transform.localPosition;
                 if (pos.x > areaX || pos.z > areaZ) {
                     FadeKit.stop (item);
-                    ChangeObjectKit.color (item, (Color)lightOffColor);
+                    ChangeObjectKit.color (item, lightOffColor);
                 }
             }
         }
@@ -468,14 +468,14 @@ namespace buildStore {
         void lightUpTargetAreaOf3D () {
             for (int i = 0; i < itemList.Count; i++) {
                 GameObject item = itemList [i];
-                FadeKit.LoopColorTo (item, (Color)lightUpColor, 0.5f, 0f, true); // すべての床が点滅する
+                FadeKit.LoopColorTo (item, lightUpColor, 0.5f, 0f, true); // すべての床が点滅する
             }
         }
         void lightOffTargetAreaOf3D () {
             for (int i = 0; i < itemList.Count; i++) {
                 GameObject item = itemList [i];
                 FadeKit.stop (item);
-                ChangeObjectKit.color (item, (Color)lightOffColor);
+                ChangeObjectKit.color (item, lightOffColor);
             }
         }
         public void buildToField (StoreData sd) { // storeSceneの生成に際して使用するメソッド！とカタログが使うやつ

@@ -135,7 +135,7 @@ public void touchUpItemFromList()
             itemInfo.type  = (CharaType) itemBaseScript.typeIndex;
             itemInfo.x     = (int)p.x;
             itemInfo.z     = (int)p.z;
-            itemInfo.angle = (int) System.Math.Round( (double)touched3dParts.transform.localEulerAngles.y );
+            itemInfo.angle = (int) System.Math.Round( touched3dParts.transform.localEulerAngles.y );
             storeData.charaList.Add(itemInfo);
             getClass.eventManager.setDataOf3dPartsInField(p, "Chara");
             touched3dParts.transform.localPosition = p;
@@ -155,7 +155,7 @@ public void touchUpItemFromList()
 
 private Vector3 roundPosition(Vector3 pos)
 {
-    return new Vector3( (float)System.Math.Round( (double)pos.x ), 0, (float)System.Math.Round( (double)pos.z ) );
+    return new Vector3( (float)System.Math.Round( pos.x ), 0, (float)System.Math.Round( pos.z ) );
 }
 //店の中で、他のパーツが無い場所か
 private bool isPlaceToPut(Vector3 p)
@@ -380,7 +380,7 @@ public void buildToField(StoreData sd)
 
     foreach(CharaData data in storeData.charaList)
     {
-        Vector3 pos = new Vector3( (float)data.x, 0, (float)data.z );
+        Vector3 pos = new Vector3( data.x, 0, data.z );
         GameObject prehub = GetResourcesKit.makePrehabContents("_Chara", data.type.ToString(), ObjectsForAttachParts, false);
         prehub.transform.localPosition = pos;
         prehub.transform.localEulerAngleSet_y(data.angle);

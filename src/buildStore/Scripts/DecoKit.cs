@@ -242,9 +242,9 @@ public void touchUpItemFromList()
         rt.localPosition = memorizeVec3;
         ON_TheScrollRect();
 
-        int   x = (int) System.Math.Round( (double)posInField.x );
-        int   z = (int) System.Math.Round( (double)posInField.z );
-        Vector3 p = new Vector3( (float)x, 0, (float)z );
+        int   x = (int) System.Math.Round( posInField.x );
+        int   z = (int) System.Math.Round( posInField.z );
+        Vector3 p = new Vector3( x, 0, z );
         string   posStr = ChangeKit.toString(p);
         bool   putDeco = false;
         if( (x <= storeData.storeSize_x) && (z <= storeData.storeSize_z) && (x >= 1) && (z >= 1) )
@@ -288,9 +288,9 @@ public void touchUpItemFromList()
 private void addDecoDataToStoreData(Vector3 position, float angle_y, DecoType type)
 {
     DecoKit.DecoData itemInfo = new DecoKit.DecoData();
-    int x   = (int) System.Math.Round( (double)position.x );
-    int z   = (int) System.Math.Round( (double)position.z );
-    int angle = (int) System.Math.Round( (double)angle_y );
+    int x   = (int) System.Math.Round( position.x );
+    int z   = (int) System.Math.Round( position.z );
+    int angle = (int) System.Math.Round( angle_y );
     itemInfo.type = type;
     itemInfo.x  = x;
     itemInfo.z  = z;
@@ -301,8 +301,8 @@ private void addDecoDataToStoreData(Vector3 position, float angle_y, DecoType ty
 }
 private void removeDecoDataFromStoreData(Vector3 position)
 {
-    int x   = (int) System.Math.Round( (double)position.x );
-    int z   = (int) System.Math.Round( (double)position.z );
+    int x   = (int) System.Math.Round( position.x );
+    int z   = (int) System.Math.Round( position.z );
     int removeIndex = 0;
     for(int N = 0; N < storeData.decoList.Count; N++)
     {
@@ -319,10 +319,10 @@ private void removeDecoDataFromStoreData(Vector3 position)
 
 private void changeDecoDataOfStoreData(Vector3 oldPosition, Vector3 newPosition)
 {
-    int oldX = (int) System.Math.Round( (double)oldPosition.x );
-    int oldZ = (int) System.Math.Round( (double)oldPosition.z );
-    int newX = (int) System.Math.Round( (double)newPosition.x );
-    int newZ = (int) System.Math.Round( (double)newPosition.z );
+    int oldX = (int) System.Math.Round( oldPosition.x );
+    int oldZ = (int) System.Math.Round( oldPosition.z );
+    int newX = (int) System.Math.Round( newPosition.x );
+    int newZ = (int) System.Math.Round( newPosition.z );
 
     for(int N = 0; N < storeData.decoList.Count; N++)
     {
@@ -382,8 +382,8 @@ public void touchDown_DSM_Roll()
             if(!getClass.eventManager.isRenewStoreData){getClass.eventManager.isRenewStoreData = true;}
             Transform   tr     = touched3dParts.transform;
             Vector3   pos   = tr.localPosition;
-            int     x  = (int) System.Math.Round( (double)pos.x );
-            int     z  = (int) System.Math.Round( (double)pos.z );
+            int     x  = (int) System.Math.Round( pos.x );
+            int     z  = (int) System.Math.Round( pos.z );
 
             int angle             = rollTheAngleOfDecoDataOfStoreData(x, z);
             tr.localEulerAngleSet_y(angle);
@@ -521,9 +521,9 @@ public IEnumerator checkingTouchOf3D_IE()
             {
                 touchingType                  = EventManager.TouchType.None;
                 Vector3   posInField = touched3dParts.transform.localPosition;
-                int     x     = (int) System.Math.Round( (double)posInField.x );
-                int     z     = (int) System.Math.Round( (double)posInField.z );
-                Vector3   roundPosInField = new Vector3( (float)x, 0, (float)z );
+                int     x     = (int) System.Math.Round( posInField.x );
+                int     z     = (int) System.Math.Round( posInField.z );
+                Vector3   roundPosInField = new Vector3( x, 0, z );
                 string posStr      = ChangeKit.toString(roundPosInField);
                 bool   putDeco       = false;
                 if( (x <= storeData.storeSize_x) && (z <= storeData.storeSize_z) && (x >= 1) && (z >= 1) )
@@ -607,7 +607,7 @@ public void buildToField(StoreData sd)
     {
         DecoData data = decoList[N];
         string typeName = data.type.ToString();
-        Vector3 pos = new Vector3( (float)data.x, 0, (float)data.z );
+        Vector3 pos = new Vector3( data.x, 0, data.z );
         GameObject prehub = GetResourcesKit.makePrehabContents("_Deco", typeName, ObjectsForAttachParts, false);
 
         string resourcesName = typeName.Substring(0, 1);

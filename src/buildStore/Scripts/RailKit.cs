@@ -302,7 +302,7 @@ namespace buildStore
 
 				int x = (int)System.Math.Round (vecPutAtParts.x);
 				int z = (int)System.Math.Round (vecPutAtParts.z);
-				Vector3 realPos = new Vector3 ((float)x, 0f, (float)z);// 置ける場所かどうか判定し易いようにレールの配置座標にその一部を換算した座標
+				Vector3 realPos = new Vector3 (x, 0f, z);// 置ける場所かどうか判定し易いようにレールの配置座標にその一部を換算した座標
 				string vecPutString = ChangeKit.toString (realPos);
 				bool isSucceedRailPositioning = false;
 
@@ -645,7 +645,7 @@ namespace buildStore
 						Vector3 localPositionVec3 = touched3dParts.transform.localPosition;
 						int x = (int)System.Math.Round (localPositionVec3.x);
 						int z = (int)System.Math.Round (localPositionVec3.z);
-						Vector3 realPos = new Vector3 ((float)x, 0f, (float)z);// 置ける場所かどうか判定し易いようにレールの配置座標にその一部を換算した座標
+						Vector3 realPos = new Vector3 (x, 0f, z);// 置ける場所かどうか判定し易いようにレールの配置座標にその一部を換算した座標
 						string realPosString = ChangeKit.toString (realPos);
 
 						bool isSucceedPositioning = false;
