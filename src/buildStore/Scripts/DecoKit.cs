@@ -71,7 +71,7 @@ private static int DEF_PRICE_16000{ get{return 16000;}}
 public static int getPrice(DecoType type)
 {
     int to_return = 0;
-         if(type == 0 ){                      to_return = DEF_PRICE_2000;}
+         if( type == DecoType.Chair_01_01_01 ){      to_return = DEF_PRICE_2000;}
     else if( type == DecoType.Chair_01_01_02 ){      to_return = DEF_PRICE_2000;}
     else if( type == DecoType.Chair_01_01_03 ){      to_return = DEF_PRICE_2000;}
     else if( type == DecoType.Chair_01_01_04 ){      to_return = DEF_PRICE_2000;}

@@ -28,7 +28,7 @@ namespace buildStore
 		};
 
 		private static int DEF_PRICE_1500 { get { return 1500; } }
-		private static int DEF_PRICE_3000 { get { return 1500*2; } }
+		private static int DEF_PRICE_3000 { get { return 3000; } }
 		private static int DEF_PRICE_10000 { get { return 10000; } }
 		private static int DEF_PRICE_25000 { get { return 25000; } }
 		private static int DEF_PRICE_50000 { get { return 50000; } }
