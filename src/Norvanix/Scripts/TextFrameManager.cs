@@ -345,12 +345,12 @@ public class TextFrameManager : MonoBehaviour {
 		int price = choosedItemPrice;
 		int medalStock = UserData.goldMedalStock;
 		int stock = int.Parse( getClass.partsListManager.leftArea_StockText.text);
-		int canStockNumber = (int)medalStock / price;
+		int canStockNumber = medalStock / price;
 		int shortageNumber = getClass.partsListManager.maxStockNumber(choosedType)- stock;
 		if (canStockNumber > shortageNumber) {	//在庫の上限を超えて買えないように制限する
 			canStockNumber = shortageNumber;
 		}
-		bsi_Slider.maxValue = (float)canStockNumber;
+		bsi_Slider.maxValue = canStockNumber;
 		
 		while (true) {
 			int buyNumber = (int)bsi_Slider.value;
@@ -380,7 +380,7 @@ public class TextFrameManager : MonoBehaviour {
 			StopCoroutine(buySomeItem_ReloadTotalText_IE_SAVE);
 
 			int amount = (int)bsi_Slider.value;	//購入数
-			int type = 0;int medalNum = choosedItemPrice;int itemNumber = 0;int maxDigit = 500;	//maxDigitは在庫の上限
+			int medalNum = choosedItemPrice;int itemNumber = 0;int maxDigit = 500;	//maxDigitは在庫の上限
 			
 			UserData.goldMedalStock -= amount * medalNum;
 			
