@@ -32,8 +32,7 @@ namespace norvanix {
 
         private float getNowSelfY {
             get {
-                float result = selfRectT.localPosition.y;
-                return result;
+                return selfRectT.localPosition.y;
             }
         }
 
@@ -42,13 +41,13 @@ namespace norvanix {
             //アイテムの数を取得
             int itemNum = buildStore.DecoKit.maxCountOfDecoType;
             //アイテムの数の半分
-            float preTotalRowNum = (float)itemNum / 2.0f;
+            float preTotalRowNum = itemNum / 2.0f;
             //アイテムが奇数だと行も半端に出るので, 四捨五入
             int totalRowNum = Mathf.RoundToInt(preTotalRowNum + 0.2f);
             //コンテント全体の大きさを取得
             Vector2 tempSelfSizeDelta = selfRectT.sizeDelta;
             //行数 * 一つ分のアイテムベースの高さ + 上下の繋ぎ部の長さ
-            tempSelfSizeDelta.y = (float)totalRowNum * (itemBaseHeight + 4) + 4;
+            tempSelfSizeDelta.y = totalRowNum * (itemBaseHeight + 4) + 4;
             //一旦変数に入れておいた値を再設定
             selfRectT.sizeDelta = tempSelfSizeDelta;
         }

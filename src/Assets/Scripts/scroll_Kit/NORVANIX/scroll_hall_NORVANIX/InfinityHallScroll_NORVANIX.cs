@@ -34,8 +34,7 @@ namespace norvanix{
 
 		private float getNowSelfY{
 			get{ 
-				float nowSelfY =  selfRectT.localPosition.y; 
-				return nowSelfY;
+				return selfRectT.localPosition.y;
 			}
 		}
 
@@ -104,7 +103,7 @@ namespace norvanix{
 
 
 		private void setUpTotalDisplayItemNumber(){
-			int winRowNumber = (int)((float)maskWindowHeight / (itemBaseHeight + 4));
+			int winRowNumber = (int)(maskWindowHeight / (itemBaseHeight + 4));
 			totalDisplayItemNumber = (winRowNumber + 1 + 4) * 2;
 		}
 
