@@ -76,19 +76,19 @@ namespace norvanix {
 
 
                 // 配置位置のY（縦の列）を計算
-                int preCalcuY1 = positionYNum * ((int)itemBaseHeight + 4);
+                int offsetHeight = positionYNum * ((int)itemBaseHeight + 4);
                 // 生成位置のY座標を計算
-                int preCalcuY2 = -4 - preCalcuY1;
+                int posY = -4 - offsetHeight;
 
 
                 GameObject tempItemBase;
 
 
                 if (isLeft) {
-                    makePosition_L.y = preCalcuY2;
+                    makePosition_L.y = posY;
                     tempItemBase = MakeKit.cloneObject(itemBase_L, makePosition_L, true);
                 } else {
-                    makePosition_R.y = preCalcuY2;
+                    makePosition_R.y = posY;
                     tempItemBase = MakeKit.cloneObject(itemBase_R, makePosition_R, true);
                     positionYNum++;
                 }
@@ -120,8 +120,8 @@ namespace norvanix {
 
         private void setUpTotalDisplayItemNumber() {
             
-            int tempNum = (int)(maskWindowHeight / (itemBaseHeight + 4));
-            totalDisplayItemNumber = (tempNum + 1 + 4) * 2;
+            int winRowNumber = (int)(maskWindowHeight / (itemBaseHeight + 4));
+            totalDisplayItemNumber = (winRowNumber + 1 + 4) * 2;
 
             int totalNumOfItem = buildStore.CharaKit.maxCountOfCharaType;
             if ( totalDisplayItemNumber > totalNumOfItem ) {
@@ -197,10 +197,10 @@ namespace norvanix {
         private void upDateItemBaseList( int startListIndex ) {
 
             // リストで表示している To 
-            int totalToNum = itemBaseList.Count - totalDisplayItemNumber;
+            int maxStartIndex = itemBaseList.Count - totalDisplayItemNumber;
 
-            if ( startListIndex > totalToNum ) {
-                startListIndex = totalToNum;
+            if ( startListIndex > maxStartIndex ) {
+                startListIndex = maxStartIndex;
             }
 
 
