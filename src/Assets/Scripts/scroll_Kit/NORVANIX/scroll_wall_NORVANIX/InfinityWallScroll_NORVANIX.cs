@@ -261,17 +261,17 @@ namespace norvanix{
 		// Update is called once per frame
 		void Update () {
 			
-			int paddingY = (int)(getNowSelfY - firstSelfY);
+			int distanceFromFirst = (int)(getNowSelfY - firstSelfY);
 
 
 			int newFirstItemIndex = 0;
 
 			int itemHeight = ((int)itemBaseHeight + 4);
 
-			if (paddingY > itemHeight * 2) {
-				int upCount = itemHeight * 2;
-				while (paddingY > upCount) {
-					paddingY -= itemHeight;
+			if (distanceFromFirst > itemHeight * 2) {
+				int heightOfTwoTimes = itemHeight * 2;
+				while (distanceFromFirst > heightOfTwoTimes) {
+					distanceFromFirst -= itemHeight;
 					newFirstItemIndex += 2;
 				}
 			}
