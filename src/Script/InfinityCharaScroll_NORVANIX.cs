@@ -32,8 +32,7 @@ namespace norvanix {
 
         private float getNowSelfY {
             get {
-                float result = selfRectT.localPosition.y;
-                return result;
+                return selfRectT.localPosition.y;
             }
         }
 
@@ -42,13 +41,13 @@ namespace norvanix {
             //アイテムの数を取得
             int itemNum = buildStore.CharaKit.maxCountOfCharaType;
             //アイテムの数の半分
-            float preTotalRowNum = (float)itemNum / 2.0f;
+            float preTotalRowNum = itemNum / 2.0f;
             //アイテムが奇数だと行も半端に出るので, 四捨五入
             int totalRowNum = Mathf.RoundToInt(preTotalRowNum + 0.2f);
             //コンテント全体の大きさを取得
             Vector2 tempSelfSizeDelta = selfRectT.sizeDelta;
             //行数 * 一つ分のアイテムベースの高さ + 上下の繋ぎ部の長さ
-            tempSelfSizeDelta.y = (float)totalRowNum * (itemBaseHeight + 4) + 4;
+            tempSelfSizeDelta.y = totalRowNum * (itemBaseHeight + 4) + 4;
             //一旦変数に入れておいた値を再設定
             selfRectT.sizeDelta = tempSelfSizeDelta;
         }
@@ -77,19 +76,19 @@ namespace norvanix {
 
 
                 // 配置位置のY（縦の列）を計算
-                int preCalcuY1 = positionYNum * ((int)itemBaseHeight + 4);
+                int offsetHeight = positionYNum * ((int)itemBaseHeight + 4);
                 // 生成位置のY座標を計算
-                int preCalcuY2 = -4 - preCalcuY1;
+                int posY = -4 - offsetHeight;
 
 
                 GameObject tempItemBase;
 
 
                 if (isLeft) {
-                    makePosition_L.y = preCalcuY2;
+                    makePosition_L.y = posY;
                     tempItemBase = MakeKit.cloneObject(itemBase_L, makePosition_L, true);
                 } else {
-                    makePosition_R.y = preCalcuY2;
+                    makePosition_R.y = posY;
                     tempItemBase = MakeKit.cloneObject(itemBase_R, makePosition_R, true);
                     positionYNum++;
                 }
@@ -121,8 +120,8 @@ namespace norvanix {
 
         private void setUpTotalDisplayItemNumber() {
             
-            int tempNum = (int)(maskWindowHeight / (itemBaseHeight + 4));
-            totalDisplayItemNumber = (tempNum + 1 + 4) * 2;
+            int winRowNumber = (int)(maskWindowHeight / (itemBaseHeight + 4));
+            totalDisplayItemNumber = (winRowNumber + 1 + 4) * 2;
 
             int totalNumOfItem = buildStore.CharaKit.maxCountOfCharaType;
             if ( totalDisplayItemNumber > totalNumOfItem ) {
@@ -198,10 +197,10 @@ namespace norvanix {
         private void upDateItemBaseList( int startListIndex ) {
 
             // リストで表示している To 
-            int totalToNum = itemBaseList.Count - totalDisplayItemNumber;
+            int maxStartIndex = itemBaseList.Count - totalDisplayItemNumber;
 
-            if ( startListIndex > totalToNum ) {
-                startListIndex = totalToNum;
+            if ( startListIndex > maxStartIndex ) {
+                startListIndex = maxStartIndex;
             }
 
 
