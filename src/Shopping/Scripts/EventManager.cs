@@ -68,7 +68,7 @@ namespace shopping{public class EventManager : MonoBehaviour{
 	private void displaySubArea(){
 		
 		int destination =( (int)subAreaFirstY ) - 50;
-		iTween.MoveTo(getClass.getHierarchy.subAreaFrame,iTweenSupporter.timeHashY((float)destination, true, 0.3f, 0,iTween.EaseType.easeOutQuad));
+		iTween.MoveTo(getClass.getHierarchy.subAreaFrame,iTweenSupporter.timeHashY(destination, true, 0.3f, 0,iTween.EaseType.easeOutQuad));
 		
 		// 上にサブエリア表示用	
 		}

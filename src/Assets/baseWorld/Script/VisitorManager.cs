@@ -75,8 +75,8 @@ public class VisitorManager : MonoBehaviour
             StoreRouteMaker.Point nextPoint = goalTableData.routePointFromHallToChair [visitorCD.nextIndexOfRouteList];
             StoreRouteMaker.Point nowPoint = goalTableData.routePointFromHallToChair [visitorCD.nextIndexOfRouteList - 1];
             int nextAngle = CharacterData.getNextAngle (nowPoint, nextPoint);
-            iTween.RotateTo (visitor, iTweenSupporter.timeHashY ((float)nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
-            Hashtable toNextHash = iTweenSupporter.timeHashXYZ ((float)nextPoint.x, 0f, (float)nextPoint.z, true, 1f, 0f, iTween.EaseType.linear);
+            iTween.RotateTo (visitor, iTweenSupporter.timeHashY (nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
+            Hashtable toNextHash = iTweenSupporter.timeHashXYZ (nextPoint.x, 0f, nextPoint.z, true, 1f, 0f, iTween.EaseType.linear);
             toNextHash ["oncomplete"] = "moveToNextPointForChairRoute";
             toNextHash ["oncompletetarget"] = this.gameObject;
             toNextHash ["oncompleteparams"] = id;
@@ -93,14 +93,14 @@ public class VisitorManager : MonoBehaviour
             StoreRouteMaker.Point nowPoint = StoreRouteMaker.makePoint (hallVec3);
             StoreRouteMaker.Point nextPoint = StoreRouteMaker.makePoint (outsideVec3);
             int nextAngle = CharacterData.getNextAngle (nowPoint, nextPoint);
-            iTween.RotateTo (visitor, iTweenSupporter.timeHashY ((float)nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
+            iTween.RotateTo (visitor, iTweenSupporter.timeHashY (nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
             StartCoroutine (arrivedToOutside_IE (visitor, visitorCD, id));
         } else {
             StoreRouteMaker.Point nextPoint = goalTableData.routePointFromHallToChair [visitorCD.nextIndexOfRouteList];
             StoreRouteMaker.Point nowPoint = goalTableData.routePointFromHallToChair [visitorCD.nextIndexOfRouteList + 1];
             int nextAngle = CharacterData.getNextAngle (nowPoint, nextPoint);
-            iTween.RotateTo (visitor, iTweenSupporter.timeHashY ((float)nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
-            Hashtable toNextHash = iTweenSupporter.timeHashXYZ ((float)nextPoint.x, 0f, (float)nextPoint.z, true, 1f, 0f, iTween.EaseType.linear);
+            iTween.RotateTo (visitor, iTweenSupporter.timeHashY (nextAngle, true, 0.2f, 0f, iTween.EaseType.linear));
+            Hashtable toNextHash = iTweenSupporter.timeHashXYZ (nextPoint.x, 0f, nextPoint.z, true, 1f, 0f, iTween.EaseType.linear);
             toNextHash ["oncomplete"] = "moveToNextPointForOutsideRoute";
             toNextHash ["oncompletetarget"] = this.gameObject;
             toNextHash ["oncompleteparams"] = id;

@@ -504,7 +504,7 @@ namespace openUp
 
             dragEvent.stopDragging();
 
-            ((Transform)touchingTouchTrigger.GetComponent<RectTransform>()).localPosition = memorizeFirstVec3OfTouchTrigger;
+            touchingTouchTrigger.GetComponent<RectTransform>().localPosition = memorizeFirstVec3OfTouchTrigger;
             ChangeObjectKit.alpha(touchingTouchTrigger, 0f);
 
             int overlapIndexOfTakeFood = -1;

@@ -54,7 +54,7 @@ namespace openUp
 
         public void display_Frame()
         {
-            int posY = (int)((Transform)heartAreaFrame.GetComponent<RectTransform>()).localPosition.y - sizeH_OfFrame;
+            int posY = (int)heartAreaFrame.GetComponent<RectTransform>().localPosition.y - sizeH_OfFrame;
 
             iTween.MoveTo(
                 heartAreaFrame,
@@ -63,7 +63,7 @@ namespace openUp
 
         public void hide_Frame()
         {
-            int posY = (int)((Transform)heartAreaFrame.GetComponent<RectTransform>()).localPosition.y + sizeH_OfFrame;
+            int posY = (int)heartAreaFrame.GetComponent<RectTransform>().localPosition.y + sizeH_OfFrame;
 
             iTween.MoveTo(
                 heartAreaFrame,
