@@ -288,8 +288,7 @@ namespace openUp
 
         void upDateStockFoodList()
         {
-            int index = 0;
-            index = nowFirstIndexOfShowingStockList;
+            int index = nowFirstIndexOfShowingStockList;
 
             for (int i = 0; i < 5; i++)
             {
@@ -304,52 +303,52 @@ namespace openUp
 
                 Image iconImage;
                 Image touchTriggerImage;
-                GameObject nubmerText;
+                GameObject numberText;
                 GameObject nameText;
 
                 if (i == 0)
                 {
                     iconImage = stockFoodImage_01;
                     touchTriggerImage = stockFoodTriggerImage_01;
-                    nubmerText = stockFoodNumberText_01;
+                    numberText = stockFoodNumberText_01;
                     nameText = stockFoodNameText_01;
                 }
                 else if (i == 1)
                 {
                     iconImage = stockFoodImage_02;
                     touchTriggerImage = stockFoodTriggerImage_02;
-                    nubmerText = stockFoodNumberText_02;
+                    numberText = stockFoodNumberText_02;
                     nameText = stockFoodNameText_02;
                 }
                 else if (i == 2)
                 {
                     iconImage = stockFoodImage_03;
                     touchTriggerImage = stockFoodTriggerImage_03;
-                    nubmerText = stockFoodNumberText_03;
+                    numberText = stockFoodNumberText_03;
                     nameText = stockFoodNameText_03;
                 }
                 else if (i == 3)
                 {
                     iconImage = stockFoodImage_04;
                     touchTriggerImage = stockFoodTriggerImage_04;
-                    nubmerText = stockFoodNumberText_04;
+                    numberText = stockFoodNumberText_04;
                     nameText = stockFoodNameText_04;
                 }
                 else
                 {
                     iconImage = stockFoodImage_05;
                     touchTriggerImage = stockFoodTriggerImage_05;
-                    nubmerText = stockFoodNumberText_05;
+                    numberText = stockFoodNumberText_05;
                     nameText = stockFoodNameText_05;
                 }
 
                 if (isCheckOver)
                 {
-                    setBlankToSlot(iconImage, nubmerText, nameText);
+                    setBlankToSlot(iconImage, numberText, nameText);
                 }
                 else
                 {
-                    setFoodImageToSlot(iconImage, nubmerText, nameText, type);
+                    setFoodImageToSlot(iconImage, numberText, nameText, type);
                 }
 
                 touchTriggerImage.sprite = iconImage.sprite;
