@@ -128,9 +128,9 @@ namespace otherShop
 		public IEnumerator sendMessageToServer_IE() 
 		{
 			getClass.loadingScreenPlayer.display_ConnectingToServerScreen ();
-			string nickName = NCMB_Kit.memorizeUserClass.id;
+			string targetId = NCMB_Kit.memorizeUserClass.id;
 			string message = m_inputField.text;
-			NCMB_Kit.sendMessage (nickName, message);
+			NCMB_Kit.sendMessage (targetId, message);
 			while (NCMB_Kit.isRunning) {
 				yield return new WaitForSeconds (0.5f);
 			}
