@@ -6,8 +6,6 @@ namespace sales
 {
     public class AdsBonusManager : MonoBehaviour
     {
-        public AdsBonusManager(){}
-
         private GetClass getClass;
 
         public GameObject adsBonusPack;

@@ -6,8 +6,6 @@ namespace sales{
 
     public class GetClass : MonoBehaviour
     {
-        public GetClass(){}
-
         private static GetClass self_ ;
         public EventManager eventManager{get;private set;}
         public GetHierarchy getHierarchy{get;private set;}

@@ -55,7 +55,6 @@ public class VisitorManager : MonoBehaviour
         visitorCD.animator.SetBool("IsWalk", false);
         visitorCD.nowVisitorState = CharacterData.VisitorState.WaitingAtHoor;
         waitingAtHallVisitorID = id;
-        return;
     }
 
     public void moveToNextPointForChairRoute(string id)
