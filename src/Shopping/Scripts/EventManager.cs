@@ -1067,37 +1067,37 @@ namespace shopping{public class EventManager : MonoBehaviour{
 			int SliderValue = (int)(getClass.getHierarchy.tf_BSF_Slider.GetComponent <Slider>().value);
 			
 			// 1枚値段
-			int priceEtc = FoodStuffKit.getShiirePrice(chooseFoodType);
+			int priceOfOne = FoodStuffKit.getShiirePrice(chooseFoodType);
 			
 			// プレイヤーの手持ち在庫金額 や の金額を - 減らす
-			UserData.goldMedalStock -= SliderValue * priceEtc;
+			UserData.goldMedalStock -= SliderValue * priceOfOne;
 			
 			// 食材在庫数　無ければ初期化する
-			int toX = FoodStuffKit.getShiireNoDishNumber(chooseFoodType) * SliderValue;
+			int addStockNumber = FoodStuffKit.getShiireNoDishNumber(chooseFoodType) * SliderValue;
 			
 			if(stockFoodDict.ContainsKey(chooseFoodType) == true){
 				
-				stockFoodDict[chooseFoodType] += toX;	
+				stockFoodDict[chooseFoodType] += addStockNumber;	
 				
 				// 9999で在庫をしめ、あふれた分の代金を返し、購入制限の選択枠を消す
 				if(stockFoodDict[chooseFoodType] > 9999){
 					
-					UserData.goldMedalStock += (stockFoodDict[chooseFoodType] - 9999) * priceEtc / FoodStuffKit.getShiireNoDishNumber(chooseFoodType);
+					UserData.goldMedalStock += (stockFoodDict[chooseFoodType] - 9999) * priceOfOne / FoodStuffKit.getShiireNoDishNumber(chooseFoodType);
 					stockFoodDict[chooseFoodType] = 9999;
 					
 					getClass.getHierarchy.br_FD_BuyBtn.SetActive(false);	// 購入制限
 					}
 				
 				
-			}else stockFoodDict[chooseFoodType] = toX;	// 初期化
+			}else stockFoodDict[chooseFoodType] = addStockNumber;	// 初期化
 			
 			// ゴールドメダル が 変化したので セーブデータを開閉しないこの場所でリロードする
 			UserData.stockFoodDict = stockFoodDict;
 			upDateSubAreaText_GoldCoinOnly();	// ゴールドメダル だけメイン画面のテキストを更新する
 			
 			//　フードデティールテキストから 在庫数を更新する
-			int aRI = stockFoodDict[chooseFoodType];
-			getClass.getHierarchy.br_FD_StockText.GetComponent<Text>().text = aRI.ToString();
+			int stockNumber = stockFoodDict[chooseFoodType];
+			getClass.getHierarchy.br_FD_StockText.GetComponent<Text>().text = stockNumber.ToString();
 			
 			// 購入完了テキストを表示する
 			StartCoroutine(display_TF_CompletionBuyText_IE());
